@@ -1,0 +1,9 @@
+namespace Framework.DataAccess
+{
+  using System;
+
+	/// <summary>
+	/// Delegate declaration
+	/// </summary>
+	public delegate void BaseClassSaved(object sender, BaseClassSavedEventArgs e);
+}
