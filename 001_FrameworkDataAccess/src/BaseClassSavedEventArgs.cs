@@ -3,7 +3,7 @@ namespace Framework.DataAccess
 	using System;
 	using System.Runtime.CompilerServices;
 	using Framework.Common;
-	using Xdo.ConnectionStringProject;
+	using ObroVik.Dal.Xdo;
 
 	/// <summary>
 	/// The EventArgs class that is raised after a DataContainer object has been saved

@@ -13,9 +13,6 @@ using Framework.Common;
 
 namespace Framework.DataAccess
 {
-	#region Delegate and Arguments Definition
-	public delegate void BaseClassSaved(object sender,BaseClassSavedEventArgs e);
-	#endregion
 
 	#region Class BusinessLayerComponents Definition
 	public class DataAccessComponent
@@ -1972,7 +1969,7 @@ namespace Framework.DataAccess
 		#region Run Procedure
         public void ExecuteOperation(DataContainer objWithValues)
         {
-            if (objWithValues.OperationType == OperationTypes.OperationNotSet)
+            if (objWithValues.OperationType == OperationTypes.None)
                 throw new Exception("You did not specify the type of operation in " + objWithValues.GetType().Name + ".");
 
             ExecuteOperation(objWithValues, objWithValues.OperationType);
@@ -1987,7 +1984,7 @@ namespace Framework.DataAccess
 		/// </summary>
 		public void ExecuteOperation(DataContainer objWithValues, OperationTypes procType)
 		{
-			if(procType!=OperationTypes.OperationDel)
+			if(procType!=OperationTypes.Delete)
 			{
 				if (((objWithValues is CodeDataContainer) && mCodeID == -1) || ((objWithValues is LogDataContainer) && mUserId == -1))
 				{
@@ -2024,7 +2021,7 @@ namespace Framework.DataAccess
 				CreateConnection(CommandType.StoredProcedure, true, true);
 				for(int i=0; i<arrayWithObjects.Count; i++)
 				{
-					if(spType!=OperationTypes.OperationDel)
+					if(spType!=OperationTypes.Delete)
 					{
 						if (((arrayWithObjects[0] is CodeDataContainer) && mCodeID == -1) || ((arrayWithObjects[0] is LogDataContainer) && mUserId == -1))
 							throw new Exception("You did not specify UserId or CodeName.");
@@ -2058,10 +2055,10 @@ namespace Framework.DataAccess
                 CreateConnection(CommandType.StoredProcedure, true, true);
                 for (int i = 0; i < arrayWithObjects.Count; i++)
                 {
-                    if (((DataContainer)arrayWithObjects[i]).OperationType == OperationTypes.OperationNotSet)
+                    if (((DataContainer)arrayWithObjects[i]).OperationType == OperationTypes.None)
                         throw new Exception("You did not specify the type of stored procedure in " + arrayWithObjects[i].GetType().Name + ".");
 
-                    if (((DataContainer)arrayWithObjects[i]).OperationType != OperationTypes.OperationDel)
+                    if (((DataContainer)arrayWithObjects[i]).OperationType != OperationTypes.Delete)
                     {
                         if (((arrayWithObjects[i] is CodeDataContainer) && mCodeID == -1) || ((arrayWithObjects[i] is LogDataContainer) && mUserId == -1))
                             throw new Exception("You did not specify UserId or CodeName.");
@@ -2108,11 +2105,11 @@ namespace Framework.DataAccess
 			// add parameter for the code and user if necessary
 			int		spnum							=	0;
 			// Delete procedures never take the user or code parameter, so spnum stays 0 for them.
-			if(spType!=OperationTypes.OperationDel)
+			if(spType!=OperationTypes.Delete)
 			{
 				if (logtable)
 					++spnum;
-				if (obj is CodeDataContainer && spType != OperationTypes.OperationUpd)
+				if (obj is CodeDataContainer && spType != OperationTypes.Update)
 					++spnum;
 			}
 			object[] spInfo			=	obj.GetType().GetCustomAttributes(typeof(OperationInfoClass),false);
@@ -2213,13 +2210,13 @@ namespace Framework.DataAccess
 					}
 				}
 			}
-			if (spType != OperationTypes.OperationDel)
+			if (spType != OperationTypes.Delete)
 			{
 				if (logtable)
 				{
-					if (spType == OperationTypes.OperationIns)
+					if (spType == OperationTypes.Insert)
 						paramsInObject[checkStoreProcParam]					=	new SqlParameter("@INSUSR", SqlDbType.Int);
-					else if(spType == OperationTypes.OperationUpd)
+					else if(spType == OperationTypes.Update)
 						paramsInObject[checkStoreProcParam]					=	new SqlParameter("@UPDUSR", SqlDbType.Int);
 					else
 						paramsInObject[checkStoreProcParam]					=	new SqlParameter("@UPDUSR", SqlDbType.Int);
@@ -2229,7 +2226,7 @@ namespace Framework.DataAccess
 				// container is not also a log table, index checkStoreProcParam is left null, so
 				// code containers are expected to be log containers as well. SaveForAllCompanies
 				// sends -1 instead of CodeID.
-				if(obj is CodeDataContainer && spType != OperationTypes.OperationUpd)
+				if(obj is CodeDataContainer && spType != OperationTypes.Update)
 				{
 					paramsInObject[checkStoreProcParam+1]					=	new SqlParameter("@code", SqlDbType.Int);
 					paramsInObject[checkStoreProcParam+1].Value				=	((CodeDataContainer)obj).SaveForAllCompanies ? -1 : mCodeID;
@@ -2246,11 +2243,11 @@ namespace Framework.DataAccess
 			bool	logtable						=	((object)obj is LogDataContainer);
 			// add parameter for the code and user if necessary
 			int		spnum							=	0;
-			if(spType!=OperationTypes.OperationDel)
+			if(spType!=OperationTypes.Delete)
 			{
 				if (logtable)
 					++spnum;
-				if (obj is CodeDataContainer && spType != OperationTypes.OperationUpd)
+				if (obj is CodeDataContainer && spType != OperationTypes.Update)
 					++spnum;
 			}
 			// get the class attributes describing the stored procedures
@@ -2319,19 +2316,19 @@ namespace Framework.DataAccess
 						}
 					}
 			}
-			if (spType != OperationTypes.OperationDel)
+			if (spType != OperationTypes.Delete)
 			{
 				if (logtable)
 				{
-					if (spType == OperationTypes.OperationIns)
+					if (spType == OperationTypes.Insert)
 						paramsInObject[checkStoreProcParam]					=	new SqlParameter("@INSUSR", SqlDbType.Int);
-					else if(spType == OperationTypes.OperationUpd)
+					else if(spType == OperationTypes.Update)
 						paramsInObject[checkStoreProcParam]					=	new SqlParameter("@UPDUSR", SqlDbType.Int);
 					else
 						paramsInObject[checkStoreProcParam]					=	new SqlParameter("@UPDUSR", SqlDbType.Int);
 					paramsInObject[checkStoreProcParam].Value				=	mUserId;
 				}
-				if(obj is CodeDataContainer && spType != OperationTypes.OperationUpd)
+				if(obj is CodeDataContainer && spType != OperationTypes.Update)
 				{
 					paramsInObject[checkStoreProcParam+1]					=	new SqlParameter("@code", SqlDbType.Int);
 					paramsInObject[checkStoreProcParam+1].Value				=	((CodeDataContainer)obj).SaveForAllCompanies ? -1 : mCodeID;
@@ -2469,7 +2466,7 @@ namespace Framework.DataAccess
 							}
 						}
 					}
-					((DataContainer)objClass).OperationType = OperationTypes.OperationDel;
+					((DataContainer)objClass).OperationType = OperationTypes.Delete;
 					arrayOfObjs.Add(objClass);
 				}
 			}
@@ -2541,9 +2538,9 @@ namespace Framework.DataAccess
 						}
 					}
 					if (dr.RowState == DataRowState.Added)
-						((DataContainer)myObj).OperationType = OperationTypes.OperationIns;
+						((DataContainer)myObj).OperationType = OperationTypes.Insert;
 					else
-						((DataContainer)myObj).OperationType = OperationTypes.OperationUpd;
+						((DataContainer)myObj).OperationType = OperationTypes.Update;
 
 					if(custColumns!=null)
 					{
@@ -2659,9 +2656,9 @@ namespace Framework.DataAccess
 						object							myObj	=	System.Activator.CreateInstance(objType1, constructorPars);
 						SqlParameter[]					myParams;
 						if (dr.RowState == DataRowState.Added)
-							myParams						=	ReturnParametersFromRow((DataContainer)myObj, dr, OperationTypes.OperationIns);
+							myParams						=	ReturnParametersFromRow((DataContainer)myObj, dr, OperationTypes.Insert);
 						else
-							myParams						=	ReturnParametersFromRow((DataContainer)myObj, dr, OperationTypes.OperationUpd);
+							myParams						=	ReturnParametersFromRow((DataContainer)myObj, dr, OperationTypes.Update);
 
 						ExecuteNonQuery(myParams);
 
@@ -2684,7 +2681,7 @@ namespace Framework.DataAccess
 				for(int i=0;i<dvIter.Count;i++)
 				{
 					Object myObj								=	System.Activator.CreateInstance(objType1, constructorPars);
-					ExecuteNonQuery(ReturnParametersFromRow((DataContainer)myObj, dvIter[i], OperationTypes.OperationDel));
+					ExecuteNonQuery(ReturnParametersFromRow((DataContainer)myObj, dvIter[i], OperationTypes.Delete));
 				}
 				CommitTransaction();
 			}
@@ -3190,18 +3187,18 @@ namespace Framework.DataAccess
 		/// </summary>
 		private void SaveCustomData(DataContainer objWithValues, OperationTypes procType)
 		{
-			if(procType==OperationTypes.OperationDel)
+			if(procType==OperationTypes.Delete)
 				return;
 			DataContainer objCustData	= GetCustomFields(objWithValues);
 			if(objCustData!=null)
 			{
-				if(procType==OperationTypes.OperationIns)
+				if(procType==OperationTypes.Insert)
 				{
 					object pkMainObject	= GetInsertedPrimaryKey(objWithValues);
 					if(pkMainObject!=null)
 						SaveCustomData(objCustData, Convert.ToInt32(pkMainObject));
 				}
-				else if(procType==OperationTypes.OperationUpd)
+				else if(procType==OperationTypes.Update)
 				{
 					object pkMainObject	= objWithValues.GetPrimaryKeyValue();
 					if(pkMainObject!=null)
@@ -3221,13 +3218,13 @@ namespace Framework.DataAccess
 					OperationTypes saveObjectType=(OperationTypes)objField.GetType().GetProperty("OperationType").GetValue(objField,null);
 					switch(saveObjectType)
 					{
-						case OperationTypes.OperationNotSet :
+						case OperationTypes.None :
 							//Nothing to do: is not valued
 							continue;
-						case OperationTypes.OperationDel :
+						case OperationTypes.Delete :
 							break;
 						default ://Insert or Update
-							if(saveObjectType!=OperationTypes.OperationDel && !((FieldType)objField).IsValuedAndNotNull)
+							if(saveObjectType!=OperationTypes.Delete && !((FieldType)objField).IsValuedAndNotNull)
 								continue;//Nothing to do: is not valued
 							break;
 					}
@@ -3237,11 +3234,11 @@ namespace Framework.DataAccess
 					{
 						cmd.CommandType					=	CommandType.StoredProcedure;
 						cmd.CommandText					=	custSp;
-						int paramCount=(saveObjectType==OperationTypes.OperationDel?2:3);
+						int paramCount=(saveObjectType==OperationTypes.Delete?2:3);
 						SqlParameter[] parameters		=	new SqlParameter[paramCount];
 						parameters[0]					=	new SqlParameter("@FKProperty", propertyID);
 						parameters[1]					=	new SqlParameter("@FKParent", pkMainObject);
-						if(saveObjectType!=OperationTypes.OperationDel)
+						if(saveObjectType!=OperationTypes.Delete)
 							parameters[2]				=	new SqlParameter("@PropertyValue", objField.GetType().GetProperty("Value").GetValue(objField,null));
 						ExecuteNonQuery(parameters);
 					}
@@ -3366,13 +3363,13 @@ namespace Framework.DataAccess
 			foreach(DataColumn colItem in colsCustom)
 			{
 				objField					= (FieldType)objWithValues.GetType().GetProperty(colItem.ExtendedProperties[extended].ToString()).GetValue(objWithValues, null);
-				OperationTypes saveObjType	= OperationTypes.OperationNotSet;
+				OperationTypes saveObjType	= OperationTypes.None;
 				if(row.RowState==DataRowState.Added)
 				{
 					if(!row.IsNull(colItem))
 					{
 						objField.GetType().GetProperty("Value").SetValue(objField, row[colItem], null);
-						saveObjType=OperationTypes.OperationIns;
+						saveObjType=OperationTypes.Insert;
 					}
 				}
 				else if(row.RowState==DataRowState.Modified)
@@ -3384,7 +3381,7 @@ namespace Framework.DataAccess
 							if(row[colItem]!=null && row[colItem]!=DBNull.Value)
 							{
 								objField.GetType().GetProperty("Value").SetValue(objField, row[colItem], null);
-								saveObjType=OperationTypes.OperationIns;
+								saveObjType=OperationTypes.Insert;
 							}
 						}
 						else if(!row[colItem, DataRowVersion.Original].Equals(row[colItem]))
@@ -3392,20 +3389,20 @@ namespace Framework.DataAccess
 							if(row[colItem]!=null && row[colItem]!=DBNull.Value)
 							{
 								objField.GetType().GetProperty("Value").SetValue(objField, row[colItem], null);
-								saveObjType=OperationTypes.OperationUpd;
+								saveObjType=OperationTypes.Update;
 							}
 							else
 							{
 								// the value was cleared: set the field to NULL and delete it
 								objField.GetType().InvokeMember("SetToNULL", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance, null, objField, null);
-								saveObjType						= OperationTypes.OperationDel;
+								saveObjType						= OperationTypes.Delete;
 							}
 						}
 					}
 					else if(!row.IsNull(colItem))
 					{
 						objField.GetType().GetProperty("Value").SetValue(objField, row[colItem], null);
-						saveObjType=OperationTypes.OperationIns;
+						saveObjType=OperationTypes.Insert;
 					}
 				}
 				objField.GetType().GetProperty("OperationType").SetValue(objField,saveObjType,null);

@@ -32,7 +32,7 @@ namespace Framework.Common
 		 public FieldType[] _orderby;
 		 private OperationTypes xmStoredProcRun=OperationTypes.None;
 		 private ObjectRowStateValue xmRowState=ObjectRowStateValue.Unspecified;
-		 private Framework.FieldTypes.DBRelationType  xmParentRelation=Framework.FieldTypes.DBRelationType.InnerJoin;
+		 private DBRelationType  xmParentRelation=DBRelationType.InnerJoin;
 		 private bool bAddObjectRowStateColumn=true;
 		 private DataContainer customFieldsData=null;
 		 private bool customFieldsExistenceTested=false;
@@ -415,7 +415,7 @@ namespace Framework.Common
 				// New rows default to Unchanged here but to Inserted in the target-based table, so
 				// callers must set the state on rows they add.
 				DataColumn colObjRowState=new DataColumn("ObjectRowState",typeof(int));
-				colObjRowState.DefaultValue=(int)ObjectRowStateValue.Unchanged;
+				colObjRowState.DefaultValue=(int)ObjectRowStateValue.FromDataBase;
 				tb.Columns.Add(colObjRowState);
 			}
 			
@@ -731,7 +731,7 @@ namespace Framework.Common
 			if (objBaseClass.AddObjectRowStateColumn)
 			{
 				DataColumn colObjRowState=new DataColumn("ObjectRowState",typeof(int));
-				colObjRowState.DefaultValue=(int)ObjectRowStateValue.Inserted;
+				colObjRowState.DefaultValue=(int)ObjectRowStateValue.New;
 				tb.Columns.Add(colObjRowState);
 			}
 			return tb;

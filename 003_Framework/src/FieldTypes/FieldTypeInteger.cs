@@ -420,4 +420,47 @@ namespace Framework.FieldTypes
 		xSearchParams = null;
 		}
 	}
+
+	#region FieldTypeIntegerCustom
+	/// <summary>
+	/// Adds an operation type the caller sets; it starts as None.
+	/// </summary>
+	[Serializable()]
+	public class FieldTypeIntegerCustom : FieldTypeInteger
+	{
+		//Delete, update, insert.: for custom operations on the field
+		OperationTypes spType = OperationTypes.None;
+
+		#region constructors
+		public FieldTypeIntegerCustom( string i_AliasInDB ) : base( i_AliasInDB )
+			{
+			}
+		public FieldTypeIntegerCustom( string i_AliasInDB,  int i_intFieldValue ):base( i_AliasInDB, i_intFieldValue )
+			{
+			}
+		public FieldTypeIntegerCustom( int i_intFieldValue ): base(i_intFieldValue)
+			{
+			}
+		public FieldTypeIntegerCustom ()
+			{	
+			}
+		#endregion
+		
+		#region properties
+		public OperationTypes OperationType
+			{
+				set
+				{
+					spType = value; 
+				}
+				get
+				{
+					return spType;
+				}
+			}
+
+		#endregion
+	}
+
+	#endregion
 }
