@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using DACCreator;
+using Framework.DACCreator;
 using DotNetScripting;
 using System.ComponentModel;
 using System.Windows.Forms;

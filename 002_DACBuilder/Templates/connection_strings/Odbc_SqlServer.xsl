@@ -1,0 +1,12 @@
+<?xml version="1.0" encoding="utf-8"?>
+<!-- Connection string: SQL Server through ODBC (System.Data.Odbc). The params are the fields of the parameter dialog. -->
+<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
+	<xsl:output method="text"/>
+	<xsl:param name="server">127.0.0.1</xsl:param>
+	<xsl:param name="database">backend</xsl:param>
+	<xsl:param name="user">backend</xsl:param>
+	<xsl:param name="password">backend</xsl:param>
+	<xsl:template match="/">
+		<xsl:text>Driver={SQL Server};Server=</xsl:text><xsl:value-of select="$server"/><xsl:text>;Database=</xsl:text><xsl:value-of select="$database"/><xsl:text>;Uid=</xsl:text><xsl:value-of select="$user"/><xsl:text>;Pwd=</xsl:text><xsl:value-of select="$password"/><xsl:text>;</xsl:text>
+	</xsl:template>
+</xsl:stylesheet>
