@@ -462,13 +462,13 @@ namespace DACBuilder
 				int Line = int.Parse(lvOperationsState.Items[lvOperationsState.SelectedIndices[0]].SubItems[1].Text);
 				int Position = int.Parse(lvOperationsState.Items[lvOperationsState.SelectedIndices[0]].SubItems[2].Text);
 				int Start = 0;
-				// Adds one character per line for the line break. For example, with lines "abc"
-				// and "de", line 2 at position 1 gives Start = 4, so the caret goes to 5.
+				// Adds one character per line for the line break; positions count from 1. For
+				// example, with lines "abc" and "de", line 2 at position 1 puts the caret at 4.
 				for (int i = 0; i < (Line - 1); i++)
 				{
 					Start += txtCode.Lines[i].Length + 1;
 				}
-				txtCode.SelectionStart = Start + Position;
+				txtCode.SelectionStart = Start + Math.Max(Position - 1, 0);
 				// Selects one character only when there is text, so the error location is
 				// highlighted.
 				if (txtCode.Lines.Length > 0)
@@ -581,7 +581,7 @@ namespace DACBuilder
 		#region mnuItem_txtCodeMenu_Paste_Click
 		private void mnuItem_txtCodeMenu_Paste_Click(object sender, System.EventArgs e)
 		{
-			txtCode.Paste();
+			txtCode.Paste(DataFormats.GetFormat(DataFormats.Text));
 		}
 		#endregion
 
@@ -599,7 +599,7 @@ namespace DACBuilder
 			mnuItem_txtCodeMenu_Cut.Enabled = mnuItem_txtCodeMenu_Copy.Enabled = (txtCode.SelectedText != string.Empty);
 			IDataObject data = Clipboard.GetDataObject();
 			// Paste is enabled only when the clipboard holds plain text.
-			mnuItem_txtCodeMenu_Paste.Enabled = (data.GetDataPresent(DataFormats.Text));
+			mnuItem_txtCodeMenu_Paste.Enabled = (data != null && data.GetDataPresent(DataFormats.Text));
 		}
 		#endregion
 
@@ -1112,7 +1112,7 @@ namespace DACBuilder
 			// code pasting menu handling
 			mnuEditCopy.Enabled = mnuEditCut.Enabled = (txtCode.SelectedText != string.Empty);
 			IDataObject data = Clipboard.GetDataObject();
-			mnuEditPaste.Enabled = (data.GetDataPresent(DataFormats.Text));
+			mnuEditPaste.Enabled = (data != null && data.GetDataPresent(DataFormats.Text));
 			mnuEditUndo.Enabled = txtCode.CanUndo;
 			if (txtCode.CanUndo)
 			{
@@ -1151,7 +1151,7 @@ namespace DACBuilder
 		#region mnuEditPaste_Click
 		private void mnuEditPaste_Click(object sender, EventArgs e)
 		{
-			txtCode.Paste();
+			txtCode.Paste(DataFormats.GetFormat(DataFormats.Text));
 		}
 		#endregion
 
