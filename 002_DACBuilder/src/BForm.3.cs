@@ -477,7 +477,7 @@ namespace DACBuilder
 				string extension = fileName.Substring(fileName.LastIndexOf(".")+1);
                 oType = Extension2ObjectType(extension);
 				txtCode.LoadFile(fileName, RichTextBoxStreamType.PlainText);
-				this.SetStatusBarPanelsText(this.CurrentFile, this.CurrentAssembly);
+				this.SetStatusBarPanelsText(fileName, this.CurrentAssembly);
 				// Stripping "_DAC" turns the object type name into the keyword file name. For
 				// example, CSharp_DAC loads keys_CSharp.xml.
 				BuildRegExpr(oType.ToString().Replace("_DAC",""));
