@@ -214,6 +214,7 @@ namespace DACBuilder {
         this.doc.DataSet.Tables[0].RowChanged += new System.Data.DataRowChangeEventHandler(this.frmResources_RowChanged);
         this.doc.DataSet.Tables[0].RowDeleted += new System.Data.DataRowChangeEventHandler(this.frmResources_RowDeleted);
         this.dgResources.DataSource = this.doc.DataSet.Tables[0].DefaultView;
+        this.GetXml();
       } catch (System.Exception ex) {
         // Shows one message per exception in the chain, outermost first, and does not rethrow.
         for (System.Exception e = ex; e != null; e = e.InnerException)
@@ -258,8 +259,6 @@ namespace DACBuilder {
         this.CurrentFile = DialogSaveAs.FileName;
         if(this.CurrentFile!="") {
           try {
-            // Writes the document. Text-view edits reach it only after SetXml runs when switching
-            // to Data.
             this.doc.Save(this.CurrentFile);
           } catch(System.Exception ex) {
             for(System.Exception e = ex; e != null; e = e.InnerException)
@@ -312,7 +311,9 @@ namespace DACBuilder {
     }
 
     private void mnuResourcesSave_Click(object sender, System.EventArgs e) {
-      // With no current file, Save falls back to Save as.
+      // An edit in the XML view reaches the document first. With no current file, Save falls back to Save as.
+      if(this.pnlText.Visible && this.bIsDirty)
+        this.SetXml();
       if(this.CurrentFile!="") {
         try {
           this.doc.Save(this.CurrentFile);
@@ -325,6 +326,8 @@ namespace DACBuilder {
     }
 
     private void mnuResourcesSaveAs_Click(object sender, System.EventArgs e) {
+      if(this.pnlText.Visible && this.bIsDirty)
+        this.SetXml();
       this.SaveFile();
     }
 
