@@ -258,7 +258,8 @@ namespace Backend.Tests
 		[Fact]
 		public void ToolsFontIsKeptForTheNextStartColourCodingAndClearing()
 		{
-			bool existed = Registry.CurrentUser.OpenSubKey("SOFTWARE\\DACBuilder") != null;
+			RegistryKey key = Registry.CurrentUser.OpenSubKey("SOFTWARE\\DACBuilder");
+			var saved = key == null ? null : key.GetValueNames().ToDictionary(n => n, n => key.GetValue(n));
 			try
 			{
 				using (FormHarness h = new FormHarness())
@@ -301,7 +302,10 @@ namespace Backend.Tests
 			}
 			finally
 			{
-				if (!existed) Registry.CurrentUser.DeleteSubKeyTree("SOFTWARE\\DACBuilder");
+				Registry.CurrentUser.DeleteSubKeyTree("SOFTWARE\\DACBuilder", false);
+				if (saved != null)
+					using (key = Registry.CurrentUser.CreateSubKey("SOFTWARE\\DACBuilder"))
+						foreach (var value in saved) key.SetValue(value.Key, value.Value);
 			}
 		}
 
