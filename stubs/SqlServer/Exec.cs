@@ -268,6 +268,20 @@ namespace SqlServerStandIn
 			return command;
 		}
 
+		/// <summary>
+		/// The database's tables, found by name in any case: SQL Server matches names in any case,
+		/// MariaDB on this machine does not.
+		/// </summary>
+		public Dictionary<string, string> TableNames()
+		{
+			Dictionary<string, string> names = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+			using MySqlCommand command = Maria("SELECT TABLE_NAME FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE()");
+			using MySqlDataReader reader = command.ExecuteReader();
+			while (reader.Read())
+				names[reader.GetString(0)] = reader.GetString(0);
+			return names;
+		}
+
 		private void Sql(string sql)
 		{
 			using MySqlCommand command = Maria(sql);
