@@ -294,7 +294,7 @@ namespace DACBuilder
 					{
 						// The "base" value of the first row of the first table decides between the
 						// historic template and the standard template.
-						if (dsTable.Tables[0].Rows[0]["base"].ToString().Equals("Historic"))
+						if (dsTable.Tables[0].Rows[0]["base"].ToString().StartsWith("Historic"))
 							GenerateSp(templatesPath + "sp_sql_historic.xsl");
 						else
 							GenerateSp(templatesPath + "sp_sql.xsl");

@@ -1,0 +1,35 @@
+<?xml version="1.0" encoding="utf-8"?>
+<!-- C# DataAccessContainer of the table: a class over the table's base Framework class, with the
+     attributes DataAccessComponent reads (TableName, PrimaryKey, the sp_sql.xsl procedures in
+     OperationInfoClass, per column TargetName and its procedure parameter positions). -->
+<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
+	<xsl:import href="dac_common.xsl"/>
+	<xsl:output method="text"/>
+	<xsl:param name="namespace"/>
+	<xsl:template match="/">
+		<xsl:variable name="auto" select="translate(string($pk/@is_identity = 'YES'), 'TF', 'tf')"/>
+		<xsl:value-of select="concat('using System;&#10;using System.Data;&#10;using ', $provns, ';&#10;using Framework.Common;&#10;using Framework.FieldTypes;&#10;&#10;namespace ', $ns, '&#10;{&#10;')"/>
+		<xsl:value-of select="concat('&#9;/// &lt;summary&gt;&#10;&#9;/// A row of the table ', $name, ', saved by the procedures ', $name, '_INSERT, _UPDATE and _DELETE.&#10;&#9;/// &lt;/summary&gt;&#10;')"/>
+		<xsl:value-of select="concat('&#9;[Serializable, TableName(&quot;', $name, '&quot;), PrimaryKey(&quot;', $pk/@column_name, '&quot;, ', $auto, '), AutoIncrementPrimaryKey(', $auto, ')]&#10;')"/>
+		<xsl:value-of select="concat('&#9;[OperationInfoClass(&quot;', $name, '_INSERT&quot;, OperationTypes.Insert, ', count($own), ')]&#10;')"/>
+		<xsl:value-of select="concat('&#9;[OperationInfoClass(&quot;', $name, '_UPDATE&quot;, OperationTypes.Update, ', count($own), ')]&#10;')"/>
+		<xsl:value-of select="concat('&#9;[OperationInfoClass(&quot;', $name, '_DELETE&quot;, OperationTypes.Delete, ', count($keys), ')]&#10;')"/>
+		<xsl:value-of select="concat('&#9;public class ', $cls, ' : ', $base, '&#10;&#9;{&#10;')"/>
+		<xsl:for-each select="$own">
+			<xsl:variable name="prop" select="translate(@column_friendly_name, ' .-', '___')"/>
+			<xsl:variable name="ft"><xsl:call-template name="fieldtype"/></xsl:variable>
+			<xsl:value-of select="concat('&#9;&#9;[TargetName(&quot;', @column_name, '&quot;, ', @is_nullable = 'YES' or @is_identity = 'YES', ', &quot;', $prop, '&quot;)]&#10;')"/>
+			<xsl:value-of select="concat('&#9;&#9;[OperationInfoFields(OperationTypes.Insert, ', position() - 1, substring(', ParameterDirection.Output', 1, 99 * number(@is_identity = 'YES')), ')]&#10;')"/>
+			<xsl:value-of select="concat('&#9;&#9;[OperationInfoFields(OperationTypes.Update, ', position() - 1, ')]&#10;')"/>
+			<xsl:variable name="id" select="generate-id()"/>
+			<xsl:for-each select="$keys[generate-id() = $id]">
+				<xsl:value-of select="concat('&#9;&#9;[OperationInfoFields(OperationTypes.Delete, ', count(preceding-sibling::column[@is_primary_key = 'YES']), ')]&#10;')"/>
+			</xsl:for-each>
+			<xsl:value-of select="concat('&#9;&#9;public ', $ft, ' x', $prop, ';&#10;&#10;')"/>
+			<xsl:value-of select="concat('&#9;&#9;[System.Xml.Serialization.XmlIgnore]&#10;&#9;&#9;public ', $ft, ' ', $prop, '&#10;&#9;&#9;{&#10;&#9;&#9;&#9;get&#10;&#9;&#9;&#9;{&#10;')"/>
+			<xsl:value-of select="concat('&#9;&#9;&#9;&#9;if (x', $prop, ' == null)&#10;&#9;&#9;&#9;&#9;&#9;x', $prop, ' = new ', $ft, '(', substring(@character_maximum_length, 1, 9 * number(contains(@data_type, 'char') and @character_maximum_length > 0)), ');&#10;')"/>
+			<xsl:value-of select="concat('&#9;&#9;&#9;&#9;return x', $prop, ';&#10;&#9;&#9;&#9;}&#10;&#9;&#9;&#9;set { x', $prop, ' = value; }&#10;&#9;&#9;}&#10;&#10;')"/>
+		</xsl:for-each>
+		<xsl:text>&#9;}&#10;}&#10;</xsl:text>
+	</xsl:template>
+</xsl:stylesheet>
