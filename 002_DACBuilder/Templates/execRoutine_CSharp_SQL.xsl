@@ -9,7 +9,6 @@
 	<xsl:variable name="r" select="//routine[1]"/>
 	<xsl:variable name="args" select="$r/parameter[@ordinal_position > 0]"/>
 	<xsl:template match="/">
-		<xsl:variable name="fn" select="$r/@routine_type = 'FUNCTION'"/>
 		<xsl:value-of select="concat('using System;&#10;using System.Data;&#10;using System.Data.SqlClient;&#10;&#10;namespace ', $namespace, '&#10;{&#10;')"/>
 		<xsl:value-of select="concat('&#9;/// &lt;summary&gt;&#10;&#9;/// Calls ', $r/@name, '.&#10;&#9;/// &lt;/summary&gt;&#10;&#9;public class Exec', $r/@name, '&#10;&#9;{&#10;&#9;&#9;public static DataTable Execute(string connectionString')"/>
 		<xsl:for-each select="$args">
@@ -19,8 +18,21 @@
 			<xsl:value-of select="concat(' ', substring-after(@parameter_name, '@'))"/>
 		</xsl:for-each>
 		<xsl:text>)&#10;&#9;&#9;{&#10;&#9;&#9;&#9;SqlCommand cmd = new SqlCommand("</xsl:text>
+		<xsl:call-template name="command"/>
+		<xsl:text>			SqlParameter param;&#10;</xsl:text>
+		<xsl:call-template name="params"/>
+		<xsl:value-of select="concat('&#9;&#9;&#9;DataTable dt = new DataTable(&quot;', $r/@name, '&quot;);&#10;&#9;&#9;&#9;new SqlDataAdapter(cmd).Fill(dt);&#10;')"/>
+		<xsl:for-each select="$args[@parameter_mode != 'IN']">
+			<xsl:value-of select="concat('&#9;&#9;&#9;', substring-after(@parameter_name, '@'), ' = (')"/>
+			<xsl:call-template name="type"/>
+			<xsl:value-of select="concat(')cmd.Parameters[&quot;', @parameter_name, '&quot;].Value;&#10;')"/>
+		</xsl:for-each>
+		<xsl:text>			return dt;&#10;		}&#10;	}&#10;}&#10;</xsl:text>
+	</xsl:template>
+
+	<xsl:template name="command">
 		<xsl:choose>
-			<xsl:when test="$fn">
+			<xsl:when test="$r/@routine_type = 'FUNCTION'">
 				<xsl:value-of select="concat('SELECT [dbo].[', $r/@name, '](')"/>
 				<xsl:for-each select="$args">
 					<xsl:if test="position() > 1">, </xsl:if>
@@ -32,7 +44,9 @@
 				<xsl:value-of select="concat($r/@name, '&quot;, new SqlConnection(connectionString));&#10;&#9;&#9;&#9;cmd.CommandType = CommandType.StoredProcedure;&#10;')"/>
 			</xsl:otherwise>
 		</xsl:choose>
-		<xsl:text>			SqlParameter param;&#10;</xsl:text>
+	</xsl:template>
+
+	<xsl:template name="params">
 		<xsl:for-each select="$args">
 			<xsl:value-of select="concat('&#9;&#9;&#9;param = new SqlParameter(&quot;', @parameter_name, '&quot;, ')"/>
 			<xsl:call-template name="dbtype"/>
@@ -41,12 +55,5 @@
 			<xsl:if test="@parameter_mode != 'IN'">&#9;&#9;&#9;param.Direction = ParameterDirection.InputOutput;&#10;</xsl:if>
 			<xsl:text>&#9;&#9;&#9;cmd.Parameters.Add(param);&#10;</xsl:text>
 		</xsl:for-each>
-		<xsl:value-of select="concat('&#9;&#9;&#9;DataTable dt = new DataTable(&quot;', $r/@name, '&quot;);&#10;&#9;&#9;&#9;new SqlDataAdapter(cmd).Fill(dt);&#10;')"/>
-		<xsl:for-each select="$args[@parameter_mode != 'IN']">
-			<xsl:value-of select="concat('&#9;&#9;&#9;', substring-after(@parameter_name, '@'), ' = (')"/>
-			<xsl:call-template name="type"/>
-			<xsl:value-of select="concat(')cmd.Parameters[&quot;', @parameter_name, '&quot;].Value;&#10;')"/>
-		</xsl:for-each>
-		<xsl:text>			return dt;&#10;		}&#10;	}&#10;}&#10;</xsl:text>
 	</xsl:template>
 </xsl:stylesheet>

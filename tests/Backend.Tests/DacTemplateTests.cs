@@ -40,10 +40,28 @@ namespace Backend.Tests
 		{
 			FormHarness h = new FormHarness(x => { x.Set("dbType", DBTypes.SqlServer); x.Set("ConnectionString", Dac); });
 			h.Answer = f => f is frmParameters ? DialogResult.OK : DialogResult.Yes;
+			if (table == null)
+				return h;
 			h.Get<ComboBox>("cboTables").SelectedValue = table;
 			h.Call("mnuStructureGetTable_Click");
 			h.Get<DataSet>("dsTable").Tables[0].Rows[0]["base"] = baseClass;
+			h.Get<ArrayList>("optionalAssemblies").AddRange(new[] { "System.dll", "System.Data.dll", "System.Xml.dll", Path.Combine(Bin, "Framework.dll"), Path.Combine(Bin, "Framework.DataAccess.dll") });
 			return h;
+		}
+
+		/// <summary>
+		/// Answers the parameter dialog with OK after setting its first parameter's value.
+		/// </summary>
+		static Func<Form, DialogResult> Parameter(string value)
+		{
+			return f =>
+			{
+				if (!(f is frmParameters))
+					return DialogResult.Yes;
+				((DataTable)typeof(frmParameters).GetField("dtParameters", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).Rows[0]["value"] = value;
+				typeof(frmParameters).GetMethod("btnOK_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty });
+				return DialogResult.OK;
+			};
 		}
 
 		static string[] Errors(FormHarness h)
@@ -100,11 +118,9 @@ namespace Backend.Tests
 			{
 				h.Call("mnuSpGenerate_Click");
 				Execute(h);
-				ArrayList assemblies = h.Get<ArrayList>("optionalAssemblies");
-				assemblies.AddRange(new[] { "System.dll", "System.Data.dll", "System.Xml.dll", Path.Combine(Bin, "Framework.dll"), Path.Combine(Bin, "Framework.DataAccess.dll") });
 				h.Call("mnuDACDataAccessContainer_SQL_Click");
 				Assembly container = Compile(h, table + "Container");
-				assemblies.Add(container.Location);
+				h.Get<ArrayList>("optionalAssemblies").Add(container.Location);
 				h.Call("mnuDACDataAccessComponent_SQL_Click");
 				Assembly component = Compile(h, table + "Component");
 
@@ -141,6 +157,120 @@ namespace Backend.Tests
 			Assert.Equal(7, Field(row, "UserUpdate"));
 			Assert.Equal(3, Field(row, "CodeID"));
 			Assert.True((DateTime)Field(row, "DataFin") >= (DateTime)Field(row, "DataIni"));
+		}
+	
+		[Fact]
+		public void SimpleDacAddsReadsEditsAndDeletesARow()
+		{
+			Sql("DROP TABLE IF EXISTS i5_simple; CREATE TABLE i5_simple (Id int IDENTITY(1,1) PRIMARY KEY, Name varchar(50) NOT NULL, Born datetime NOT NULL)");
+			using (FormHarness h = Open("i5_simple", "DataContainer"))
+			{
+				h.Call("mnuSpGenerate_Click");
+				Execute(h);
+				h.Call("mnuSpSelectByPK_Click");
+				Execute(h);
+				h.Call("mnuDACSimpleDAC_Click");
+				Type type = Compile(h, "i5_simpleDAC").GetType("Framework.Common.DACi5_simple");
+				object dac = Activator.CreateInstance(type);
+				type.GetProperty("ConnectionString").SetValue(dac, Dac, null);
+				type.GetProperty("Name").SetValue(dac, "Ann", null);
+				Assert.True((bool)Run(dac, "Add"));
+				int id = (int)type.GetProperty("Id").GetValue(dac, null);
+				object other = Activator.CreateInstance(type);
+				type.GetProperty("ConnectionString").SetValue(other, Dac, null);
+				type.GetProperty("Id").SetValue(other, id, null);
+				Assert.True((bool)Run(other, "Read"));
+				Assert.Equal("Ann", type.GetProperty("Name").GetValue(other, null));
+				type.GetProperty("Name").SetValue(other, "Bob", null);
+				Assert.True((bool)Run(other, "Edit"));
+				Assert.True((bool)Run(dac, "Read"));
+				Assert.Equal("Bob", type.GetProperty("Name").GetValue(dac, null));
+				Assert.True((bool)Run(dac, "Delete"));
+				Assert.False((bool)Run(dac, "Read"));
+			}
+		}
+
+		/// <summary>
+		/// KeyTables and GET_NEXT_ID under the table name edited in the parameter dialog (Cancel
+		/// generates nothing); GetNextId and the generated execRoutine class count from 1.
+		/// </summary>
+		[Fact]
+		public void GetNextIdCountsInTheKeyTablesOfTheParameterDialog()
+		{
+			Sql("DROP TABLE IF EXISTS I5_KeyTables");
+			using (FormHarness h = Open(null, null))
+			{
+				h.Answer = f => DialogResult.Cancel;
+				h.Call("mnuSpKeyTables_tbl_Click");
+				Assert.Equal("", h.Code.Trim());
+				h.Answer = Parameter("I5_KeyTables");
+				h.Call("mnuSpKeyTables_tbl_Click");
+				Execute(h);
+				h.Call("mnuSpGET_NEXT_ID_sp_Click");
+				Assert.Contains("[dbo].[I5_KeyTables]", h.Code);
+				Execute(h);
+				Assert.Equal(1, DataAccessComponent.GetNextId(typeof(PersonContainer)));
+				Assert.Equal(2, DataAccessComponent.GetNextId(typeof(PersonContainer)));
+
+				h.Call("mnuStructureRefreshRoutinesList_Click");
+				h.Get<ComboBox>("cboTables").SelectedValue = "GBL_GETNEXTID";
+				h.Call("mnuStructureGetRoutine_Click");
+				h.Answer = f => f is frmParameters ? DialogResult.OK : DialogResult.Yes;
+				h.Get<ArrayList>("optionalAssemblies").AddRange(new[] { "System.dll", "System.Data.dll", "System.Xml.dll" });
+				h.Call("mnuDACExecRoutine_Click");
+				MethodInfo execute = Compile(h, "i5_exec").GetType("Framework.Common.ExecGBL_GETNEXTID").GetMethod("Execute");
+				object[] args = { Dac, "Person", 0 };
+				execute.Invoke(null, args);
+				Assert.Equal(3, args[2]);
+				for (int language = 1; language < 5; language++)
+				{
+					h.Get<ComboBox>("cboLanguages").SelectedIndex = language;
+					h.Call("mnuDACExecRoutine_Click");
+					Assert.Contains("GBL_GETNEXTID", h.Code);
+					Assert.Contains("LastVal", h.Code);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Every language and provider: the DAC templates give text naming the columns, and the
+		/// namespace edited in the parameter dialog; the schema loads as the table's DataSet.
+		/// </summary>
+		[Fact]
+		public void EveryLanguageAndProviderNamesTheColumns()
+		{
+			Sql("DROP TABLE IF EXISTS i5_text; CREATE TABLE i5_text (Code varchar(10) NOT NULL PRIMARY KEY, Amount decimal(9,2) NULL, Seen datetime NULL)");
+			using (FormHarness h = Open("i5_text", "DataContainer"))
+			{
+				h.Answer = Parameter("My.Space");
+				string[] menus = { "mnuDACSimpleDAC_Click", "mnuDACSimpleDACOleDb_Click", "mnuDACSimpleDACOdbc_Click", "mnuDACDataAccessContainer_SQL_Click",
+					"mnuDACDataAccessContainer_OleDb_Click", "mnuDACDataAccessContainer_Odbc_Click", "mnuToolsDACExample_Click" };
+				for (int language = 0; language < 5; language++)
+				{
+					h.Get<ComboBox>("cboLanguages").SelectedIndex = language;
+					foreach (string menu in menus)
+					{
+						h.Call(menu);
+						Assert.Equal(new string[0], Errors(h));
+						Assert.Contains("My", h.Code);
+						Assert.Contains("Amount", h.Code);
+						Assert.Contains("Seen", h.Code);
+					}
+					foreach (string menu in new[] { "mnuDACDataAccessComponent_SQL_Click", "mnuDACDataAccessComponent_OleDb_Click", "mnuDataAccessComponent_Odbc_Click" })
+					{
+						h.Call(menu);
+						Assert.Equal(new string[0], Errors(h));
+						Assert.Contains("i5_textComponent", h.Code);
+					}
+				}
+				h.Call("mnuDACGenerateSchema_Click");
+				DataSet schema = new DataSet();
+				schema.ReadXmlSchema(new StringReader(h.Code));
+				DataTable table = schema.Tables["i5_text"];
+				Assert.Equal(new[] { "Code", "Amount", "Seen" }, table.Columns.Cast<DataColumn>().Select(c => c.ColumnName).ToArray());
+				Assert.Equal(typeof(decimal), table.Columns["Amount"].DataType);
+				Assert.Equal("Code", table.PrimaryKey.Single().ColumnName);
+			}
 		}
 	}
 }

@@ -1,0 +1,7 @@
+<?xml version="1.0" encoding="utf-8"?>
+<!-- DataAccessComponent_VisualBasic_SQL.xsl with the OleDb classes. -->
+<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
+	<xsl:import href="DataAccessComponent_VisualBasic_SQL.xsl"/>
+	<xsl:param name="namespace"/>
+	<xsl:variable name="p">OleDb</xsl:variable>
+</xsl:stylesheet>
