@@ -1,7 +1,8 @@
 <?xml version="1.0" encoding="utf-8"?>
 <!-- C# DataAccessContainer of the table: a class over the table's base Framework class, with the
      attributes DataAccessComponent reads (TableName, PrimaryKey, the sp_sql.xsl procedures in
-     OperationInfoClass, per column TargetName and its procedure parameter positions). -->
+     OperationInfoClass, per column TargetName and its procedure parameter positions). An identity
+     column is an OUTPUT parameter of the insert, so its TargetName marks it nullable (unset). -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
 	<xsl:import href="dac_common.xsl"/>
 	<xsl:output method="text"/>
