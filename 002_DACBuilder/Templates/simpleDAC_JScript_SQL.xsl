@@ -1,111 +1,49 @@
 <?xml version="1.0" encoding="utf-8"?>
-<!-- Simple DAC for JScript .NET on SqlClient: a field per column and Add, Edit, Delete and Read
-     through the table's procedures X_INSERT, X_UPDATE, X_DELETE and X_SELECT. -->
+<!-- JScript .NET simple DAC of the table (see simpleDAC_CSharp_SQL.xsl). -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
-	<xsl:output method="text"/>
+	<xsl:import href="simpleDAC_CSharp_SQL.xsl"/>
+	<xsl:param name="namespace"/>
+	<xsl:variable name="types">|Int32=int|Int64=long|Int16=short|Byte=byte|Boolean=boolean|Decimal=decimal|Double=double|Single=float|DateTime=DateTime|String=String|Guid=Guid|Bytes=byte[]|</xsl:variable>
+	<xsl:variable name="defaults">|Int32=-1|Int64=-1|Int16=-1|Byte=0|Boolean=false|Decimal=0|Double=0|Single=0|DateTime=DateTime.Now|String=String.Empty|Guid=Guid.Empty|Bytes=null|</xsl:variable>
+	<xsl:variable name="lang">JScript</xsl:variable>
 	<xsl:template match="/">
-		<xsl:for-each select="//table">
-			<xsl:variable name="keys" select="column[@is_primary_key = 'YES']"/>
-			<xsl:text>import System;
-import System.Data;
-import System.Data.SqlClient;
-
-// Data access for the table '</xsl:text><xsl:value-of select="@name"/><xsl:text>' through its procedures
-public class DAC</xsl:text><xsl:value-of select="@name"/><xsl:text>
-{
-	public var ConnectionString : String = System.Configuration.ConfigurationSettings.AppSettings["ConnectionString"];
-</xsl:text>
-			<xsl:for-each select="column">
-				<xsl:value-of select="concat('&#9;public var ', @column_name, ';&#10;')"/>
-			</xsl:for-each>
-			<xsl:text>
-	public function Add() : boolean
-	{
-</xsl:text>
-			<xsl:call-template name="command"><xsl:with-param name="op">INSERT</xsl:with-param></xsl:call-template>
-			<xsl:text>		var result : boolean = this.Run(cmd);
-</xsl:text>
-			<xsl:for-each select="column[@is_identity = 'YES']">
-				<xsl:value-of select="concat('&#9;&#9;this.', @column_name, ' = cmd.Parameters[&quot;@', @column_name, '&quot;].Value;&#10;')"/>
-			</xsl:for-each>
-			<xsl:text>		return result;
-	}
-
-	public function Edit() : boolean
-	{
-</xsl:text>
-			<xsl:call-template name="command"><xsl:with-param name="op">UPDATE</xsl:with-param></xsl:call-template>
-			<xsl:text>		return this.Run(cmd);
-	}
-
-	public function Delete() : boolean
-	{
-</xsl:text>
-			<xsl:call-template name="command">
-				<xsl:with-param name="op">DELETE</xsl:with-param>
-				<xsl:with-param name="parameters" select="$keys"/>
-			</xsl:call-template>
-			<xsl:text>		return this.Run(cmd);
-	}
-
-	public function Read() : boolean
-	{
-</xsl:text>
-			<xsl:call-template name="command">
-				<xsl:with-param name="op">SELECT</xsl:with-param>
-				<xsl:with-param name="parameters" select="$keys"/>
-			</xsl:call-template>
-			<xsl:text>		var reader : SqlDataReader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-		var found : boolean = reader.Read();
-		if (found)
+		<xsl:value-of select="concat('import System;&#10;import System.Configuration;&#10;import System.Data;&#10;import ', $provns, ';&#10;&#10;package ', $ns, '&#10;{&#10;')"/>
+		<xsl:value-of select="concat('&#9;// Data access class for the table ', $name, '.&#10;&#9;public class DAC', $cls, '&#10;&#9;{&#10;')"/>
+		<xsl:value-of select="concat('&#9;&#9;var x', $cls, 'Row : DataRow;&#10;&#9;&#9;var cnn : ', $p, 'Connection;&#10;&#9;&#9;var cnnString : String = ConfigurationSettings.AppSettings[&quot;ConnectionString&quot;];&#10;')"/>
+		<xsl:for-each select="$cols">
+			<xsl:value-of select="concat('&#9;&#9;var x', @column_name, ' : ')"/><xsl:call-template name="type"/>
+			<xsl:text> = </xsl:text><xsl:call-template name="default"/><xsl:text>;&#10;</xsl:text>
+		</xsl:for-each>
+		<xsl:for-each select="$cols">
+			<xsl:value-of select="concat('&#10;&#9;&#9;public function get ', @column_name, '() : ')"/><xsl:call-template name="type"/>
+			<xsl:value-of select="concat('&#10;&#9;&#9;{&#10;&#9;&#9;&#9;return x', @column_name, ';&#10;&#9;&#9;}&#10;&#10;&#9;&#9;public function set ', @column_name, '(value : ')"/><xsl:call-template name="type"/>
+			<xsl:value-of select="concat(')&#10;&#9;&#9;{&#10;&#9;&#9;&#9;x', @column_name, ' = value;&#10;&#9;&#9;}&#10;')"/>
+		</xsl:for-each>
+		<xsl:value-of select="concat('&#10;&#9;&#9;public function get ', $cls, 'Row() : DataRow&#10;&#9;&#9;{&#10;&#9;&#9;&#9;return x', $cls, 'Row;&#10;&#9;&#9;}&#10;')"/>
+		<xsl:value-of select="concat('&#10;&#9;&#9;function OpenConnection()&#10;&#9;&#9;{&#10;&#9;&#9;&#9;cnn = new ', $p, 'Connection(cnnString);&#10;&#9;&#9;&#9;cnn.Open();&#10;&#9;&#9;}&#10;')"/>
+		<xsl:text>
+		function CloseConnection()
 		{
+			cnn.Close();
+		}
+
+		public function get ConnectionString() : String
+		{
+			return cnnString;
+		}
+
+		public function set ConnectionString(value : String)
+		{
+			cnnString = value;
+		}
 </xsl:text>
-			<xsl:for-each select="column">
-				<xsl:value-of select="concat('&#9;&#9;&#9;this.', @column_name, ' = reader[&quot;', @column_name, '&quot;];&#10;')"/>
-			</xsl:for-each>
-			<xsl:text>		}
-		reader.Close();
-		return found;
-	}
-
-	private function Command(procedure : String) : SqlCommand
-	{
-		var cnn : SqlConnection = new SqlConnection(this.ConnectionString);
-		cnn.Open();
-		var cmd : SqlCommand = new SqlCommand(procedure, cnn);
-		cmd.CommandType = CommandType.StoredProcedure;
-		return cmd;
-	}
-
-	private function Run(cmd : SqlCommand) : boolean
-	{
-		var result : int = cmd.ExecuteNonQuery();
-		cmd.Connection.Close();
-		return result > 0;
-	}
-
-	private function Value(value) : Object
-	{
-		return value == null ? DBNull.Value : value;
-	}
-}
-</xsl:text>
-		</xsl:for-each>
+		<xsl:call-template name="methods"/>
+		<xsl:text>	}&#10;}&#10;</xsl:text>
 	</xsl:template>
-	<!-- cmd for procedure X_op with a parameter per column given; X_INSERT's identity is an output -->
-	<xsl:template name="command">
-		<xsl:param name="op"/>
-		<xsl:param name="parameters" select="column"/>
-		<xsl:value-of select="concat('&#9;&#9;var cmd : SqlCommand = this.Command(&quot;', @name, '_', $op, '&quot;);&#10;')"/>
-		<xsl:for-each select="$parameters">
-			<xsl:choose>
-				<xsl:when test="$op = 'INSERT' and @is_identity = 'YES'">
-					<xsl:value-of select="concat('&#9;&#9;cmd.Parameters.Add(&quot;@', @column_name, '&quot;, SqlDbType.BigInt).Direction = ParameterDirection.Output;&#10;')"/>
-				</xsl:when>
-				<xsl:otherwise>
-					<xsl:value-of select="concat('&#9;&#9;cmd.Parameters.AddWithValue(&quot;@', @column_name, '&quot;, this.Value(this.', @column_name, '));&#10;')"/>
-				</xsl:otherwise>
-			</xsl:choose>
-		</xsl:for-each>
+
+	<xsl:template name="decl">
+		<xsl:param name="v"/>
+		<xsl:param name="type"/>
+		<xsl:value-of select="concat('var ', $v, ' : ', $type)"/>
 	</xsl:template>
 </xsl:stylesheet>
