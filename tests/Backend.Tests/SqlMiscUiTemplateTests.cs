@@ -61,14 +61,15 @@ namespace Backend.Tests
 			return h;
 		}
 
-		/// <summary>Runs a menu handler on a clean editor; returns the code, with no dialog and no error shown.</summary>
+		/// <summary>Runs a menu handler on a clean editor; returns the code, with no dialog but the parameter dialog (answered OK) and no error shown.</summary>
 		private static string Generate(FormHarness h, string handler)
 		{
 			h.Set("bIsDirty", false);
 			h.Dialogs.Clear();
 			h.Get<ListView>("lvOperationsState").Items.Clear();
+			h.Answer = f => DialogResult.OK;
 			h.Call(handler);
-			Assert.Empty(h.Dialogs);
+			Assert.Empty(h.Dialogs.Where(d => d != "Parameters"));
 			Assert.Empty(h.Get<ListView>("lvOperationsState").Items);
 			return h.Code;
 		}
@@ -146,11 +147,11 @@ namespace Backend.Tests
 				Assert.Contains("N'O''Brien', 10.50, '2001-02-03T04:05:06', 1)", rows);
 				Assert.Contains("(4, N'Bo', NULL, NULL, 0);", rows);
 				h.Set("ConnectionString", Standin("backend_i8b"));
-				h.Answer = f => DialogResult.Yes;
 				foreach (string script in new[] { Generate(h, "mnuSpSQLCreateTable_Click"), Generate(h, "mnuSpSearch_Click"), rows })
 				{
 					Assert.EndsWith("\nGO", script.TrimEnd('\n'));
 					h.Get<RichTextBox>("txtCode").Text = script;
+					h.Answer = f => DialogResult.Yes;
 					h.Call("mnuSpExecute_Click");
 					Assert.Equal(new[] { "The command(s) completed succesfully." }, Errors(h));
 				}
