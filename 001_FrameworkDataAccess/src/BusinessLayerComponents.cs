@@ -887,6 +887,9 @@ namespace Framework.DataAccess
 				builtCmdText							+=	_strOrderBy;
 				builtCmdText							+=	System.Environment.NewLine;
 			}
+			// Reset(false) in the loop disposed the connection made above
+			if (!bTransactionRunning)
+				cn = cmd.Connection = new SqlConnection(DataAccessComponent.ConnectionString);
 			cmd.CommandText							=	builtCmdText;
 		}
 		#endregion
