@@ -26,8 +26,10 @@ namespace Framework.DACCreator
 	///               ordinal_position data_type character_maximum_length parameter_mode/&gt;.
 	///   data:       &lt;data&gt; with a &lt;row&gt; per row and an element per column that is not NULL,
 	///               named as the column (XmlConvert-encoded).
-	///   custom fields: &lt;table name&gt; with a &lt;property id name type type_name value_table/&gt; per
-	///               custom property of the table.
+	///   custom fields: &lt;table name key&gt; (key: its primary key column) with a &lt;property id name
+	///               type type_name value_table/&gt; per custom property of the table (type: the
+	///               CustomFieldsType value, value_table: the CustomFieldsValues table of its values),
+	///               as the procedure GetTableCustomFieldsXML reads them.
 	/// </summary>
 	public class DBHelper
 	{
@@ -204,7 +206,23 @@ namespace Framework.DACCreator
 		/// </summary>
 		public XmlDocument GetTableCustomFieldsStructure(string tableName)
 		{
-			return null;
+			if (this.dbType != DBTypes.SqlServer)
+			{
+				return null;
+			}
+			DataTable properties = this.Query("EXEC GetTableCustomFieldsXML @TableName", "@TableName", tableName);
+			if (properties.Rows.Count == 0)
+			{
+				return null;
+			}
+			foreach (DataColumn column in properties.Columns)
+			{
+				column.ColumnMapping = MappingType.Attribute;
+			}
+			XmlDocument doc = this.ToXml("table", "property", tableName, properties);
+			XmlNode key = this.GetTableStructure(tableName).SelectSingleNode("/table/column[@is_primary_key = 'YES']/@column_name");
+			doc.DocumentElement.SetAttribute("key", key == null ? string.Empty : key.Value);
+			return doc;
 		}
 		#endregion
 

@@ -1,0 +1,10 @@
+<?xml version="1.0" encoding="utf-8"?>
+<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
+<xsl:import href="CustomFields_sql.xsl"/>
+<xsl:template match="/">
+	<xsl:apply-templates select="$schema/entity" mode="tbl"/>
+	<xsl:apply-templates select="$schema/entity" mode="sp"/>
+	<xsl:call-template name="CFieldsValues_DELETE"/>
+	<xsl:apply-templates select="$schema/routine"/>
+</xsl:template>
+</xsl:stylesheet>
