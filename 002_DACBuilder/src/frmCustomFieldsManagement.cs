@@ -265,6 +265,7 @@ namespace DACBuilder
 					for (int counter = 0; counter < dtProperties.Rows.Count; counter++)
 					{
 						DataRow dr = dtProperties.Rows[counter];
+						if (dr.RowState == DataRowState.Deleted) continue;
 						// Names are checked inside the write loop. Rows before an invalid one have
 						// already been saved when it returns, and the form stays open.
 						if (!REChecker.IsIdentifier(dr["PropertyName"].ToString()))
