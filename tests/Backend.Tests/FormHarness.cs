@@ -43,7 +43,14 @@ namespace Backend.Tests
 			{
 				if (f == this.Form || !f.Visible || !f.Modal) continue;
 				FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-				this.Dialogs.Add(text != null ? (string)text.GetValue(f) : f.Text);
+				string message = text != null ? (string)text.GetValue(f) : f.Text;
+				// Mono's file dialog says so when its start folder (~/Desktop) is missing; OK goes on.
+				if (message.EndsWith("the correct directory name."))
+				{
+					f.DialogResult = DialogResult.OK;
+					continue;
+				}
+				this.Dialogs.Add(message);
 				f.DialogResult = this.Answer(f);
 			}
 		}
