@@ -36,20 +36,11 @@ namespace Backend.Tests
 
 		static CustomFieldsTests()
 		{
-			Maria("DROP DATABASE IF EXISTS backend_i9; CREATE DATABASE backend_i9; CREATE DATABASE IF NOT EXISTS backend_dac; DROP TABLE IF EXISTS backend_dac.I9_Person;" +
+			FormHarness.Maria("DROP DATABASE IF EXISTS backend_i9; CREATE DATABASE backend_i9; CREATE DATABASE IF NOT EXISTS backend_dac; DROP TABLE IF EXISTS backend_dac.I9_Person;" +
 				"CREATE TABLE backend_i9.I9_Person (PersonId INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(50));" +
 				"CREATE TABLE backend_i9.I9_Order (OrderId INT AUTO_INCREMENT PRIMARY KEY); INSERT INTO backend_i9.I9_Order VALUES (7);" +
 				"CREATE TABLE backend_i9.I9_Plain (Id INT PRIMARY KEY);" +
 				"CREATE TABLE backend_dac.I9_Person (PersonId INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(50))");
-		}
-
-		private static void Maria(string sql)
-		{
-			using (MySqlConnection c = new MySqlConnection("Server=127.0.0.1;Port=3306;User ID=backend;Password=backend;Allow User Variables=true"))
-			{
-				c.Open();
-				new MySqlCommand(sql, c).ExecuteNonQuery();
-			}
 		}
 
 		private static DataTable Sql(string db, string sql)
@@ -131,7 +122,7 @@ namespace Backend.Tests
 			Assert.Equal(12, Sql("backend_i9", "SELECT TABLE_NAME FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME LIKE 'CustomFields%'").Rows.Count);
 			Assert.Equal(new object[] { "String", "ValueList" }, Sql("backend_i9", "SELECT TypeName FROM CustomFieldsType WHERE PKType IN (1, 6) ORDER BY PKType").Rows.Cast<DataRow>().Select(r => r[0]).ToArray());
 			Assert.Equal("PersonId", Sql("backend_i9", "EXEC GetPrimaryKeyColumnName 'I9_Person'").Rows[0][0]);
-			Maria("USE backend_i9; INSERT INTO CustomFieldsValueList (FKPropertyList, ListValue) VALUES (9, 'red')");
+			FormHarness.Maria("USE backend_i9; INSERT INTO CustomFieldsValueList (FKPropertyList, ListValue) VALUES (9, 'red')");
 			Assert.Equal("red", Sql("backend_i9", "SELECT dbo.GetPropertyListValues(9)").Rows[0][0]);
 		}
 
@@ -171,7 +162,7 @@ namespace Backend.Tests
 		public void GenerateViewReadSpAndClassUseTheTablesProperties()
 		{
 			Schema("backend_i9");
-			Maria("USE backend_i9; DELETE FROM CustomFieldsTable WHERE TableName = 'I9_Order'; INSERT INTO CustomFieldsTable (TableName) VALUES ('I9_Order'); SET @t = LAST_INSERT_ID();" +
+			FormHarness.Maria("USE backend_i9; DELETE FROM CustomFieldsTable WHERE TableName = 'I9_Order'; INSERT INTO CustomFieldsTable (TableName) VALUES ('I9_Order'); SET @t = LAST_INSERT_ID();" +
 				"INSERT INTO CustomFieldsTableColumn (FKTable, ColumnName, TypeId, TypeIdColumnName) VALUES (@t, 'OrderId', 4, 'Integer'); SET @c = LAST_INSERT_ID();" +
 				"INSERT INTO CustomFieldsProperty (FKPropertyType, FKColumn, PropertyName) VALUES (1, @c, 'Note'); SET @p = LAST_INSERT_ID();" +
 				"INSERT INTO CustomFieldsProperty (FKPropertyType, FKColumn, PropertyName) VALUES (6, @c, 'Kind');" +
@@ -197,7 +188,7 @@ namespace Backend.Tests
 		public void GeneratedClassCompilesAndAContainerSavesAndReadsItsCustomValue()
 		{
 			Schema("backend_dac");
-			Maria("USE backend_dac; INSERT INTO CustomFieldsTable (TableName) VALUES ('I9_Person'); SET @t = LAST_INSERT_ID();" +
+			FormHarness.Maria("USE backend_dac; INSERT INTO CustomFieldsTable (TableName) VALUES ('I9_Person'); SET @t = LAST_INSERT_ID();" +
 				"INSERT INTO CustomFieldsTableColumn (FKTable, ColumnName, TypeId, TypeIdColumnName) VALUES (@t, 'PersonId', 4, 'Integer');" +
 				"INSERT INTO CustomFieldsProperty (FKPropertyType, FKColumn, PropertyName) VALUES (1, LAST_INSERT_ID(), 'Color')");
 			Sql("backend_dac", "DROP PROCEDURE IF EXISTS I9_Person_INSERT");

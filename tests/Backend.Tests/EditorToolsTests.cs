@@ -21,11 +21,7 @@ namespace Backend.Tests
 		static EditorToolsTests()
 		{
 			Directory.CreateDirectory(Dir);
-			using (MySqlConnection c = new MySqlConnection("Server=127.0.0.1;Port=3306;User ID=backend;Password=backend"))
-			{
-				c.Open();
-				new MySqlCommand("CREATE DATABASE IF NOT EXISTS backend_i7; CREATE TABLE IF NOT EXISTS backend_i7.Item (Id INT PRIMARY KEY)", c).ExecuteNonQuery();
-			}
+			FormHarness.Maria("CREATE DATABASE IF NOT EXISTS backend_i7; CREATE TABLE IF NOT EXISTS backend_i7.Item (Id INT PRIMARY KEY)");
 		}
 
 		private static object Field(object o, string name)

@@ -88,10 +88,18 @@ namespace Backend.Tests
 
 		public static void MysqlExec(string sql)
 		{
-			using (MySqlConnection c = new MySqlConnection("Server=127.0.0.1;Port=3306;User ID=backend;Password=backend"))
+			Maria("CREATE DATABASE IF NOT EXISTS backend_test; USE backend_test; " + sql);
+		}
+
+		/// <summary>
+		/// Runs SQL on MariaDB itself, outside any database.
+		/// </summary>
+		public static void Maria(string sql)
+		{
+			using (MySqlConnection c = new MySqlConnection("Server=127.0.0.1;Port=3306;User ID=backend;Password=backend;Allow User Variables=true"))
 			{
 				c.Open();
-				new MySqlCommand("CREATE DATABASE IF NOT EXISTS backend_test; USE backend_test; " + sql, c).ExecuteNonQuery();
+				new MySqlCommand(sql, c).ExecuteNonQuery();
 			}
 		}
 	}

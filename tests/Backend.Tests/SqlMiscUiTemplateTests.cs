@@ -23,11 +23,7 @@ namespace Backend.Tests
 	{
 		static SqlMiscUiTemplateTests()
 		{
-			using (MySqlConnection c = new MySqlConnection("Server=127.0.0.1;Port=3306;User ID=backend;Password=backend"))
-			{
-				c.Open();
-				new MySqlCommand("DROP DATABASE IF EXISTS backend_i8; CREATE DATABASE backend_i8; DROP DATABASE IF EXISTS backend_i8b; CREATE DATABASE backend_i8b", c).ExecuteNonQuery();
-			}
+			FormHarness.Maria("DROP DATABASE IF EXISTS backend_i8; CREATE DATABASE backend_i8; DROP DATABASE IF EXISTS backend_i8b; CREATE DATABASE backend_i8b");
 			Exec("backend_i8", "CREATE TABLE [dbo].[Item] ([Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY, [Name] nvarchar(50) NOT NULL, [Price] decimal(10,2) NULL, [Added] datetime NULL, [Active] bit NULL)");
 			Exec("backend_i8", "INSERT INTO Item (Name, Price, Added, Active) VALUES (N'O''Brien', 10.50, '2001-02-03 04:05:06', 1); INSERT INTO Item (Name) VALUES (N'Ann'); INSERT INTO Item (Name) VALUES (N'Gone'); DELETE FROM Item WHERE Name = N'Gone'; INSERT INTO Item (Name, Active) VALUES (N'Bo', 0)");
 		}
