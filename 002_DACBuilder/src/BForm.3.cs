@@ -294,7 +294,7 @@ namespace DACBuilder
 			this.CurrentFile = saveDialog.FileName;
 			if (this.CurrentFile != "")
 			{
-				txtCode.SaveFile(this.CurrentFile, System.Windows.Forms.RichTextBoxStreamType.PlainText);
+				File.WriteAllText(this.CurrentFile, txtCode.Text);
 				this.SetStatusBarPanelsText(this.CurrentFile, this.CurrentAssembly);
 				this.bIsDirty = false;
 			}
@@ -305,7 +305,7 @@ namespace DACBuilder
 			this.CurrentFile = fileName;
 			if (this.CurrentFile != null && this.CurrentFile != "")
 			{
-				txtCode.SaveFile(this.CurrentFile, System.Windows.Forms.RichTextBoxStreamType.PlainText);
+				File.WriteAllText(this.CurrentFile, txtCode.Text);
 				this.SetStatusBarPanelsText(this.CurrentFile, this.CurrentAssembly);
 				this.bIsDirty = false;
 			}

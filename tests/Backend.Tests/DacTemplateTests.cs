@@ -6,6 +6,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
+using System.Xml.Schema;
 using DACBuilder;
 using DotNetScripting;
 using Framework.DACCreator;
@@ -187,6 +189,33 @@ namespace Backend.Tests
 				Assert.Equal("Bob", type.GetProperty("Name").GetValue(dac, null));
 				Assert.True((bool)Run(dac, "Delete"));
 				Assert.False((bool)Run(dac, "Read"));
+			}
+		}
+
+		/// <summary>
+		/// File > Save as writes the editor's text as it is, long lines unwrapped, and the saved
+		/// schema declares the encoding it is written in.
+		/// </summary>
+		[Fact]
+		public void SavedFilesHoldTheEditorsTextAndTheSchemaLoads()
+		{
+			Sql("DROP TABLE IF EXISTS i12_invoice; CREATE TABLE i12_invoice (InvoiceId int IDENTITY(1,1) PRIMARY KEY, Customer nvarchar(60) NOT NULL, Amount decimal(10,2) NULL)");
+			string cs = Path.Combine(Path.GetTempPath(), "i12_invoice.cs"), xsd = Path.ChangeExtension(cs, "xsd");
+			File.Delete(cs);
+			File.Delete(xsd);
+			using (FormHarness h = Open("i12_invoice", "DataContainer"))
+			{
+				foreach (string file in new[] { cs, xsd })
+				{
+					h.Answer = f => f is frmParameters ? DialogResult.OK : DialogResult.Yes;
+					h.Call(file == cs ? "mnuDACDataAccessContainer_SQL_Click" : "mnuDACGenerateSchema_Click");
+					h.Answer = EditorToolsTests.Choose(file);
+					h.Call("mnuFileSaveAs_Click");
+					Assert.Equal(h.Code, File.ReadAllText(file));
+				}
+				Assert.Contains("i12_invoice_INSERT, _UPDATE and _DELETE", File.ReadAllText(cs));
+				using (XmlReader reader = XmlReader.Create(xsd))
+					Assert.NotNull(XmlSchema.Read(reader, null).Elements);
 			}
 		}
 

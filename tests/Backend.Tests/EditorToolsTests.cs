@@ -44,7 +44,7 @@ namespace Backend.Tests
 		/// Answers an Open or Save dialog as a user would: types the path as the file name and
 		/// presses its Open/Save button. Any other dialog is cancelled.
 		/// </summary>
-		private static Func<Form, DialogResult> Choose(string path)
+		internal static Func<Form, DialogResult> Choose(string path)
 		{
 			return f =>
 			{

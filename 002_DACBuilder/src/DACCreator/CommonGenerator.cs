@@ -64,9 +64,11 @@ namespace Framework.DACCreator
 				transform.Load(xsl, new XsltSettings(true, false), new XmlUrlResolver());
 				XsltArgumentList arguments = new XsltArgumentList();
 				arguments.XsltMessageEncountered += delegate(object sender, XsltMessageEncounteredEventArgs e) { ErrorMessages.Add(e.Message); };
-				StringWriter writer = new StringWriter();
-				transform.Transform(this.document, arguments, writer);
-				this.commonCode = writer.ToString();
+				// Written as bytes, so that an XML or HTML output declares the UTF-8 of the saved file.
+				MemoryStream stream = new MemoryStream();
+				transform.Transform(this.document, arguments, stream);
+				stream.Position = 0;
+				this.commonCode = new StreamReader(stream).ReadToEnd();
 			}
 			catch (Exception ex)
 			{
