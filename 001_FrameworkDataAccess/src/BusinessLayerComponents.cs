@@ -3354,7 +3354,7 @@ namespace Framework.DataAccess
 		/// Derives the operation for each custom column from the row's state. An added non-null
 		/// value means insert. A modified row whose original was null means insert, a changed value
 		/// means update, and a value cleared to null means delete. Unchanged columns stay at
-		/// OperationNotSet and are later skipped.
+		/// None and are later skipped.
 		/// </summary>
 		private DataContainer CreateCustomFields(DataColumn[] colsCustom, DataRow row, Type customType)
 		{

@@ -72,6 +72,7 @@ private void InitializeComponent()
 			this.mnuStructrueBar3 = new System.Windows.Forms.MenuItem();
 			this.mnuStructureStoredPrcedures = new System.Windows.Forms.MenuItem();
 			this.mnuStructureFunctions = new System.Windows.Forms.MenuItem();
+			this.mnuStructureCreateTableFromString = new System.Windows.Forms.MenuItem();
 			this.mnuDAC = new System.Windows.Forms.MenuItem();
 			this.mnuDACSimpleDAC = new System.Windows.Forms.MenuItem();
 			this.mnuDACSimpleDACOleDb = new System.Windows.Forms.MenuItem();
@@ -121,6 +122,8 @@ private void InitializeComponent()
 			this.mnuUISep1 = new System.Windows.Forms.MenuItem();
 			this.mnuUISimpleDAC = new System.Windows.Forms.MenuItem();
 			this.mnuUISimpleDACMethods_win = new System.Windows.Forms.MenuItem();
+			this.mnuUICompile = new System.Windows.Forms.MenuItem();
+			this.mnuUICreateAssembly = new System.Windows.Forms.MenuItem();
 			this.mnuCustomFields = new System.Windows.Forms.MenuItem();
 			this.mnuCustomFieldsDBEntities = new System.Windows.Forms.MenuItem();
 			this.mnuCustomFieldsTable_tbl = new System.Windows.Forms.MenuItem();
@@ -546,7 +549,8 @@ private void InitializeComponent()
                 this.mnuStructureRefreshRoutinesList,
                 this.mnuStructrueBar3,
                 this.mnuStructureStoredPrcedures,
-                this.mnuStructureFunctions});
+                this.mnuStructureFunctions,
+                this.mnuStructureCreateTableFromString});
 			this.mnuStructure.Text = "Structure";
 			// 
 			// mnuStructureGetTable
@@ -615,6 +619,12 @@ private void InitializeComponent()
 			this.mnuStructureFunctions.Index = 10;
 			this.mnuStructureFunctions.Text = "Functions";
 			this.mnuStructureFunctions.Click += new System.EventHandler(this.mnuStructureFunctions_Click);
+			// 
+			// mnuStructureCreateTableFromString
+			// 
+			this.mnuStructureCreateTableFromString.Index = 11;
+			this.mnuStructureCreateTableFromString.Text = "Create table from string";
+			this.mnuStructureCreateTableFromString.Click += new System.EventHandler(this.mnuStructureCreateTableFromString_Click);
 			// 
 			// mnuDAC
 			// 
@@ -905,7 +915,9 @@ private void InitializeComponent()
                 this.mnuUIGenerateWindowsForm_resx,
                 this.mnuUISep1,
                 this.mnuUISimpleDAC,
-                this.mnuUISimpleDACMethods_win});
+                this.mnuUISimpleDACMethods_win,
+                this.mnuUICompile,
+                this.mnuUICreateAssembly});
 			this.mnuUI.Text = "UI";
 			// 
 			// mnuUIGenerateWebForm
@@ -948,6 +960,18 @@ private void InitializeComponent()
 			this.mnuUISimpleDACMethods_win.Index = 6;
 			this.mnuUISimpleDACMethods_win.Text = "Simple DAC UI Methods (Windows)";
 			this.mnuUISimpleDACMethods_win.Click += new System.EventHandler(this.mnuUISimpleDACMethods_win_Click);
+			// 
+			// mnuUICompile
+			// 
+			this.mnuUICompile.Index = 7;
+			this.mnuUICompile.Text = "Compile";
+			this.mnuUICompile.Click += new System.EventHandler(this.mnuUICompile_Click);
+			// 
+			// mnuUICreateAssembly
+			// 
+			this.mnuUICreateAssembly.Index = 8;
+			this.mnuUICreateAssembly.Text = "Create assembly";
+			this.mnuUICreateAssembly.Click += new System.EventHandler(this.mnuUICreateAssembly_Click);
 			// 
 			// mnuCustomFields
 			// 

@@ -724,6 +724,7 @@ namespace DACBuilder
 				{
 					string column = dcolumns[i];
 					DataRow dr = dsTable.Tables[1].NewRow();
+					dr.SetParentRow(drt);
 					string[] sInfo = column.Split('#');
 					dr["column_name"] = sInfo[0];
 					dr["column_friendly_name"] = sInfo[0];

@@ -174,6 +174,9 @@ namespace DACBuilder
 		private System.Windows.Forms.MenuItem mnuStructureFunctions;
 		private System.Windows.Forms.MenuItem mnuStructureGetTable;
 		private System.Windows.Forms.MenuItem mnuStructureGetRoutine;
+		private System.Windows.Forms.MenuItem mnuStructureCreateTableFromString;
+		private System.Windows.Forms.MenuItem mnuUICompile;
+		private System.Windows.Forms.MenuItem mnuUICreateAssembly;
 		private System.Windows.Forms.MenuItem mnuDACExecRoutine;
 		private System.Windows.Forms.MenuItem mnuMiscDACVB60DAC;
 		private System.Windows.Forms.MenuItem mnuMiscDACVBScriptDAC;

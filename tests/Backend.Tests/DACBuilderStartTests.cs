@@ -3,6 +3,8 @@ using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using MySqlConnector;
+using Framework.DACCreator;
 using Xunit;
 
 namespace Backend.Tests
@@ -80,6 +82,38 @@ namespace Backend.Tests
 				h.Call("mnuToolsGetXML_Click");
 				Assert.Contains("<table name=\"Person\"", h.Code);
 				Assert.Contains("column_name=\"Salary\"", h.Code);
+			}
+		}
+
+		/// <summary>
+		/// Structure > Create table from string: Table1 with the editor's columns, in the layout of
+		/// the selected table as the configured MySQL gives it; its CREATE TABLE runs on the stand-in.
+		/// </summary>
+		[Fact]
+		public void CreateTableFromStringGivesTable1WhoseCreateTableRuns()
+		{
+			FormHarness.Maria("CREATE DATABASE IF NOT EXISTS backend_i14; DROP TABLE IF EXISTS backend_i14.Table1");
+			using (FormHarness h = new FormHarness())
+			{
+				h.Answer = f => DialogResult.Yes;
+				h.Get<ComboBox>("cboTables").SelectedValue = "Person";
+				h.Get<RichTextBox>("txtCode").Text = "Code#varchar#10|Qty#int";
+				h.Get<MenuItem>("mnuStructureCreateTableFromString").PerformClick();
+				h.Call("mnuSpSQLCreateTable_Click");
+				Assert.Contains("CREATE TABLE [dbo].[Table1] (\n\t[Code] varchar(10) NULL,\n\t[Qty] int NULL\n)", h.Code);
+				h.Set("ConnectionString", "Data Source=127.0.0.1,14330;Initial Catalog=backend_i14;User ID=backend;Password=backend");
+				h.Call("mnuSpExecute_Click");
+				using (MySqlConnection c = new MySqlConnection("Server=127.0.0.1;Port=3306;Database=backend_i14;User ID=backend;Password=backend"))
+				{
+					c.Open();
+					MySqlDataReader r = new MySqlCommand("SELECT GROUP_CONCAT(COLUMN_NAME, ' ', DATA_TYPE, ' ', IFNULL(CHARACTER_MAXIMUM_LENGTH, '') ORDER BY ORDINAL_POSITION) FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_SCHEMA = 'backend_i14' AND TABLE_NAME = 'Table1'", c).ExecuteReader();
+					r.Read();
+					Assert.Equal("Code varchar 10,Qty int ", r.GetString(0));
+				}
+				Assert.Equal(3, new CommonGenerator("Person").GetTableStructure().SelectNodes("/table/column[@data_type]").Count);
+				h.Get<RichTextBox>("txtCode").Text = "class A {}";
+				h.Get<MenuItem>("mnuUICompile").PerformClick();
+				Assert.Equal("Compile successful!", h.Dialogs.Last());
 			}
 		}
 	}

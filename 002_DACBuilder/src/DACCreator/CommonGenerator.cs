@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
+using System.Configuration;
 using System.IO;
+using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Xsl;
 
@@ -80,15 +82,20 @@ namespace Framework.DACCreator
 		}
 
 		/// <summary>
-		/// An empty structure of this table: the table element and one column element, every
-		/// attribute present.
+		/// The structure of this table as Structure > Get table reads it, on the DBType and
+		/// ConnectionString of the program's settings (Mysql and Access turned into the common shape).
 		/// </summary>
 		public XmlDocument GetTableStructure()
 		{
-			XmlDocument doc = new XmlDocument();
-			doc.LoadXml("<table name='' friendly_name='' base='' namespace='' abbreviation=''><column column_name='' column_friendly_name='' ordinal_position='' data_type='' character_maximum_length='' numeric_precision='' numeric_scale='' is_nullable='' is_identity='' is_primary_key=''/></table>");
-			doc.DocumentElement.SetAttribute("name", this.name);
-			return doc;
+			ConfigurationManager.RefreshSection("appSettings");
+			DBTypes dbType = (DBTypes)Enum.Parse(typeof(DBTypes), ConfigurationSettings.AppSettings["DBType"]);
+			this.document = new DBHelper(ConfigurationSettings.AppSettings["ConnectionString"], dbType).GetTableStructure(this.name);
+			if (dbType == DBTypes.Mysql || dbType == DBTypes.Access)
+			{
+				this.Generate(Application.StartupPath + "\\Templates\\" + (dbType == DBTypes.Mysql ? "mysql_2_sql.xsl" : "msaccess_2_sql.xsl"));
+				this.document.LoadXml(this.commonCode);
+			}
+			return this.document;
 		}
 	}
 }

@@ -412,7 +412,7 @@ namespace Framework.Common
 			}
 			if (this.AddObjectRowStateColumn)
 			{
-				// New rows default to Unchanged here but to Inserted in the target-based table, so
+				// New rows default to FromDataBase here but to New in the target-based table, so
 				// callers must set the state on rows they add.
 				DataColumn colObjRowState=new DataColumn("ObjectRowState",typeof(int));
 				colObjRowState.DefaultValue=(int)ObjectRowStateValue.FromDataBase;
