@@ -63,6 +63,26 @@
 		</xsl:call-template>
 	</xsl:template>
 
+	<!-- as the model DAC (CustomFields/DACCustomFieldsProperty.cs) does: a nullable column reads
+	     NULL ($v equal to $dbnull) as its default, and sends NULL ($null) for a -1 marker default -->
+	<xsl:template name="nullread">
+		<xsl:param name="v"/>
+		<xsl:param name="dbnull">DBNull.Value</xsl:param>
+		<xsl:if test="@is_nullable = 'YES'"><xsl:value-of select="concat($v, ' == ', $dbnull, ' ? ')"/><xsl:call-template name="default"/> : </xsl:if>
+	</xsl:template>
+
+	<xsl:template name="marker">
+		<xsl:param name="null"/>
+		<xsl:param name="vb" select="false()"/>
+		<xsl:variable name="d"><xsl:call-template name="default"/></xsl:variable>
+		<xsl:if test="@is_nullable = 'YES' and $d = '-1'">
+			<xsl:choose>
+				<xsl:when test="$vb"><xsl:value-of select="concat('If x', @column_name, ' = -1 Then ', $null, ' Else ')"/></xsl:when>
+				<xsl:otherwise><xsl:value-of select="concat('if (x', @column_name, ' == -1) ', $null, ' else ')"/></xsl:otherwise>
+			</xsl:choose>
+		</xsl:if>
+	</xsl:template>
+
 	<!-- the Framework field type class -->
 	<xsl:template name="fieldtype">
 		<xsl:text>FieldType</xsl:text>

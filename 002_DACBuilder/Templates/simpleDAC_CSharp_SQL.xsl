@@ -88,7 +88,11 @@
 			<xsl:text>);&#10;</xsl:text>
 			<xsl:choose>
 				<xsl:when test="$op = 'INSERT' and @is_identity = 'YES'">&#9;&#9;&#9;param.Direction = ParameterDirection.Output;&#10;</xsl:when>
-				<xsl:otherwise><xsl:value-of select="concat('&#9;&#9;&#9;param.Value = x', @column_name, ';&#10;')"/></xsl:otherwise>
+				<xsl:otherwise>
+					<xsl:text>&#9;&#9;&#9;</xsl:text>
+					<xsl:call-template name="marker"><xsl:with-param name="null">param.Value = DBNull.Value;</xsl:with-param></xsl:call-template>
+					<xsl:value-of select="concat('param.Value = x', @column_name, ';&#10;')"/>
+				</xsl:otherwise>
 			</xsl:choose>
 			<xsl:text>&#9;&#9;&#9;cmd.Parameters.Add(param);&#10;</xsl:text>
 		</xsl:for-each>
@@ -126,6 +130,7 @@
 	<xsl:template name="read">
 		<xsl:param name="v"/>
 		<xsl:variable name="k"><xsl:call-template name="kind"/></xsl:variable>
+		<xsl:call-template name="nullread"><xsl:with-param name="v" select="$v"/></xsl:call-template>
 		<xsl:choose>
 			<xsl:when test="($k = 'Guid' or $k = 'Bytes') and $lang = 'JScript'"><xsl:call-template name="type"/>(<xsl:value-of select="$v"/>)</xsl:when>
 			<xsl:when test="$k = 'Guid' or $k = 'Bytes'">(<xsl:call-template name="type"/>)<xsl:value-of select="$v"/></xsl:when>

@@ -76,7 +76,11 @@
 			<xsl:text>)&#10;</xsl:text>
 			<xsl:choose>
 				<xsl:when test="$op = 'INSERT' and @is_identity = 'YES'">&#9;&#9;&#9;param.Direction = ParameterDirection.Output&#10;</xsl:when>
-				<xsl:otherwise><xsl:value-of select="concat('&#9;&#9;&#9;param.Value = x', @column_name, '&#10;')"/></xsl:otherwise>
+				<xsl:otherwise>
+					<xsl:text>&#9;&#9;&#9;</xsl:text>
+					<xsl:call-template name="marker"><xsl:with-param name="null">param.Value = DBNull.Value</xsl:with-param><xsl:with-param name="vb" select="true()"/></xsl:call-template>
+					<xsl:value-of select="concat('param.Value = x', @column_name, '&#10;')"/>
+				</xsl:otherwise>
 			</xsl:choose>
 			<xsl:text>&#9;&#9;&#9;cmd.Parameters.Add(param)&#10;</xsl:text>
 		</xsl:for-each>
@@ -85,7 +89,9 @@
 				<xsl:value-of select="concat('&#9;&#9;&#9;Dim da As New ', $p, 'DataAdapter()&#10;&#9;&#9;&#9;da.SelectCommand = cmd&#10;&#9;&#9;&#9;Dim dt As New DataTable(&quot;', $name, '&quot;)&#10;&#9;&#9;&#9;da.Fill(dt)&#10;&#9;&#9;&#9;CloseConnection()&#10;')"/>
 				<xsl:value-of select="concat('&#9;&#9;&#9;If dt.Rows.Count > 0 Then&#10;&#9;&#9;&#9;&#9;Dim dr As DataRow = dt.Rows(0)&#10;&#9;&#9;&#9;&#9;x', $cls, 'Row = dr&#10;')"/>
 				<xsl:for-each select="$cols">
-					<xsl:value-of select="concat('&#9;&#9;&#9;&#9;x', @column_name, ' = CType(dr(&quot;', @column_name, '&quot;), ')"/>
+					<xsl:text>&#9;&#9;&#9;&#9;</xsl:text>
+					<xsl:if test="@is_nullable = 'YES'"><xsl:value-of select="concat('If dr(&quot;', @column_name, '&quot;) Is DBNull.Value Then x', @column_name, ' = ')"/><xsl:call-template name="default"/> Else </xsl:if>
+					<xsl:value-of select="concat('x', @column_name, ' = CType(dr(&quot;', @column_name, '&quot;), ')"/>
 					<xsl:call-template name="type"/>
 					<xsl:text>)&#10;</xsl:text>
 				</xsl:for-each>

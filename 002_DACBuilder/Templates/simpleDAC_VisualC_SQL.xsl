@@ -81,7 +81,11 @@
 			<xsl:text>);&#10;</xsl:text>
 			<xsl:choose>
 				<xsl:when test="$op = 'INSERT' and @is_identity = 'YES'">&#9;&#9;&#9;param->Direction = ParameterDirection::Output;&#10;</xsl:when>
-				<xsl:otherwise><xsl:value-of select="concat('&#9;&#9;&#9;param->Value = x', @column_name, ';&#10;')"/></xsl:otherwise>
+				<xsl:otherwise>
+					<xsl:text>&#9;&#9;&#9;</xsl:text>
+					<xsl:call-template name="marker"><xsl:with-param name="null">param->Value = DBNull::Value;</xsl:with-param></xsl:call-template>
+					<xsl:value-of select="concat('param->Value = x', @column_name, ';&#10;')"/>
+				</xsl:otherwise>
 			</xsl:choose>
 			<xsl:text>&#9;&#9;&#9;cmd->Parameters->Add(param);&#10;</xsl:text>
 		</xsl:for-each>
@@ -111,6 +115,7 @@
 	<xsl:template name="read">
 		<xsl:param name="v"/>
 		<xsl:variable name="k"><xsl:call-template name="kind"/></xsl:variable>
+		<xsl:call-template name="nullread"><xsl:with-param name="v" select="$v"/><xsl:with-param name="dbnull">DBNull::Value</xsl:with-param></xsl:call-template>
 		<xsl:choose>
 			<xsl:when test="$k = 'Guid' or $k = 'Bytes'">safe_cast&lt;<xsl:call-template name="type"/>&gt;(<xsl:value-of select="$v"/>)</xsl:when>
 			<xsl:otherwise><xsl:value-of select="concat('Convert::To', $k, '(', $v, ')')"/></xsl:otherwise>

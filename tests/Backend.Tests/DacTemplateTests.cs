@@ -161,10 +161,14 @@ namespace Backend.Tests
 			Assert.True((DateTime)Field(row, "DataFin") >= (DateTime)Field(row, "DataIni"));
 		}
 	
+		/// <summary>
+		/// The simple DAC's round trip; a NULL reads as the field's default, and the -1 of an
+		/// integer column goes back as NULL.
+		/// </summary>
 		[Fact]
 		public void SimpleDacAddsReadsEditsAndDeletesARow()
 		{
-			Sql("DROP TABLE IF EXISTS i5_simple; CREATE TABLE i5_simple (Id int IDENTITY(1,1) PRIMARY KEY, Name varchar(50) NOT NULL, Born datetime NOT NULL)");
+			Sql("DROP TABLE IF EXISTS i5_simple; CREATE TABLE i5_simple (Id int IDENTITY(1,1) PRIMARY KEY, Name varchar(50) NOT NULL, Born datetime NOT NULL, Boss int NULL, Pay decimal(9,2) NULL, Hired datetime NULL)");
 			using (FormHarness h = Open("i5_simple", "DataContainer"))
 			{
 				h.Call("mnuSpGenerate_Click");
@@ -177,14 +181,22 @@ namespace Backend.Tests
 				type.GetProperty("ConnectionString").SetValue(dac, Dac, null);
 				type.GetProperty("Name").SetValue(dac, "Ann", null);
 				Assert.True((bool)Run(dac, "Add"));
+				Sql("UPDATE i5_simple SET Pay = NULL, Hired = NULL");
 				int id = (int)type.GetProperty("Id").GetValue(dac, null);
 				object other = Activator.CreateInstance(type);
 				type.GetProperty("ConnectionString").SetValue(other, Dac, null);
 				type.GetProperty("Id").SetValue(other, id, null);
 				Assert.True((bool)Run(other, "Read"));
 				Assert.Equal("Ann", type.GetProperty("Name").GetValue(other, null));
+				Assert.Equal(-1, type.GetProperty("Boss").GetValue(other, null));
+				Assert.Equal(0m, type.GetProperty("Pay").GetValue(other, null));
 				type.GetProperty("Name").SetValue(other, "Bob", null);
 				Assert.True((bool)Run(other, "Edit"));
+				using (SqlConnection c = new SqlConnection(Dac))
+				{
+					c.Open();
+					Assert.Equal(DBNull.Value, new SqlCommand("SELECT Boss FROM i5_simple", c).ExecuteScalar());
+				}
 				Assert.True((bool)Run(dac, "Read"));
 				Assert.Equal("Bob", type.GetProperty("Name").GetValue(dac, null));
 				Assert.True((bool)Run(dac, "Delete"));
