@@ -806,8 +806,8 @@ namespace Framework.DataAccess
 			//
 			BuilOrderByClause();
 			string condition;
-			// The custom condition joins with AND when search parameters exist, assuming a WHERE
-			// is already there; otherwise it starts the WHERE itself.
+			// The custom condition joins with AND when search conditions already wrote a WHERE;
+			// otherwise it starts the WHERE itself.
 			if(customConditions.Length>0)
 			{
 				condition=GetCustomCondition(customConditions);
@@ -826,14 +826,14 @@ namespace Framework.DataAccess
 		}
 		
 		/// <summary>
-		/// Returns " AND (cond)" when parameters show a WHERE already exists, " WHERE cond" when
-		/// none do, and an empty string for an empty condition.
+		/// Returns " AND (cond)" when the search conditions wrote a WHERE, " WHERE cond" when
+		/// there are none, and an empty string for an empty condition.
 		/// </summary>
 		private string GetCustomCondition(string condition)
 		{
 			string conditionResult=string.Empty;
 			if(condition.Length>0)
-				if(cmd.Parameters.Count>0)
+				if(strcond.Length>0)
 					conditionResult=" AND "+"("+condition+")";
 				else
 					conditionResult=" WHERE "+condition;
@@ -879,9 +879,7 @@ namespace Framework.DataAccess
 				if(customConditions.Length>0)
 				{
 					condition=GetCustomCondition(customConditions);
-					// This text is written straight into cmd.CommandText, which line 819
-					// overwrites, so the custom condition does not reach the batched command.
-					cmd.CommandText+=condition;
+					builtCmdText+=condition;
 				}
 				BuilOrderByClause();
 				builtCmdText							+=	_strOrderBy;
@@ -1648,12 +1646,12 @@ namespace Framework.DataAccess
 									}
 									catch (Exception exValue)
 									{
-										// Only type-conversion failures are rethrown, as
-										// ClassFieldTypeMismatchException; any other exception
-										// raised while setting a value is dropped, leaving the
-										// field unfilled.
+										// Type-conversion failures are rethrown as
+										// ClassFieldTypeMismatchException, any other exception
+										// raised while setting a value as it is.
 										if (exValue.Message.StartsWith("Object type cannot be converted to target type"))
 											throw new ClassFieldTypeMismatchException(classFieldName, objType.Name, dtRdr[columnAlias].GetType().Name);
+										throw;
 									}
 								}
 							}
@@ -1663,10 +1661,12 @@ namespace Framework.DataAccess
 						}
 						catch (Exception ex)
 						{
-							// The outer handler rethrows only the missing-method case and drops
-							// everything else.
+							// The outer handler drops only a column that the reader lacks; the
+							// missing-method case and the errors of setting a value go on.
 							if (ex.Message == "Cannot find the method on the object instance.")
 								throw ex;
+							if (!(ex is IndexOutOfRangeException))
+								throw;
 						}
 					}
 
@@ -1674,7 +1674,7 @@ namespace Framework.DataAccess
 					{
 						// This must produce the same name as BuildNode: the alias, or
 						// tableAlias_Field, followed by __MIN, __MAX and so on.
-						string synthAlias					=	columnAlias.Length > 0 ? columnAlias : itablenode["Alias"].FirstChild.Value + "_" + classFieldName;
+						string synthAlias					=	fieldNode["Alias"].FirstChild.Value.Length > 0 ? fieldNode["Alias"].FirstChild.Value : itablenode["Alias"].FirstChild.Value + "_" + classFieldName;
 						if (((FieldType)fieldObject).xmMin)
 							SetSyntheticInField(fieldObject, dtRdr[synthAlias + "__MIN"], "Min");
 						if (((FieldType)fieldObject).xmMax)
@@ -2748,7 +2748,7 @@ namespace Framework.DataAccess
 
 		private void RollBackTransaction()
 		{
-			if (!bTransactionRunning)
+			if (!bTransactionRunning && cmd.Transaction != null)
 				cmd.Transaction.Rollback();
 		}
 

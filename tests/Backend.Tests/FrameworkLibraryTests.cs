@@ -26,6 +26,15 @@ namespace Backend.Tests
 	}
 
 	/// <summary>
+	/// I6_Dept with its name read into an integer field.
+	/// </summary>
+	[Serializable, TableName("I6_Dept")]
+	public class I6_DeptNameAsInt : DataContainer
+	{
+		[TargetName("DeptName", false, "DeptName")] public FieldTypeInteger xDeptName = new FieldTypeInteger();
+	}
+
+	/// <summary>
 	/// The I6_ tables in backend_dac (the test config's ConnString), their procedures generated
 	/// and executed by the program, GBL_GETNEXTID over I6_KeyTables and a procedure returning XML.
 	/// The containers in Generated/ are the program's DataAccessContainer output for these tables.
@@ -137,6 +146,9 @@ namespace Backend.Tests
 			q = Query();
 			q.Salary.SelectIsNull();
 			Assert.Equal("Cid", Names(dac.ReadAll(q)));
+			q.Name.SetAliasCustomCondition("NAMECOL");
+			q.SetCustomCondition("NAMECOL <> 'Cid'");
+			Assert.Empty(dac.ReadAll(q));
 			q = Query();
 			q.Name.BeginsWith("D");
 			Assert.Equal(40m, ((I6_Person)dac.Read(q)).Salary.Value);
@@ -168,8 +180,10 @@ namespace Backend.Tests
 
 			I6_Dept d = new I6_Dept();
 			d.AddToTarget();
+			d.DeptName.SetAliasCustomCondition("DEPTCOL");
+			d.SetCustomCondition("DEPTCOL = 'Labs'");
 			ds = dac.ReadAll(new BaseStruct(q, "Depts"), new BaseStruct(d, "Names"));
-			Assert.Equal(new[] { 2, 2 }, ds.Tables.Cast<DataTable>().Select(t => t.Rows.Count));
+			Assert.Equal(new[] { 2, 1 }, ds.Tables.Cast<DataTable>().Select(t => t.Rows.Count));
 		}
 
 		[Fact]
@@ -345,6 +359,9 @@ namespace Backend.Tests
 			Assert.Empty(dac.ReadAll(q));
 			Assert.Null(dac.Read(q));
 			Assert.Equal("Ann,Bob,Cid,Dan", NamesInTable());
+			I6_DeptNameAsInt names = new I6_DeptNameAsInt();
+			names.AddToTarget();
+			Assert.Throws<ArgumentException>(() => dac.ReadAll(names));
 		}
 	}
 }
