@@ -455,7 +455,7 @@ namespace DACBuilder
 				if (openFile.FileName != "")
 				{
 					txtCode.LoadFile(openFile.FileName, RichTextBoxStreamType.PlainText);
-					this.SetStatusBarPanelsText(this.CurrentFile, this.CurrentAssembly);
+					this.SetStatusBarPanelsText(openFile.FileName, this.CurrentAssembly);
 					// The keyword file is picked from the object type passed in, not from the
 					// extension of the chosen file.
 					BuildRegExpr(objType.ToString().Replace("_DAC",""));
@@ -564,10 +564,10 @@ namespace DACBuilder
 
 		private void ParseSQL(string sqlText)
 		{
-			// Batches are split on GO with whitespace on both sides, case-insensitive. For
-			// "a\nGO\nb\nGO\n" the batches are "a" and "b". A GO at the very start or end of the
-			// text, with nothing before or after it, does not match.
-			string strSplit = @"(?i)\sGO\s";
+			// Batches are split on GO with whitespace before it and whitespace or the end of the
+			// text after it, case-insensitive. For "a\nGO\nb\nGO\n" the batches are "a" and "b". A GO
+			// at the very start of the text, with nothing before it, does not match.
+			string strSplit = @"(?i)\sGO(\s|$)";
 			Regex re = new Regex(strSplit);
 			MatchCollection matches = re.Matches(sqlText);
 			string sql;
@@ -575,12 +575,15 @@ namespace DACBuilder
 			int startIndex = 0;
 			lvOperationsState.Items.Clear();
 			bool bInfoMess = true;
+			// A last batch that no GO follows gets one, so that it is sent too.
+			if (matches.Count > 0 && sqlText.Substring(matches[matches.Count - 1].Index + matches[matches.Count - 1].Length).Trim().Length > 0)
+				matches = re.Matches(sqlText += "\r\nGO\r\n");
 			if (matches.Count > 0)
 			{
 				foreach(Match match in matches)
 				{
 					// Each batch runs from the end of the previous GO match up to the start of
-					// this one. Only text that is followed by a GO match is sent.
+					// this one.
 					sql = sqlText.Substring(startIndex, match.Index - startIndex);
 					startIndex = match.Index + match.Length;
 					try
@@ -619,7 +622,8 @@ namespace DACBuilder
 					}
 					finally
 					{
-						con.Close();
+						if (con != null)
+							con.Close();
 					}
 				}
 			}
@@ -653,7 +657,8 @@ namespace DACBuilder
 				}
 				finally
 				{
-					con.Close();
+					if (con != null)
+						con.Close();
 				}
 			}
 			// The success row is added only when no batch raised an exception.
@@ -668,7 +673,7 @@ namespace DACBuilder
 		{
 			// Same GO splitting as ParseSQL, but the batches are executed for real, each on a new
 			// connection.
-			string strSplit = @"(?i)\sGO\s";
+			string strSplit = @"(?i)\sGO(\s|$)";
 			Regex re = new Regex(strSplit);
 			MatchCollection matches = re.Matches(sqlText);
 			string sql;
@@ -678,6 +683,9 @@ namespace DACBuilder
 			// The success message is shown only if every batch ran without an exception. Batches
 			// that ran before a failure are not rolled back here.
 			bool bInfoMess = true;
+			// A last batch that no GO follows gets one, so that it is sent too.
+			if (matches.Count > 0 && sqlText.Substring(matches[matches.Count - 1].Index + matches[matches.Count - 1].Length).Trim().Length > 0)
+				matches = re.Matches(sqlText += "\r\nGO\r\n");
 			if (matches.Count > 0)
 			{
 				foreach(Match match in matches)
@@ -712,7 +720,8 @@ namespace DACBuilder
 					}
 					finally
 					{
-						con.Close();
+						if (con != null)
+							con.Close();
 					}
 				}
 			}
@@ -746,7 +755,8 @@ namespace DACBuilder
 				}
 				finally
 				{
-					con.Close();
+					if (con != null)
+						con.Close();
 				}
 			}
 			if (bInfoMess)

@@ -181,8 +181,9 @@ namespace DACBuilder
 			// what do we search for
 			string sWhat = searchParams.FindWhat;
 
-			// where do we start the search
-			int iStart = searchParams.SearchStart;
+			// where do we start the search: the caret, when the text has become shorter than
+			// the saved start since the last search
+			int iStart = (searchParams.SearchStart > txtCode.TextLength) ? txtCode.SelectionStart : searchParams.SearchStart;
 			int iEnd = searchParams.SearchEnd;
 
 			// ways to look for the text
@@ -713,13 +714,14 @@ namespace DACBuilder
 			dsTable.Tables[0].Rows.Add(drt);
 
 			// The editor text is read as columns separated by '|', each written as
-			// name#type#length, with the length optional. For example, "Id#int|Name#varchar#50"
-			// gives two columns, Id and Name(50), at positions 1 and 2.
+			// name#type#length, with the type and the length optional. For example,
+			// "Id#int|Name#varchar#50" gives two columns, Id and Name(50), at positions 1 and 2.
+			// An empty entry, such as one after a trailing '|', gives no column.
 			if (txtCode.Text.Trim() != string.Empty)
 			{
 
 				string sCode = txtCode.Text;
-				string[] dcolumns = sCode.Split('|');
+				string[] dcolumns = sCode.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
 				for (int i = 0; i < dcolumns.Length; i++)
 				{
 					string column = dcolumns[i];
@@ -731,7 +733,7 @@ namespace DACBuilder
 					dr["ordinal_position"] = i + 1;
 					// Every column built from text is marked nullable.
 					dr["is_nullable"] = "YES";
-					dr["data_type"] = sInfo[1];
+					dr["data_type"] = (sInfo.Length > 1) ? sInfo[1] : string.Empty;
 					dr["character_maximum_length"] = (sInfo.Length > 2) ? sInfo[2] : string.Empty;
 					dsTable.Tables[1].Rows.Add(dr);
 				}

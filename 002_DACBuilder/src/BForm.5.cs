@@ -484,7 +484,8 @@ namespace DACBuilder
 			if(this.cboTables.SelectedIndex>-1 && dbType == DBTypes.SqlServer)
 			{
 				frmCustomFieldsManagement customFieldManagementForm = new frmCustomFieldsManagement(this.cboTables.SelectedValue.ToString(),this.ConnectionString);
-				customFieldManagementForm.ShowDialog();			
+				customFieldManagementForm.ShowDialog();
+				customFieldManagementForm.Dispose();
 			}
 		}
 

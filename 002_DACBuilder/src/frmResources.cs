@@ -200,46 +200,54 @@ namespace DACBuilder {
     }
 
     #region methods
-    private void GenerateResource(string fileName) {
+    /// <summary>
+    /// Returns false, keeping the current document, when the file does not load.
+    /// </summary>
+    private bool GenerateResource(string fileName) {
       try {
         // The schema must be read before Load. XmlDataDocument maps only into tables that already
         // exist and rejects schema changes once data is loaded.
-        this.doc = new System.Xml.XmlDataDocument();
+        System.Xml.XmlDataDocument loaded = new System.Xml.XmlDataDocument();
         // External entities and DTDs are not resolved.
-        this.doc.XmlResolver = null;
-        this.doc.DataSet.ReadXmlSchema(this.templatesPath + "template.resx");
-        this.doc.Load(fileName);
+        loaded.XmlResolver = null;
+        loaded.DataSet.ReadXmlSchema(this.templatesPath + "template.resx");
+        loaded.Load(fileName);
+        this.doc = loaded;
         // Tables[0] is the table shown and edited in the grid. Handlers are attached to each new
         // document's table.
         this.doc.DataSet.Tables[0].RowChanged += new System.Data.DataRowChangeEventHandler(this.frmResources_RowChanged);
         this.doc.DataSet.Tables[0].RowDeleted += new System.Data.DataRowChangeEventHandler(this.frmResources_RowDeleted);
         this.dgResources.DataSource = this.doc.DataSet.Tables[0].DefaultView;
         this.GetXml();
+        return true;
       } catch (System.Exception ex) {
         // Shows one message per exception in the chain, outermost first, and does not rethrow.
         for (System.Exception e = ex; e != null; e = e.InnerException)
           System.Windows.Forms.MessageBox.Show(e.Message);
+        return false;
       }
     }
 
     /// <summary>
-    /// Setting Text raises rtfResources_TextChanged, so bIsDirty becomes true even when the text
+    /// Setting Text raises rtfResources_TextChanged; bIsDirty is cleared after it, since the text
     /// came from the document.
     /// </summary>
     private void GetXml() {
       this.rtfResources.Text = this.doc.OuterXml;
+      this.bIsDirty = false;
     }
 
     /// <summary>
     /// Rebuilds the document from the text view. bIsDirty is cleared only on success, so after a
-    /// parse error the next switch to Data tries again.
+    /// parse error the next switch to Data tries again; the document stays as it was till then.
     /// </summary>
     private void SetXml() {
       try {
-        this.doc = new System.Xml.XmlDataDocument();
-        this.doc.XmlResolver = null;
-        this.doc.DataSet.ReadXmlSchema(this.templatesPath + "template.resx");
-        this.doc.LoadXml(this.rtfResources.Text);
+        System.Xml.XmlDataDocument parsed = new System.Xml.XmlDataDocument();
+        parsed.XmlResolver = null;
+        parsed.DataSet.ReadXmlSchema(this.templatesPath + "template.resx");
+        parsed.LoadXml(this.rtfResources.Text);
+        this.doc = parsed;
         this.doc.DataSet.Tables[0].RowChanged += new System.Data.DataRowChangeEventHandler(this.frmResources_RowChanged);
         this.doc.DataSet.Tables[0].RowDeleted += new System.Data.DataRowChangeEventHandler(this.frmResources_RowDeleted);
         this.dgResources.DataSource = this.doc.DataSet.Tables[0].DefaultView;
@@ -266,6 +274,7 @@ namespace DACBuilder {
           }
         }
       }
+      DialogSaveAs.Dispose();
     }
 
     private void OpenFile() {
@@ -274,12 +283,12 @@ namespace DACBuilder {
       DialogOpen.Filter   = "ResX files (*.resx)|*.resx";
       if(DialogOpen.ShowDialog()==System.Windows.Forms.DialogResult.OK) {
         if(DialogOpen.FileName!="") {
-          this.GenerateResource(DialogOpen.FileName);
-          // Set after GenerateResource, which swallows its errors, so this changes even if the
-          // load failed.
-          this.CurrentFile = DialogOpen.FileName;
+          // Set only when the file loaded, so a later Save does not write over it.
+          if(this.GenerateResource(DialogOpen.FileName))
+            this.CurrentFile = DialogOpen.FileName;
         }
       }
+      DialogOpen.Dispose();
     }
     #endregion
 

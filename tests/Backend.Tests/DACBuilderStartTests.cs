@@ -97,7 +97,7 @@ namespace Backend.Tests
 			{
 				h.Answer = f => DialogResult.Yes;
 				h.Get<ComboBox>("cboTables").SelectedValue = "Person";
-				h.Get<RichTextBox>("txtCode").Text = "Code#varchar#10|Qty#int";
+				h.Get<RichTextBox>("txtCode").Text = "Code#varchar#10|Qty#int|";
 				h.Get<MenuItem>("mnuStructureCreateTableFromString").PerformClick();
 				h.Call("mnuSpSQLCreateTable_Click");
 				Assert.Contains("CREATE TABLE [dbo].[Table1] (\n\t[Code] varchar(10) NULL,\n\t[Qty] int NULL\n)", h.Code);

@@ -391,6 +391,22 @@ namespace Backend.Tests
 				h.Answer = Choose(copy);
 				Call(form, "mnuResourcesSaveAs_Click");
 				Assert.Contains("<value>Hey</value>", File.ReadAllText(copy));
+
+				// A broken edit or file shows its error and leaves the document as it was.
+				Call(form, "mnuResourcesXML_Click");
+				xml.Text = "<root";
+				Call(form, "mnuResourcesData_Click");
+				string kept = Path.Combine(Dir, "kept.resx");
+				h.Answer = Choose(kept);
+				Call(form, "mnuResourcesSaveAs_Click");
+				Assert.Contains("<value>Hey</value>", File.ReadAllText(kept));
+				string bad = Path.Combine(Dir, "bad.resx");
+				File.WriteAllText(bad, "<root>");
+				h.Answer = Choose(bad);
+				Call(form, "mnuResourcesOpen_Click");
+				File.Delete(kept);
+				Call(form, "mnuResourcesSave_Click");
+				Assert.Contains("<value>Hey</value>", File.ReadAllText(kept));
 				form.Close();
 			}
 		}

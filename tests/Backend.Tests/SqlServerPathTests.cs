@@ -29,7 +29,7 @@ namespace Backend.Tests
 			{
 				h.Get<RichTextBox>("txtCode").Text = "CREATE TABLE [dbo].[Item] ([ItemId] int IDENTITY(1,1) NOT NULL PRIMARY KEY, [Title] nvarchar(40) NOT NULL, [Price] decimal(9,2) NULL)\r\nGO\r\n" +
 					"INSERT INTO Item (Title, Price) VALUES ('It''s', NULL)\r\nGO\r\n" +
-					"CREATE PROCEDURE Item_INSERT @Title nvarchar(40), @ItemId int OUTPUT AS INSERT INTO Item (Title) VALUES (@Title); SET @ItemId = SCOPE_IDENTITY();\r\nGO\r\n";
+					"CREATE PROCEDURE Item_INSERT @Title nvarchar(40), @ItemId int OUTPUT AS INSERT INTO Item (Title) VALUES (@Title); SET @ItemId = SCOPE_IDENTITY();";
 				h.Answer = f => DialogResult.Yes;
 				h.Call("mnuSpExecute_Click");
 				Assert.Equal(new[] { "The command(s) completed succesfully.|-1" }, Errors(h));
@@ -65,11 +65,12 @@ namespace Backend.Tests
 			using (FormHarness h = Open())
 			{
 				RichTextBox code = h.Get<RichTextBox>("txtCode");
-				code.Text = "CREATE TABLE Parsed (Id int)\r\nGO\r\nSELECT 1\r\nSELEC * FORM Parsed\r\nGO\r\nCREATE TABLE Never (Id int)";
+				code.Text = "CREATE TABLE Parsed (Id int)\r\nGO\r\nSELECT 1\r\nSELEC * FORM Parsed\r\nGO\r\nCREATE TABLE Never (Id int";
 				h.Call("mnuSpParse_Click");
 				string[] errors = Errors(h);
-				Assert.Single(errors);
+				Assert.Equal(2, errors.Length);
 				Assert.EndsWith("|4", errors[0]);
+				Assert.EndsWith("|3", errors[1]);
 				h.Call("mnuStructureRefresh_Click");
 				Assert.Empty(((DataTable)h.Get<ComboBox>("cboTables").DataSource).Rows);
 
