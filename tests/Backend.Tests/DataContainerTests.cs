@@ -15,6 +15,14 @@ namespace Backend.Tests
 		public FieldTypeString Name { get { return xName; } set { xName = value; } }
 	}
 
+	[Serializable, TableName("Team"), PrimaryKey("PersonId"), AutoIncrementPrimaryKey(false)]
+	public class TeamContainer : DataContainer
+	{
+		[TargetName("PersonId", false, "PersonId")] public FieldTypeInteger xPersonId = new FieldTypeInteger();
+		public PersonContainer Lead = new PersonContainer();
+		public PersonContainer Deputy = new PersonContainer();
+	}
+
 	public class DataContainerTests
 	{
 		[Fact]
@@ -27,6 +35,17 @@ namespace Backend.Tests
 			Assert.True(tb.Columns["PersonId"].AutoIncrement);
 			Assert.Equal("PersonId", tb.PrimaryKey[0].ColumnName);
 			Assert.Equal((int)ObjectRowStateValue.FromDataBase, tb.Columns["ObjectRowState"].DefaultValue);
+
+			TeamContainer t = new TeamContainer();
+			t.xPersonId.AddToTarget();
+			t.Lead.xPersonId.AddToTarget();
+			t.Deputy.xPersonId.AddToTarget();
+			tb = t.GetTableStructureBasedOnTargets();
+			Assert.True(tb.Columns.Contains("PersonId2"));
+			DataRow row = tb.Rows.Add(1, 2, 3);
+			TeamContainer read = (TeamContainer)t.GetCopyFromRow(row);
+			Assert.Equal(2, read.Lead.PersonId.Value);
+			Assert.Equal(3, read.Deputy.PersonId.Value);
 		}
 
 		[Fact]

@@ -93,7 +93,7 @@ namespace Framework.Common
 					{  
 						selectDistinct=value;
 						//We cannot add primary key with Distinct select
-						setPrimaryKey=false;
+						setPrimaryKey=!value;
 					}
 			   }
 			   public bool SetPrimaryKey 
@@ -347,7 +347,7 @@ namespace Framework.Common
 		{
 			//iterate through the class properties and remove the target flags
 			FieldInfo[] ci ;
-			ci=this.GetType().GetFields();
+			ci=this.GetType().GetFields(BindingFlags.Public|BindingFlags.NonPublic|BindingFlags.Instance);
 			foreach(FieldInfo f in ci)
 			{
 				object o=f.GetValue(this);
@@ -356,6 +356,10 @@ namespace Framework.Common
 					if (o is FieldType)
 					{
 						((FieldType)o).RemoveTarget();
+					}
+					else if (o is DataContainer)
+					{
+						((DataContainer)o).RemoveTarget();
 					}
 				}
 			}
@@ -762,11 +766,14 @@ namespace Framework.Common
 							}
 							if (tb.Columns.Contains(targetName))
 							{
-								// A duplicate name gets "1" appended once only, so a third field
-								// with the same name makes Columns.Add throw a
-								// DuplicateNameException. Example: two "Id" fields give "Id" and
-								// "Id1".
-								targetName+="1";
+								// A duplicate name gets the first free number appended, and the
+								// field takes it as its alias, so the row values are read back
+								// from its own column. Example: three "Id" fields give "Id",
+								// "Id1" and "Id2".
+								int n=1;
+								while (tb.Columns.Contains(targetName+n)) n++;
+								targetName+=n;
+								((FieldType)o).AliasInDB=targetName;
 							}
 							DataColumn col=new DataColumn(targetName,o.GetType().GetProperty("Value").PropertyType);
 							tb.Columns.Add(col);
@@ -969,27 +976,25 @@ namespace Framework.Common
 					if (!dr.IsNull(columnName))
 					{
 						// Some providers return numbers as decimal, which cannot be stored
-						// straight into an int property. Only the upper bound is checked; a value
-						// below int.MinValue or with a fraction makes Int32.Parse throw a
-						// FormatException or OverflowException instead. Example: 12.0m gives the
-						// string "12.0", which Int32.Parse rejects.
+						// straight into an int property. A value outside the int range throws;
+						// a scale such as 12.0m is accepted and a fraction is dropped.
 						if (vType==typeof(System.Int32) && dr[columnName].GetType()==typeof(decimal))
 						{
 							//verifying the integer convert
-							if ((decimal)dr[columnName]>int.MaxValue)
+							if ((decimal)dr[columnName]>int.MaxValue || (decimal)dr[columnName]<int.MinValue)
 							{
 								throw(new DecimalToIntegerCastFailedException(objType.Name));
 							}
-							o1.GetType().GetProperty("Value").SetValue(o1,Int32.Parse(dr[columnName].ToString()),null);
+							o1.GetType().GetProperty("Value").SetValue(o1,Decimal.ToInt32((decimal)dr[columnName]),null);
 						}		
 						else if (vType==typeof(System.Int64) && dr[columnName].GetType()==typeof(decimal))
 						{
 							//verifying the long
-							if ((decimal)dr[columnName]>Int64.MaxValue)
+							if ((decimal)dr[columnName]>Int64.MaxValue || (decimal)dr[columnName]<Int64.MinValue)
 							{
 								throw(new DecimalToLongCastFailedException(objType.Name));
 							}
-							o1.GetType().GetProperty("Value").SetValue(o1,Int64.Parse(dr[columnName].ToString()),null);
+							o1.GetType().GetProperty("Value").SetValue(o1,Decimal.ToInt64((decimal)dr[columnName]),null);
 						}					
 						else if (vType==typeof(decimal) && dr[columnName].GetType()==typeof(Int32))
 						{
@@ -1069,20 +1074,20 @@ namespace Framework.Common
 						if (vType==typeof(System.Int32) && dr[columnName].GetType()==typeof(decimal))
 						{
 							//verifying the integer convert
-							if ((decimal)dr[columnName]>int.MaxValue)
+							if ((decimal)dr[columnName]>int.MaxValue || (decimal)dr[columnName]<int.MinValue)
 							{
 								throw(new DecimalToIntegerCastFailedException(objBase.GetType().Name));
 							}
-							o1.GetType().GetProperty("Value").SetValue(o1,Int32.Parse(dr[columnName].ToString()),null);
+							o1.GetType().GetProperty("Value").SetValue(o1,Decimal.ToInt32((decimal)dr[columnName]),null);
 						}		
 						else if (vType==typeof(System.Int64) && dr[columnName].GetType()==typeof(decimal))
 						{
 							//verifying the long
-							if ((decimal)dr[columnName]>Int64.MaxValue)
+							if ((decimal)dr[columnName]>Int64.MaxValue || (decimal)dr[columnName]<Int64.MinValue)
 							{
 								throw(new DecimalToLongCastFailedException(objBase.GetType().Name));
 							}
-							o1.GetType().GetProperty("Value").SetValue(o1,Int64.Parse(dr[columnName].ToString()),null);
+							o1.GetType().GetProperty("Value").SetValue(o1,Decimal.ToInt64((decimal)dr[columnName]),null);
 						}					
 						else if (vType==typeof(decimal) && dr[columnName].GetType()==typeof(Int32))
 						{
