@@ -141,6 +141,7 @@ namespace Framework.FieldTypes
 		public void Equal(Guid i_value)
 		{
 			mSelOp =  SelOps.Equal.ToString();
+			NOT = false;
 			
 			xSearchParams = new Guid[1];
 			xSearchParams[0] = i_value;
@@ -148,17 +149,18 @@ namespace Framework.FieldTypes
 
 		public void NotEqual(Guid i_value)
 		{
-			// NOT is set before the shared operator and is never reset by Equal. A later plain
-			// Equal on the same instance keeps the negation.
-			NOT = true;
-
+			// NOT is set after the shared operator, which clears it, so a later plain Equal on
+			// the same instance is not negated.
 			Equal(i_value);
+
+			NOT = true;
 		}
 
 		
 		public void In(params Guid[] i_value)
 		{
 			mSelOp = SelOps.In.ToString();
+			NOT = false;
 			
 			xSearchParams = new Guid[i_value.Length];
 
@@ -170,9 +172,9 @@ namespace Framework.FieldTypes
 		
 		public void NotIn(params Guid[] i_value)
 		{
-			NOT = true;
-
 			In(i_value);
+
+			NOT = true;
 
 		}
 

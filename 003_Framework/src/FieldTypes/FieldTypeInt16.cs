@@ -138,6 +138,7 @@ namespace Framework.FieldTypes
 		public void Equal(Int16 i_value)
 		{
 			mSelOp =  SelOps.Equal.ToString();
+			NOT = false;
 			
 			xSearchParams = new Int16[1];
 			xSearchParams[0] = i_value;
@@ -145,16 +146,17 @@ namespace Framework.FieldTypes
 
 		public void NotEqual(Int16 i_value)
 		{
-			// NOT is set before the shared operator and is never reset by Equal, so it sticks to
-			// this instance.
-			NOT = true;
-
+			// NOT is set after the shared operator, which clears it, so a later positive
+			// criterion is not negated.
 			Equal(i_value);
+
+			NOT = true;
 		}
 		
 		public void Between(Int16 i_value1, Int16 i_value2)
 		{
 			mSelOp = SelOps.Between.ToString();
+			NOT = false;
 			
 			// Between always stores exactly two bounds, in the order given.
 			xSearchParams = new Int16[2];
@@ -165,15 +167,16 @@ namespace Framework.FieldTypes
 
 		public void NotBetween(Int16 i_value1, Int16 i_value2)
 		{
-			NOT = true;
-
 			Between(i_value1, i_value2);
+
+			NOT = true;
 		}
 
 		
 		public void GreaterThan(Int16 i_value)
 		{
 			mSelOp = SelOps.GreaterThan.ToString();
+			NOT = false;
 			
 			xSearchParams =  new Int16[1];
 
@@ -182,15 +185,16 @@ namespace Framework.FieldTypes
 
 		public void NotGreaterThan(Int16 i_value)
 		{
-			NOT = true;
-
 			GreaterThan(i_value);
+
+			NOT = true;
 
 		}
 		
 		public void GreaterThanOrEqual(Int16 i_value)
 		{
 			mSelOp = SelOps.GreaterThanOrEqual.ToString();
+			NOT = false;
 			
 			xSearchParams =  new Int16[1];
 
@@ -199,15 +203,16 @@ namespace Framework.FieldTypes
 
 		public void NotGreaterThanOrEqual(Int16 i_value)
 		{
-			NOT = true;
-
 			GreaterThanOrEqual(i_value);
+
+			NOT = true;
 
 		}
 		
 		public void In(params Int16[] i_value)
 		{
 			mSelOp = SelOps.In.ToString();
+			NOT = false;
 			
 			xSearchParams = new Int16[i_value.Length];
 
@@ -219,15 +224,16 @@ namespace Framework.FieldTypes
 		
 		public void NotIn(params Int16[] i_value)
 		{
-			NOT = true;
-
 			In(i_value);
+
+			NOT = true;
 		}
 
 		
 		public void LessThan(Int16 i_value)
 		{
 			mSelOp = SelOps.LessThan.ToString();
+			NOT = false;
 			
 			xSearchParams =  new Int16[1];
 
@@ -236,15 +242,16 @@ namespace Framework.FieldTypes
 
 		public void NotLessThan(Int16 i_value)
 		{
-			NOT = true;
-
 			LessThan(i_value);
+
+			NOT = true;
 
 		}
 		
 		public void LessThanOrEqual(Int16 i_value)
 		{
 			mSelOp = SelOps.LessThanOrEqual.ToString();
+			NOT = false;
 			
 			xSearchParams =  new Int16[1];
 
@@ -253,9 +260,9 @@ namespace Framework.FieldTypes
 
 		public void NotLessThanOrEqual(Int16 i_value)
 		{
-			NOT = true;
-
 			LessThanOrEqual(i_value);
+
+			NOT = true;
 
 		}
 
@@ -270,10 +277,10 @@ namespace Framework.FieldTypes
 		{ 
 			Int16 nNew = 0;
 
-			// Both bounds are exclusive, so 32767 and -32768 both throw. A fractional decimal such
-			// as 12.5 passes this check, but Int16.Parse("12.5") then throws a FormatException.
-			if((i_value < 32767) && (i_value > -32768))
-				nNew = Int16.Parse(i_value.ToString());
+			// Both bounds are inclusive, so 32767 and -32768 are accepted. A fraction such as 12.5
+			// is dropped and a scale such as 12.0 is accepted.
+			if((i_value <= 32767) && (i_value >= -32768))
+				nNew = Decimal.ToInt16(i_value);
 			else
 				throw new Exception("Framework.Common.FieldTypeInt16 custom cast from Decimal to FieldTypeInt16. The Decimal is too big to fit into an Int16.");
 			
@@ -317,9 +324,9 @@ namespace Framework.FieldTypes
  
 		public static FieldTypeInt16 operator << (FieldTypeInt16 i_objToBeAssignedTheValue, int val)
 		{
-			// The int is narrowed without a check. For example, 70000 becomes 4464. Neither
-			// xmAssigned nor the null flag changes here.
-			i_objToBeAssignedTheValue.xmFieldValue = (Int16) val;
+			// The int is narrowed without a check. For example, 70000 becomes 4464. Assigning
+			// through Value marks the field assigned and not null.
+			i_objToBeAssignedTheValue.Value = (Int16) val;
 			return i_objToBeAssignedTheValue;
 		}
 		

@@ -134,6 +134,7 @@ namespace Framework.FieldTypes
 		public void Equal(byte i_value)
 		{
 			mSelOp =  SelOps.Equal.ToString();
+			NOT = false;
 			
 			xSearchParams = new byte[1];
 			xSearchParams[0] = i_value;
@@ -141,16 +142,17 @@ namespace Framework.FieldTypes
 
 		public void NotEqual(byte i_value)
 		{
-			// NOT is set before the shared operator and is never reset by Equal, so it sticks to
-			// this instance.
-			NOT = true;
-
+			// NOT is set after the shared operator, which clears it, so a later positive
+			// criterion is not negated.
 			Equal(i_value);
+
+			NOT = true;
 		}
 		
 		public void Between(byte i_value1, byte i_value2)
 		{
 			mSelOp = SelOps.Between.ToString();
+			NOT = false;
 			
 			// Between always stores exactly two bounds, in the order given.
 			xSearchParams = new byte[2];
@@ -161,15 +163,16 @@ namespace Framework.FieldTypes
 
 		public void NotBetween(byte i_value1, byte i_value2)
 		{
-			NOT = true;
-
 			Between(i_value1, i_value2);
+
+			NOT = true;
 		}
 
 		
 		public void GreaterThan(byte i_value)
 		{
 			mSelOp = SelOps.GreaterThan.ToString();
+			NOT = false;
 			
 			xSearchParams =  new byte[1];
 
@@ -178,15 +181,16 @@ namespace Framework.FieldTypes
 
 		public void NotGreaterThan(byte i_value)
 		{
-			NOT = true;
-
 			GreaterThan(i_value);
+
+			NOT = true;
 
 		}
 		
 		public void GreaterThanOrEqual(byte i_value)
 		{
 			mSelOp = SelOps.GreaterThanOrEqual.ToString();
+			NOT = false;
 			
 			xSearchParams =  new byte[1];
 
@@ -195,15 +199,16 @@ namespace Framework.FieldTypes
 
 		public void NotGreaterThanOrEqual(byte i_value)
 		{
-			NOT = true;
-
 			GreaterThanOrEqual(i_value);
+
+			NOT = true;
 
 		}
 		
 		public void In(params byte[] i_value)
 		{
 			mSelOp = SelOps.In.ToString();
+			NOT = false;
 			
 			xSearchParams = new byte[i_value.Length];
 
@@ -215,15 +220,16 @@ namespace Framework.FieldTypes
 		
 		public void NotIn(params byte[] i_value)
 		{
-			NOT = true;
-
 			In(i_value);
+
+			NOT = true;
 		}
 
 		
 		public void LessThan(byte i_value)
 		{
 			mSelOp = SelOps.LessThan.ToString();
+			NOT = false;
 			
 			xSearchParams =  new byte[1];
 
@@ -232,15 +238,16 @@ namespace Framework.FieldTypes
 
 		public void NotLessThan(byte i_value)
 		{
-			NOT = true;
-
 			LessThan(i_value);
+
+			NOT = true;
 
 		}
 		
 		public void LessThanOrEqual(byte i_value)
 		{
 			mSelOp = SelOps.LessThanOrEqual.ToString();
+			NOT = false;
 			
 			xSearchParams =  new byte[1];
 
@@ -249,9 +256,9 @@ namespace Framework.FieldTypes
 
 		public void NotLessThanOrEqual(byte i_value)
 		{
-			NOT = true;
-
 			LessThanOrEqual(i_value);
+
+			NOT = true;
 
 		}
 
@@ -266,10 +273,10 @@ namespace Framework.FieldTypes
 		{ 
 			byte nNew = 0;
 
-			// Both bounds are inclusive, so 0 and 255 are accepted. A fractional value such as 3.5
-			// passes this check, but byte.Parse then throws a FormatException.
+			// Both bounds are inclusive, so 0 and 255 are accepted. A fraction such as 3.5 is
+			// dropped and a scale such as 3.0 is accepted.
 			if((i_value <= 255) && (i_value >= 0))
-				nNew = byte.Parse(i_value.ToString());
+				nNew = Decimal.ToByte(i_value);
 			else
 				throw new Exception("Framework.Common.FieldTypeInt8 custom cast from Decimal to FieldTypeInt8. The Decimal is too big to fit into an Byte.");
 			
@@ -312,9 +319,9 @@ namespace Framework.FieldTypes
  
 		public static FieldTypeInt8 operator << (FieldTypeInt8 i_objToBeAssignedTheValue, int val)
 		{
-			// The int is narrowed without a check. For example, 300 becomes 44. Neither xmAssigned
-			// nor the null flag changes here.
-			i_objToBeAssignedTheValue.xmFieldValue = (byte) val;
+			// The int is narrowed without a check. For example, 300 becomes 44. Assigning through
+			// Value marks the field assigned and not null.
+			i_objToBeAssignedTheValue.Value = (byte) val;
 			return i_objToBeAssignedTheValue;
 		}
 		

@@ -134,6 +134,7 @@ namespace Framework.FieldTypes
 		public void Equal(Int32 i_value)
 		{
 			mSelOp =  SelOps.Equal.ToString();
+			NOT = false;
 			
 			xSearchParams = new Int32[1];
 			xSearchParams[0] = i_value;
@@ -141,16 +142,17 @@ namespace Framework.FieldTypes
 
 		public void NotEqual(Int32 i_value)
 		{
-			// NOT is set before the shared operator and is never reset by Equal, so it sticks to
-			// this instance.
-			NOT = true;
-
+			// NOT is set after the shared operator, which clears it, so a later positive
+			// criterion is not negated.
 			Equal(i_value);
+
+			NOT = true;
 		}
 		
 		public void Between(Int32 i_value1, Int32 i_value2)
 		{
 			mSelOp = SelOps.Between.ToString();
+			NOT = false;
 			
 			// Between always stores exactly two bounds, in the order given.
 			xSearchParams = new Int32[2];
@@ -161,15 +163,16 @@ namespace Framework.FieldTypes
 
 		public void NotBetween(Int32 i_value1, Int32 i_value2)
 		{
-			NOT = true;
-
 			Between(i_value1, i_value2);
+
+			NOT = true;
 		}
 
 		
 		public void GreaterThan(Int32 i_value)
 		{
 			mSelOp = SelOps.GreaterThan.ToString();
+			NOT = false;
 			
 			xSearchParams =  new Int32[1];
 
@@ -178,15 +181,16 @@ namespace Framework.FieldTypes
 
 		public void NotGreaterThan(Int32 i_value)
 		{
-			NOT = true;
-
 			GreaterThan(i_value);
+
+			NOT = true;
 
 		}
 		
 		public void GreaterThanOrEqual(Int32 i_value)
 		{
 			mSelOp = SelOps.GreaterThanOrEqual.ToString();
+			NOT = false;
 			
 			xSearchParams =  new Int32[1];
 
@@ -195,15 +199,16 @@ namespace Framework.FieldTypes
 
 		public void NotGreaterThanOrEqual(Int32 i_value)
 		{
-			NOT = true;
-
 			GreaterThanOrEqual(i_value);
+
+			NOT = true;
 
 		}
 		
 		public void In(params Int32[] i_value)
 		{
 			mSelOp = SelOps.In.ToString();
+			NOT = false;
 			
 			xSearchParams = new Int32[i_value.Length];
 
@@ -215,15 +220,16 @@ namespace Framework.FieldTypes
 		
 		public void NotIn(params Int32[] i_value)
 		{
-			NOT = true;
-
 			In(i_value);
+
+			NOT = true;
 		}
 
 		
 		public void LessThan(Int32 i_value)
 		{
 			mSelOp = SelOps.LessThan.ToString();
+			NOT = false;
 			
 			xSearchParams =  new Int32[1];
 
@@ -232,15 +238,16 @@ namespace Framework.FieldTypes
 
 		public void NotLessThan(Int32 i_value)
 		{
-			NOT = true;
-
 			LessThan(i_value);
+
+			NOT = true;
 
 		}
 		
 		public void LessThanOrEqual(Int32 i_value)
 		{
 			mSelOp = SelOps.LessThanOrEqual.ToString();
+			NOT = false;
 			
 			xSearchParams =  new Int32[1];
 
@@ -249,9 +256,9 @@ namespace Framework.FieldTypes
 
 		public void NotLessThanOrEqual(Int32 i_value)
 		{
-			NOT = true;
-
 			LessThanOrEqual(i_value);
+
+			NOT = true;
 
 		}
 
@@ -266,10 +273,10 @@ namespace Framework.FieldTypes
 		{ 
 			Int32 nNew = 0;
 
-			// Both bounds are exclusive, so Int32.MaxValue and Int32.MinValue both throw. A
-			// fractional decimal passes this check, but Int32.Parse then throws a FormatException.
-			if((i_value < Int32.MaxValue) && (i_value > Int32.MinValue))
-				nNew = Int32.Parse(i_value.ToString());
+			// Both bounds are inclusive, so Int32.MaxValue and Int32.MinValue are accepted. A
+			// fraction is dropped and a scale such as 12.0 is accepted.
+			if((i_value <= Int32.MaxValue) && (i_value >= Int32.MinValue))
+				nNew = Decimal.ToInt32(i_value);
 			else
 				throw new Exception("Framework.Common.FieldTypeInteger custom cast from Decimal to FieldTypeInteger. The Decimal is too big to fit into an int.");
 			
@@ -313,9 +320,8 @@ namespace Framework.FieldTypes
  
 		public static FieldTypeInteger operator << (FieldTypeInteger i_objToBeAssignedTheValue, int val)
 		{
-			// Neither xmAssigned nor the null flag changes here, so Value can still refuse to
-			// return what is stored.
-			i_objToBeAssignedTheValue.xmFieldValue = val;
+			// Assigns through Value, so the field is marked assigned and not null.
+			i_objToBeAssignedTheValue.Value = val;
 			return i_objToBeAssignedTheValue;
 		}
 		

@@ -143,15 +143,16 @@ namespace Framework.FieldTypes
 		public void Equal (long l_value)
 			{
 				mSelOp = SelOps.Equal.ToString();	
+				NOT = false;
                 xSearchParams = new long[1];
                 xSearchParams[0] = l_value;
 			}
 		public void NotEqual (long l_value)
 			{
-				// NOT is set before the operator, and no method shown here clears it, so it stays
-				// on for any later criterion set on this field.
-				NOT = true;	
+				// NOT is set after the operator, which clears it, so a later positive criterion
+				// on this field is not negated.
 				Equal(  l_value);
+				NOT = true;	
 			}
 		/// <summary>
 		/// Bounds are stored in the order given; nothing checks that the first is not above the
@@ -160,6 +161,7 @@ namespace Framework.FieldTypes
 		public void Between (long l_value1, long l_value2)
 			{
 				mSelOp = SelOps.Between.ToString();
+				NOT = false;
 				
                 xSearchParams = new long[2];
                 xSearchParams[0] = l_value1;
@@ -167,36 +169,39 @@ namespace Framework.FieldTypes
 			}
 		public void NotBetween (long l_value1, long l_value2 )
 			{
-				NOT = true;
 				Between(  l_value1 ,  l_value2 );
+				NOT = true;
 			}
 		public void GreaterThan (long l_value)
 			{
 				mSelOp = SelOps.GreaterThan.ToString();
+				NOT = false;
 
                 xSearchParams = new long[1];
                 xSearchParams[0] = l_value;
 			}
 		public void NotGreaterThan (long l_value)
 			{
-				NOT = true;
 				GreaterThan(  l_value);
+				NOT = true;
 			}
 		public void GreaterThanOrEqual (long l_value) 
 			{
 				mSelOp = SelOps.GreaterThanOrEqual.ToString();
+				NOT = false;
 
                 xSearchParams = new long[1];
                 xSearchParams[0] = l_value;
 			}
 		public void NotGreaterThanOrEqual (long l_value) 
 			{
-				NOT = true;
 				GreaterThanOrEqual(  l_value);
+				NOT = true;
 			}
 		public void In (params long [] l_value)
 			{
 				mSelOp = SelOps.In.ToString();
+				NOT = false;
 
                 xSearchParams = new long[l_value.Length];
                 // The caller's array is kept by reference, not copied, so changing it afterwards
@@ -205,32 +210,34 @@ namespace Framework.FieldTypes
 			}
 		public void NotIn (params long [] l_value)
 			{
-				NOT = true;
 				In(  l_value);
+				NOT = true;
 			}
 		public void LessThan (long l_value)
 			{
 				mSelOp = SelOps.LessThan.ToString();
+				NOT = false;
 
                 xSearchParams = new long[1];
                 xSearchParams[0] = l_value;
 			}
 		public void NotLessThan (long l_value)
 			{
-				NOT = true;
 				LessThan(  l_value);
+				NOT = true;
 			}
 		public void LessThanOrEqual (long l_value)
 			{
 				mSelOp = SelOps.LessThanOrEqual.ToString();
+				NOT = false;
 
                 xSearchParams = new long[1];
                 xSearchParams[0] = l_value;
 			}
 		public void NotLessThanOrEqual (long l_value)
 			{
-				NOT = true;
 				LessThanOrEqual(  l_value);
+				NOT = true;
 			}
 		#endregion
 
@@ -250,8 +257,8 @@ namespace Framework.FieldTypes
 			long lonVal = 0;
 
 			//checking for overflow
-			if( decVal < long.MaxValue && decVal > long.MinValue )
-				lonVal = long.Parse(decVal.ToString());
+			if( decVal <= long.MaxValue && decVal >= long.MinValue )
+				lonVal = Decimal.ToInt64(decVal);
 			else
 				throw new Exception("Framework.Common."+System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name
 					+ " custom cast from Decimal to FieldTypeLong. The Decimal is too big to fit into an long."  );

@@ -178,17 +178,19 @@ namespace Framework.FieldTypes
 		public void Equal (string i_value)
             {
                 mSelOp = SelOps.Equal.ToString();
+                NOT = false;
                 xSearchParams = new string[1];
                 xSearchParams[0] = i_value;
             }
 		public void NotEqual (string i_value)
             {
-                NOT = true;	
                 Equal( i_value);
+                NOT = true;	
             }
 		public void Between (string i_value1, string i_value2)
             {
                 mSelOp = SelOps.Between.ToString();
+                NOT = false;
 				
                 xSearchParams = new string[2];
                 xSearchParams[0] = i_value1;
@@ -196,36 +198,39 @@ namespace Framework.FieldTypes
             }
 		public void NotBetween (string i_value1, string i_value2 )
             {
-                NOT = true;
                 Between( i_value1 ,  i_value2 );
+                NOT = true;
             }
 		public void GreaterThan (string i_value)
 			{
 				mSelOp = SelOps.GreaterThan.ToString();
+				NOT = false;
 
                 xSearchParams = new string[1];
                 xSearchParams[0] = i_value;
 			}
 		public void NotGreaterThan (string i_value)
 			{
-				NOT = true;
 				GreaterThan(  i_value);
+				NOT = true;
 			}
 		public void GreaterThanOrEqual (string i_value) 
 			{
 				mSelOp = SelOps.GreaterThanOrEqual.ToString();
+				NOT = false;
 
                 xSearchParams = new string[1];
                 xSearchParams[0] = i_value;
 			}
 		public void NotGreaterThanOrEqual (string i_value) 
 			{
-				NOT = true;
 				GreaterThanOrEqual(  i_value);
+				NOT = true;
 			}
 		public void In (params string [] i_value)
 			{
 				mSelOp = SelOps.In.ToString();
+				NOT = false;
 
                 xSearchParams = new string[i_value.Length];
                 // Keeps a reference to the caller's array instead of a copy.
@@ -233,20 +238,21 @@ namespace Framework.FieldTypes
 			}
 		public void NotIn (params string [] i_value)
 			{
-				NOT = true;
 				In(  i_value);
+				NOT = true;
 			}
 		public void LessThan (string i_value)
 			{
 				mSelOp = SelOps.LessThan.ToString();
+				NOT = false;
 
                 xSearchParams = new string[1];
                 xSearchParams[0] = i_value;
 			}
 		public void NotLessThan (string i_value)
 			{
-				NOT = true;
 				LessThan(  i_value);
+				NOT = true;
 			}
 		/// <summary>
 		/// The pattern is passed as given, so the caller supplies any wildcards.
@@ -254,19 +260,21 @@ namespace Framework.FieldTypes
 		public void Like (string i_value)
 			{
 				mSelOp = SelOps.Like.ToString();
+				NOT = false;
 
                 xSearchParams = new string[1];
                 xSearchParams[0] = i_value;
 			}
 		public void NotLike (string i_value)
 			{
-				NOT = true;
 				Like(  i_value);
+				NOT = true;
 			}
 		//BeginsWith, EndsWith and Contains are variants of the Like method
 		public void BeginsWith (string i_value)
 		{
 			mSelOp = SelOps.Like.ToString();
+			NOT = false;
 
             xSearchParams = new string[1];
 			// Only % is added; any % or _ already in the text still acts as a wildcard. For "ab"
@@ -275,12 +283,13 @@ namespace Framework.FieldTypes
 		}
 		public void NotBeginsWith (string i_value)
 		{
-			NOT = true;
 			BeginsWith(  i_value);
+			NOT = true;
 		}
 		public void EndsWith (string i_value)
 		{
 			mSelOp = SelOps.Like.ToString();
+			NOT = false;
 
             xSearchParams = new string[1];
 			// For "ab" the pattern is "%ab".
@@ -288,12 +297,13 @@ namespace Framework.FieldTypes
 		}
 		public void NotEndsWith (string i_value)
 		{
-			NOT = true;
 			EndsWith(  i_value);
+			NOT = true;
 		}
 		public void Contains (string i_value)
 		{
 			mSelOp = SelOps.Like.ToString();
+			NOT = false;
 
             xSearchParams = new string[1];
 			// For "ab" the pattern is "%ab%".
@@ -301,21 +311,22 @@ namespace Framework.FieldTypes
 		}
 		public void NotContains (string i_value)
 		{
-			NOT = true;
 			Contains(  i_value);
+			NOT = true;
 		}
 		
 		public void LessThanOrEqual (string i_value)
 			{
 				mSelOp = SelOps.LessThanOrEqual.ToString();
+				NOT = false;
 
                 xSearchParams = new string[1];
                 xSearchParams[0] = i_value;
 			}
 		public void NotLessThanOrEqual (string i_value)
 			{
-				NOT = true;
 				LessThanOrEqual(  i_value);
+				NOT = true;
 			}
 		#endregion
 		#region Get min, max, etc.

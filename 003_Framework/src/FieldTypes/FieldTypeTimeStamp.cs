@@ -176,12 +176,13 @@ namespace Framework.FieldTypes
 			}
 			public void NotEqual (DateTime i_value)
 			{
-				NOT = true;	
 				Equal(  i_value);
+				NOT = true;	
 			}
 			public void Between (DateTime i_value1, DateTime i_value2 )
 			{
 				mSelOp = SelOps.Between.ToString();
+				NOT = false;
 				
                 xSearchParams = new DateTime[2];
 				xSearchParams[0] = i_value1;
@@ -189,36 +190,39 @@ namespace Framework.FieldTypes
 			}
 			public void NotBetween (DateTime i_value1, DateTime i_value2 )
 			{
-				NOT = true;
 				Between(  i_value1 ,  i_value2 );
+				NOT = true;
 			}
 			public void GreaterThan (DateTime i_value)
 			{
 				mSelOp = SelOps.GreaterThan.ToString();
+				NOT = false;
 
                 xSearchParams = new DateTime[1];
                 xSearchParams[0] = i_value;
 			}
 			public void NotGreaterThan (DateTime i_value)
 			{
-				NOT = true;
 				GreaterThan(  i_value);
+				NOT = true;
 			}
 			public void GreaterThanOrEqual (DateTime i_value) 
 			{
 				mSelOp = SelOps.GreaterThanOrEqual.ToString();
+				NOT = false;
 
                 xSearchParams = new DateTime[1];
                 xSearchParams[0] = i_value;
 			}
 			public void NotGreaterThanOrEqual (DateTime i_value) 
 			{
-				NOT = true;
 				GreaterThanOrEqual(  i_value);
+				NOT = true;
 			}
 			public void In (params DateTime [] i_value)
 			{
 				mSelOp = SelOps.In.ToString();
+				NOT = false;
 
                 xSearchParams = new DateTime[i_value.Length];
 				// Keeps a reference to the caller's array instead of a copy.
@@ -226,32 +230,34 @@ namespace Framework.FieldTypes
 			}
 			public void NotIn (params DateTime [] i_value)
 			{
-				NOT = true;
 				In(  i_value);
+				NOT = true;
 			}
 			public void LessThan (DateTime i_value)
 			{
 				mSelOp = SelOps.LessThan.ToString();
+				NOT = false;
 
                 xSearchParams = new DateTime[1];
                 xSearchParams[0] = i_value;
 			}
 			public void NotLessThan (DateTime i_value)
 			{
-				NOT = true;
 				LessThan(  i_value);
+				NOT = true;
 			}
 			public void LessThanOrEqual (DateTime i_value)
 			{
 				mSelOp = SelOps.LessThanOrEqual.ToString();
+				NOT = false;
 
                 xSearchParams = new DateTime[1];
                 xSearchParams[0] = i_value;
 			}
 			public void NotLessThanOrEqual (DateTime i_value)
 			{
-				NOT = true;
 				LessThanOrEqual(  i_value);
+				NOT = true;
 			}
 			#endregion
 

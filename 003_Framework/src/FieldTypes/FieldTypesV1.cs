@@ -158,6 +158,7 @@ namespace Framework.FieldTypes {
 		public void SelectIsNull()
 		{
 			this.mSelOp = "IsNull";
+			this.NOT = false;
 		}
 		public void SelectIsNotNull()
 		{
@@ -204,9 +205,9 @@ namespace Framework.FieldTypes {
 			//ritorna true se il campo è null
 	
 			get{return this.xDBNull;}
-			// Any assignment, including false, sets the field to NULL and clears Assigned; setting
-			// false does not undo NULL.
-			set{this.xDBNull = true; this.xmAssigned = false;}
+			// Setting true makes the field NULL and clears Assigned, as SetToNULL does; setting
+			// false clears the null flag and keeps the assigned state.
+			set{this.xDBNull = value; if (value){this.xmAssigned = false;}}
 		}
 		public void SetToNULL(){this.xDBNull = true; this.xmAssigned = false;}
 		[XmlIgnoreAttribute]public bool IsNotNull
@@ -324,6 +325,7 @@ namespace Framework.FieldTypes {
 		public void Equal(bool i_value)
 		{
 			this.mSelOp = SelOps.Equal.ToString();
+			this.NOT = false;
 			// Always a fresh one-element array, so a previous In or SetSearchParams list is
 			// replaced.
 			this.xSearchParams = new bool[1];
@@ -331,10 +333,10 @@ namespace Framework.FieldTypes {
 		}
 		public void NotEqual(bool i_value)
 		{
-			// NOT must be set before delegating because Equal only writes the operator and
-			// parameters and leaves NOT as it is; the same order holds for every Not* method.
-			this.NOT = true;
+			// NOT must be set after delegating because Equal clears it along with writing the
+			// operator and parameters; the same order holds for every Not* method.
 			this.Equal(i_value);
+			this.NOT = true;
 		}
 		#endregion SelOps
 		#region proprietà	
@@ -768,14 +770,15 @@ namespace Framework.FieldTypes {
 		{
 
 			this.mSelOp = SelOps.Between.ToString();
+			this.NOT = false;
 			this.xSearchParams = new DateTime[2];
 			this.xSearchParams[0] = i_value1;
 			this.xSearchParams[1] = i_value2;
 		}
 		public void NotBetween(DateTime i_value1, DateTime i_value2)
 		{
-			this.NOT = true;
 			this.Between(i_value1, i_value2);
+			this.NOT = true;
 		}
 		public void Equal(DateTime i_value)
 		{
@@ -791,34 +794,37 @@ namespace Framework.FieldTypes {
 		}
 		public void NotEqual(DateTime i_value)
 		{
-			this.NOT = true;
 			this.Equal(i_value);
+			this.NOT = true;
 		}
 		public void GreaterThan(DateTime i_value)
 		{
 			this.mSelOp = SelOps.GreaterThan.ToString();
+			this.NOT = false;
 			this.xSearchParams = new DateTime[1];
 			this.xSearchParams[0] = i_value;
 		}
 		public void NotGreaterThan(DateTime i_value)
 		{
-			this.NOT = true;
 			this.GreaterThan(i_value);
+			this.NOT = true;
 		}
 		public void GreaterThanOrEqual(DateTime i_value)
 		{
 			this.mSelOp = SelOps.GreaterThanOrEqual.ToString();
+			this.NOT = false;
 			this.xSearchParams = new DateTime[1];
 			this.xSearchParams[0] = i_value;
 		}
 		public void NotGreaterThanOrEqual(DateTime i_value)
 		{
-			this.NOT = true;
 			this.GreaterThanOrEqual(i_value);
+			this.NOT = true;
 		}
 		public void In(params DateTime[] i_value)
 		{
 			this.mSelOp = SelOps.In.ToString();
+			this.NOT = false;
 			// The allocated array is immediately replaced by the caller's own array, which is
 			// stored by reference; an empty call leaves an empty list.
 			this.xSearchParams = new DateTime[i_value.Length];
@@ -826,30 +832,32 @@ namespace Framework.FieldTypes {
 		}
 		public void NotIn(params DateTime[] i_value)
 		{
-			this.NOT = true;
 			this.In(i_value);
+			this.NOT = true;
 		}
 		public void LessThan(DateTime i_value)
 		{
 			this.mSelOp = SelOps.LessThan.ToString();
+			this.NOT = false;
 			this.xSearchParams = new DateTime[1];
 			this.xSearchParams[0] = i_value;
 		}
 		public void NotLessThan(DateTime i_value)
 		{
-			this.NOT = true;
 			this.LessThan(i_value);
+			this.NOT = true;
 		}
 		public void LessThanOrEqual(DateTime i_value)
 		{
 			this.mSelOp = SelOps.LessThanOrEqual.ToString();
+			this.NOT = false;
 			this.xSearchParams = new DateTime[1];
 			this.xSearchParams[0] = i_value;
 		}
 		public void NotLessThanOrEqual(DateTime i_value)
 		{
-			this.NOT = true;
 			this.LessThanOrEqual(i_value);
+			this.NOT = true;
 		}
 		#endregion SelOps
 		#region Synthetic functions SelOps
@@ -1145,53 +1153,58 @@ namespace Framework.FieldTypes {
 		public void Equal(decimal i_value)
 		{
 			this.mSelOp = SelOps.Equal.ToString();
+			this.NOT = false;
 			this.xSearchParams = new decimal[1];
 			this.xSearchParams[0] = i_value;
 		}
 		public void NotEqual(decimal i_value)
 		{
-			this.NOT = true;
 			this.Equal(i_value);
+			this.NOT = true;
 		}
 
 		public void Between(decimal i_value1, decimal i_value2)
 		{
 			this.mSelOp = SelOps.Between.ToString();
+			this.NOT = false;
 			this.xSearchParams = new decimal[2];
 			this.xSearchParams[0] = i_value1;
 			this.xSearchParams[1] = i_value2;
 		}
 		public void NotBetween(decimal i_value1, decimal i_value2)
 		{
-			this.NOT = true;
 			this.Between(i_value1,i_value2);
+			this.NOT = true;
 		}
 		public void GreaterThan(decimal i_value)
 		{
 			this.mSelOp = SelOps.GreaterThan.ToString();
+			this.NOT = false;
 			this.xSearchParams = new decimal[1];
 			this.xSearchParams[0] = i_value;
 		}
 		public void NotGreaterThan(decimal i_value)
 		{
-			this.NOT = true;
 			this.GreaterThan(i_value);
+			this.NOT = true;
 		}
 		public void GreaterThanOrEqual(decimal i_value)
 		{
 			this.mSelOp = SelOps.GreaterThanOrEqual.ToString();
+			this.NOT = false;
 			this.xSearchParams = new decimal[1];
 			this.xSearchParams[0] = i_value;
 		}
 		public void NotGreaterThanOrEqual(decimal i_value)
 		{
-			this.NOT = true;
 			this.GreaterThanOrEqual(i_value);
+			this.NOT = true;
 		}
 
 		public void In(params decimal[] i_value)
 		{
 			this.mSelOp = SelOps.In.ToString();
+			this.NOT = false;
 			// As with the date-time In, the caller's array is kept by reference and the allocation
 			// is discarded.
 			this.xSearchParams = new decimal[i_value.Length];
@@ -1199,31 +1212,33 @@ namespace Framework.FieldTypes {
 		}
 		public void NotIn(params decimal[] i_value)
 		{
-			this.NOT = true;
 			this.In(i_value);
+			this.NOT = true;
 		}
 
 		public void LessThan(decimal i_value)
 		{
 			this.mSelOp = SelOps.LessThan.ToString();
+			this.NOT = false;
 			this.xSearchParams = new decimal[1];
 			this.xSearchParams[0] = i_value;
 		}
 		public void NotLessThan(decimal i_value)
 		{
-			this.NOT = true;
 			this.LessThan(i_value);
+			this.NOT = true;
 		}
 		public void LessThanOrEqual(decimal i_value)
 		{
 			this.mSelOp = SelOps.LessThanOrEqual.ToString();
+			this.NOT = false;
 			this.xSearchParams = new decimal[1];
 			this.xSearchParams[0] = i_value;
 		}
 		public void NotLessThanOrEqual(decimal i_value)
 		{
-			this.NOT = true;
 			this.LessThanOrEqual(i_value);
+			this.NOT = true;
 		}
 		#endregion SelOps
 		#region Synthetic functions SelOps
@@ -1379,18 +1394,15 @@ namespace Framework.FieldTypes {
 		#region Cast/converts
 		public static bool operator<=(FieldTypeDecimal obj, int i_decValue)
 		{
-			// This comparison operator writes into the operand: "f <= 5" stores 5 as the field
-			// value, marks it assigned and always yields true, without clearing xDBNull.
-			obj.xmFieldValue = i_decValue;
-			obj.xmAssigned = true;
-			return true;
+			// Compares the stored value, as the implicit cast to decimal reads it, and leaves the
+			// field untouched.
+			return obj.xmFieldValue <= i_decValue;
 		}
 	
 		public static bool operator >=(FieldTypeDecimal obj, int i_decValue)
 		{
-			// Always returns true and leaves the field untouched; C# requires >= to be declared
-			// together with <=.
-			return true;
+			// C# requires >= to be declared together with <=.
+			return obj.xmFieldValue >= i_decValue;
 		}
 		public static implicit operator decimal(FieldTypeDecimal m)
 		{
@@ -1421,11 +1433,10 @@ namespace Framework.FieldTypes {
 			int intRes = 0;
 			if (m.xmFieldValue <= System.Int32.MaxValue)
 			{
-				// Converts through the decimal's string form, so a value with a fractional part
-				// (for example 3.5 gives "3.5") makes int.Parse throw a FormatException. Only the
-				// upper bound is checked; a value below Int32.MinValue also fails inside
-				// int.Parse.
-				intRes = int.Parse(m.xmFieldValue.ToString());
+				// A fraction is dropped (3.5 gives 3) and a scale such as 3.0 is accepted. Only
+				// the upper bound is checked; a value below Int32.MinValue makes decimal.ToInt32
+				// throw an OverflowException.
+				intRes = decimal.ToInt32(m.xmFieldValue);
 			}
 			else
 			{
