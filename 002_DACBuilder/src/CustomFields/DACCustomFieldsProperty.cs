@@ -96,8 +96,8 @@ namespace DACBuilder.CustomFields
 		///</summary>
 		void CloseConnection()
 		{
-			// Only reached on the normal path; if the command throws before this, the connection
-			// opened by OpenConnection is left open.
+			// Each method calls this in a finally block, so the connection opened by OpenConnection
+			// is closed when the command throws too.
 			cnn.Close();
 		}
 
@@ -113,31 +113,37 @@ namespace DACBuilder.CustomFields
 		public bool Add()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("CustomFieldsProperty_INSERT", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param;
-			param = new SqlParameter("@FKPropertyType", System.Data.SqlDbType.Int); 
-			param.Value = xFKPropertyType;
-			cmd.Parameters.Add(param);
-			param = new SqlParameter("@FKColumn", System.Data.SqlDbType.Int); 
-			param.Value = xFKColumn;
-			cmd.Parameters.Add(param);
-			param = new SqlParameter("@DefaultValue", System.Data.SqlDbType.NVarChar, 1000); 
-			param.Value = xDefaultValue;
-			cmd.Parameters.Add(param);
-			param = new SqlParameter("@PropertyName", System.Data.SqlDbType.NVarChar, 100); 
-			param.Value = xPropertyName;
-			cmd.Parameters.Add(param);
-			param = new SqlParameter("@FKPropertyList", System.Data.SqlDbType.Int); 
-			// Maps the -1 "no list" marker to NULL so the stored procedure gets no list key; any
-			// other value, including 0, is sent as is.
-			if (xFKPropertyList == -1) param.Value = System.DBNull.Value; else 			param.Value = xFKPropertyList;
-			cmd.Parameters.Add(param);
-			// Returns true only if the procedure reports at least one affected row; with SET
-			// NOCOUNT ON it reports -1, and this returns false even on success.
-			int result = (int)cmd.ExecuteNonQuery();
-			CloseConnection();
-			return (result > 0);
+			try
+			{
+				SqlCommand cmd = new SqlCommand("CustomFieldsProperty_INSERT", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param;
+				param = new SqlParameter("@FKPropertyType", System.Data.SqlDbType.Int); 
+				param.Value = xFKPropertyType;
+				cmd.Parameters.Add(param);
+				param = new SqlParameter("@FKColumn", System.Data.SqlDbType.Int); 
+				param.Value = xFKColumn;
+				cmd.Parameters.Add(param);
+				param = new SqlParameter("@DefaultValue", System.Data.SqlDbType.NVarChar, 1000); 
+				param.Value = xDefaultValue;
+				cmd.Parameters.Add(param);
+				param = new SqlParameter("@PropertyName", System.Data.SqlDbType.NVarChar, 100); 
+				param.Value = xPropertyName;
+				cmd.Parameters.Add(param);
+				param = new SqlParameter("@FKPropertyList", System.Data.SqlDbType.Int); 
+				// Maps the -1 "no list" marker to NULL so the stored procedure gets no list key; any
+				// other value, including 0, is sent as is.
+				if (xFKPropertyList == -1) param.Value = System.DBNull.Value; else 			param.Value = xFKPropertyList;
+				cmd.Parameters.Add(param);
+				// Returns true only if the procedure reports at least one affected row; with SET
+				// NOCOUNT ON it reports -1, and this returns false even on success.
+				int result = (int)cmd.ExecuteNonQuery();
+				return (result > 0);
+			}
+			finally
+			{
+				CloseConnection();
+			}
 		}
 
 		///<summary> 
@@ -146,30 +152,36 @@ namespace DACBuilder.CustomFields
 		public bool Edit()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("CustomFieldsProperty_UPDATE", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param;
-			param = new SqlParameter("@PKProperty", System.Data.SqlDbType.Int); 
-			param.Value = xPKProperty;
-			cmd.Parameters.Add(param);
-			param = new SqlParameter("@FKPropertyType", System.Data.SqlDbType.Int); 
-			param.Value = xFKPropertyType;
-			cmd.Parameters.Add(param);
-			param = new SqlParameter("@FKColumn", System.Data.SqlDbType.Int); 
-			param.Value = xFKColumn;
-			cmd.Parameters.Add(param);
-			param = new SqlParameter("@DefaultValue", System.Data.SqlDbType.NVarChar, 1000); 
-			param.Value = xDefaultValue;
-			cmd.Parameters.Add(param);
-			param = new SqlParameter("@PropertyName", System.Data.SqlDbType.NVarChar, 100); 
-			param.Value = xPropertyName;
-			cmd.Parameters.Add(param);
-			param = new SqlParameter("@FKPropertyList", System.Data.SqlDbType.Int); 
-			if (xFKPropertyList == -1) param.Value = System.DBNull.Value; else 			param.Value = xFKPropertyList;
-			cmd.Parameters.Add(param);
-			int result = (int)cmd.ExecuteNonQuery();
-			CloseConnection();
-			return (result > 0);
+			try
+			{
+				SqlCommand cmd = new SqlCommand("CustomFieldsProperty_UPDATE", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param;
+				param = new SqlParameter("@PKProperty", System.Data.SqlDbType.Int); 
+				param.Value = xPKProperty;
+				cmd.Parameters.Add(param);
+				param = new SqlParameter("@FKPropertyType", System.Data.SqlDbType.Int); 
+				param.Value = xFKPropertyType;
+				cmd.Parameters.Add(param);
+				param = new SqlParameter("@FKColumn", System.Data.SqlDbType.Int); 
+				param.Value = xFKColumn;
+				cmd.Parameters.Add(param);
+				param = new SqlParameter("@DefaultValue", System.Data.SqlDbType.NVarChar, 1000); 
+				param.Value = xDefaultValue;
+				cmd.Parameters.Add(param);
+				param = new SqlParameter("@PropertyName", System.Data.SqlDbType.NVarChar, 100); 
+				param.Value = xPropertyName;
+				cmd.Parameters.Add(param);
+				param = new SqlParameter("@FKPropertyList", System.Data.SqlDbType.Int); 
+				if (xFKPropertyList == -1) param.Value = System.DBNull.Value; else 			param.Value = xFKPropertyList;
+				cmd.Parameters.Add(param);
+				int result = (int)cmd.ExecuteNonQuery();
+				return (result > 0);
+			}
+			finally
+			{
+				CloseConnection();
+			}
 		}
 
 		///<summary> 
@@ -178,14 +190,20 @@ namespace DACBuilder.CustomFields
 		public bool Delete()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("CustomFieldsProperty_DELETE", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param = new SqlParameter("@PKProperty", System.Data.SqlDbType.Int); 
-			param.Value = xPKProperty;
-			cmd.Parameters.Add(param);
-			int result = (int)cmd.ExecuteNonQuery();
-			CloseConnection();
-			return (result > 0);
+			try
+			{
+				SqlCommand cmd = new SqlCommand("CustomFieldsProperty_DELETE", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param = new SqlParameter("@PKProperty", System.Data.SqlDbType.Int); 
+				param.Value = xPKProperty;
+				cmd.Parameters.Add(param);
+				int result = (int)cmd.ExecuteNonQuery();
+				return (result > 0);
+			}
+			finally
+			{
+				CloseConnection();
+			}
 		}
 
 		///<summary> 
@@ -194,36 +212,42 @@ namespace DACBuilder.CustomFields
 		public bool Read()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("CustomFieldsProperty_SELECT", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param;
-			param = new SqlParameter("@PKProperty", System.Data.SqlDbType.Int); 
-			param.Value = xPKProperty;
-			cmd.Parameters.Add(param);
-			SqlDataAdapter da = new SqlDataAdapter();
-			da.SelectCommand = cmd;
-			DataTable dt = new DataTable("CustomFieldsProperty");
-			da.Fill(dt);
-			CloseConnection();
-			if( dt.Rows.Count > 0 ) 
+			try
 			{
-				System.Data.DataRow dr = dt.Rows[0];
-				this.xCustomFieldsPropertyRow = dr;
-				// These casts throw if FKPropertyType or FKColumn come back NULL; only
-				// FKPropertyList is checked for NULL.
-				xPKProperty = (int)dr["PKProperty"];
-				xFKPropertyType = (int)dr["FKPropertyType"];
-				xFKColumn = (int)dr["FKColumn"];
-				xDefaultValue = dr["DefaultValue"].ToString();
-				xPropertyName = dr["PropertyName"].ToString();
-				// Turns NULL back into the -1 marker so a Read followed by Edit writes NULL again
-				// instead of a key.
-				xFKPropertyList = dr["FKPropertyList"] == System.DBNull.Value ? -1 : (int)dr["FKPropertyList"];
-				return true;
+				SqlCommand cmd = new SqlCommand("CustomFieldsProperty_SELECT", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param;
+				param = new SqlParameter("@PKProperty", System.Data.SqlDbType.Int); 
+				param.Value = xPKProperty;
+				cmd.Parameters.Add(param);
+				SqlDataAdapter da = new SqlDataAdapter();
+				da.SelectCommand = cmd;
+				DataTable dt = new DataTable("CustomFieldsProperty");
+				da.Fill(dt);
+				if( dt.Rows.Count > 0 ) 
+				{
+					System.Data.DataRow dr = dt.Rows[0];
+					this.xCustomFieldsPropertyRow = dr;
+					// These casts throw if FKPropertyType or FKColumn come back NULL; only
+					// FKPropertyList is checked for NULL.
+					xPKProperty = (int)dr["PKProperty"];
+					xFKPropertyType = (int)dr["FKPropertyType"];
+					xFKColumn = (int)dr["FKColumn"];
+					xDefaultValue = dr["DefaultValue"].ToString();
+					xPropertyName = dr["PropertyName"].ToString();
+					// Turns NULL back into the -1 marker so a Read followed by Edit writes NULL again
+					// instead of a key.
+					xFKPropertyList = dr["FKPropertyList"] == System.DBNull.Value ? -1 : (int)dr["FKPropertyList"];
+					return true;
+				}
+				else 
+				{
+					return false;
+				}
 			}
-			else 
+			finally
 			{
-				return false;
+				CloseConnection();
 			}
 		}
 
@@ -233,18 +257,24 @@ namespace DACBuilder.CustomFields
 		public DataTable ReadCustomFieldsTypeCustomFieldsProperty()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("CustomFieldsProperty_CustomFieldsType_S", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param;
-			param = new SqlParameter("@FKPropertyType", System.Data.SqlDbType.Int); 
-			param.Value = xFKPropertyType;
-			cmd.Parameters.Add(param);
-			SqlDataAdapter da = new SqlDataAdapter();
-			da.SelectCommand = cmd;
-			DataTable dt = new DataTable("CustomFieldsType_CustomFieldsProperty");
-			da.Fill(dt);
-			CloseConnection();
-			return dt;
+			try
+			{
+				SqlCommand cmd = new SqlCommand("CustomFieldsProperty_CustomFieldsType_S", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param;
+				param = new SqlParameter("@FKPropertyType", System.Data.SqlDbType.Int); 
+				param.Value = xFKPropertyType;
+				cmd.Parameters.Add(param);
+				SqlDataAdapter da = new SqlDataAdapter();
+				da.SelectCommand = cmd;
+				DataTable dt = new DataTable("CustomFieldsType_CustomFieldsProperty");
+				da.Fill(dt);
+				return dt;
+			}
+			finally
+			{
+				CloseConnection();
+			}
 		}
 
 		///<summary> 
@@ -253,18 +283,24 @@ namespace DACBuilder.CustomFields
 		public DataTable ReadCustomFieldsTableColumnCustomFieldsProperty()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("CustomFieldsProperty_CustomFieldsTableColumn_S", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param;
-			param = new SqlParameter("@FKColumn", System.Data.SqlDbType.Int); 
-			param.Value = xFKColumn;
-			cmd.Parameters.Add(param);
-			SqlDataAdapter da = new SqlDataAdapter();
-			da.SelectCommand = cmd;
-			DataTable dt = new DataTable("CustomFieldsTableColumn_CustomFieldsProperty");
-			da.Fill(dt);
-			CloseConnection();
-			return dt;
+			try
+			{
+				SqlCommand cmd = new SqlCommand("CustomFieldsProperty_CustomFieldsTableColumn_S", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param;
+				param = new SqlParameter("@FKColumn", System.Data.SqlDbType.Int); 
+				param.Value = xFKColumn;
+				cmd.Parameters.Add(param);
+				SqlDataAdapter da = new SqlDataAdapter();
+				da.SelectCommand = cmd;
+				DataTable dt = new DataTable("CustomFieldsTableColumn_CustomFieldsProperty");
+				da.Fill(dt);
+				return dt;
+			}
+			finally
+			{
+				CloseConnection();
+			}
 		}
 
 		///<summary> 
@@ -273,18 +309,24 @@ namespace DACBuilder.CustomFields
 		public DataTable ReadCustomFieldsPropertyListCustomFieldsProperty()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("CustomFieldsProperty_CustomFieldsPropertyList_S", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param;
-			param = new SqlParameter("@FKPropertyList", System.Data.SqlDbType.Int); 
-			param.Value = xFKPropertyList;
-			cmd.Parameters.Add(param);
-			SqlDataAdapter da = new SqlDataAdapter();
-			da.SelectCommand = cmd;
-			DataTable dt = new DataTable("CustomFieldsPropertyList_CustomFieldsProperty");
-			da.Fill(dt);
-			CloseConnection();
-			return dt;
+			try
+			{
+				SqlCommand cmd = new SqlCommand("CustomFieldsProperty_CustomFieldsPropertyList_S", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param;
+				param = new SqlParameter("@FKPropertyList", System.Data.SqlDbType.Int); 
+				param.Value = xFKPropertyList;
+				cmd.Parameters.Add(param);
+				SqlDataAdapter da = new SqlDataAdapter();
+				da.SelectCommand = cmd;
+				DataTable dt = new DataTable("CustomFieldsPropertyList_CustomFieldsProperty");
+				da.Fill(dt);
+				return dt;
+			}
+			finally
+			{
+				CloseConnection();
+			}
 		}
 	} // End of Class CustomFieldsProperty
 }

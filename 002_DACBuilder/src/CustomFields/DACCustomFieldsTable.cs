@@ -68,21 +68,26 @@ namespace DACBuilder.CustomFields
 		public bool Add()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("Customfieldstable_INSERT", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param;
-			param = new SqlParameter("@PKTable", System.Data.SqlDbType.Int);
-			param.Direction = ParameterDirection.Output;
-			cmd.Parameters.Add(param);
-			SqlParameter nameParam = new SqlParameter("@TableName", System.Data.SqlDbType.NVarChar, 50); 
-			nameParam.Value = xTableName;
-			cmd.Parameters.Add(nameParam);
-			int result = (int)cmd.ExecuteNonQuery();
-			CloseConnection();
-			// Read after the connection is closed, which works because output values are already
-			// copied into the parameter; a NULL output would make this cast throw.
-			xPKTable = (int)param.Value;
-			return (result > 0);
+			try
+			{
+				SqlCommand cmd = new SqlCommand("Customfieldstable_INSERT", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param;
+				param = new SqlParameter("@PKTable", System.Data.SqlDbType.Int);
+				param.Direction = ParameterDirection.Output;
+				cmd.Parameters.Add(param);
+				SqlParameter nameParam = new SqlParameter("@TableName", System.Data.SqlDbType.NVarChar, 50); 
+				nameParam.Value = xTableName;
+				cmd.Parameters.Add(nameParam);
+				int result = (int)cmd.ExecuteNonQuery();
+				// A NULL output would make this cast throw.
+				xPKTable = (int)param.Value;
+				return (result > 0);
+			}
+			finally
+			{
+				CloseConnection();
+			}
 		}
 
 		///<summary> 
@@ -91,18 +96,24 @@ namespace DACBuilder.CustomFields
 		public bool Edit()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("CustomFieldsTable_UPDATE", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param;
-			param = new SqlParameter("@PKTable", System.Data.SqlDbType.Int); 
-			param.Value = xPKTable;
-			cmd.Parameters.Add(param);
-			param = new SqlParameter("@TableName", System.Data.SqlDbType.NVarChar, 50); 
-			param.Value = xTableName;
-			cmd.Parameters.Add(param);
-			int result = (int)cmd.ExecuteNonQuery();
-			CloseConnection();
-			return (result > 0);
+			try
+			{
+				SqlCommand cmd = new SqlCommand("CustomFieldsTable_UPDATE", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param;
+				param = new SqlParameter("@PKTable", System.Data.SqlDbType.Int); 
+				param.Value = xPKTable;
+				cmd.Parameters.Add(param);
+				param = new SqlParameter("@TableName", System.Data.SqlDbType.NVarChar, 50); 
+				param.Value = xTableName;
+				cmd.Parameters.Add(param);
+				int result = (int)cmd.ExecuteNonQuery();
+				return (result > 0);
+			}
+			finally
+			{
+				CloseConnection();
+			}
 		}
 
 		///<summary> 
@@ -111,14 +122,20 @@ namespace DACBuilder.CustomFields
 		public bool Delete()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("CustomFieldsTable_DELETE", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param = new SqlParameter("@PKTable", System.Data.SqlDbType.Int); 
-			param.Value = xPKTable;
-			cmd.Parameters.Add(param);
-			int result = (int)cmd.ExecuteNonQuery();
-			CloseConnection();
-			return (result > 0);
+			try
+			{
+				SqlCommand cmd = new SqlCommand("CustomFieldsTable_DELETE", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param = new SqlParameter("@PKTable", System.Data.SqlDbType.Int); 
+				param.Value = xPKTable;
+				cmd.Parameters.Add(param);
+				int result = (int)cmd.ExecuteNonQuery();
+				return (result > 0);
+			}
+			finally
+			{
+				CloseConnection();
+			}
 		}
 
 		///<summary> 
@@ -127,28 +144,34 @@ namespace DACBuilder.CustomFields
 		public bool Read()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("CustomFieldsTable_SELECT", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param;
-			param = new SqlParameter("@PKTable", System.Data.SqlDbType.Int); 
-			param.Value = xPKTable;
-			cmd.Parameters.Add(param);
-			SqlDataAdapter da = new SqlDataAdapter();
-			da.SelectCommand = cmd;
-			DataTable dt = new DataTable("CustomFieldsTable");
-			da.Fill(dt);
-			CloseConnection();
-			if( dt.Rows.Count > 0 ) 
+			try
 			{
-				System.Data.DataRow dr = dt.Rows[0];
-				this.xCustomFieldsTableRow = dr;
-				xPKTable = (int)dr["PKTable"];
-				xTableName = dr["TableName"].ToString();
-				return true;
+				SqlCommand cmd = new SqlCommand("CustomFieldsTable_SELECT", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param;
+				param = new SqlParameter("@PKTable", System.Data.SqlDbType.Int); 
+				param.Value = xPKTable;
+				cmd.Parameters.Add(param);
+				SqlDataAdapter da = new SqlDataAdapter();
+				da.SelectCommand = cmd;
+				DataTable dt = new DataTable("CustomFieldsTable");
+				da.Fill(dt);
+				if( dt.Rows.Count > 0 ) 
+				{
+					System.Data.DataRow dr = dt.Rows[0];
+					this.xCustomFieldsTableRow = dr;
+					xPKTable = (int)dr["PKTable"];
+					xTableName = dr["TableName"].ToString();
+					return true;
+				}
+				else 
+				{
+					return false;
+				}
 			}
-			else 
+			finally
 			{
-				return false;
+				CloseConnection();
 			}
 		}
 
@@ -158,30 +181,36 @@ namespace DACBuilder.CustomFields
 		public bool ReadByTableName()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("CustomFieldsTable_SELECT_ByName", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param;
-			// Declared as 255 characters here, while Add and Edit send at most 50, so a name that
-			// is too long to store can still be searched for.
-			param = new SqlParameter("@TableName", System.Data.SqlDbType.NVarChar, 255); 
-			param.Value = xTableName;
-			cmd.Parameters.Add(param);
-			SqlDataAdapter da = new SqlDataAdapter();
-			da.SelectCommand = cmd;
-			DataTable dt = new DataTable("CustomFieldsTable");
-			da.Fill(dt);
-			CloseConnection();
-			if( dt.Rows.Count > 0 ) 
+			try
 			{
-				System.Data.DataRow dr = dt.Rows[0];
-				this.xCustomFieldsTableRow = dr;
-				xPKTable = (int)dr["PKTable"];
-				xTableName = dr["TableName"].ToString();
-				return true;
+				SqlCommand cmd = new SqlCommand("CustomFieldsTable_SELECT_ByName", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param;
+				// Declared as 255 characters here, while Add and Edit send at most 50, so a name that
+				// is too long to store can still be searched for.
+				param = new SqlParameter("@TableName", System.Data.SqlDbType.NVarChar, 255); 
+				param.Value = xTableName;
+				cmd.Parameters.Add(param);
+				SqlDataAdapter da = new SqlDataAdapter();
+				da.SelectCommand = cmd;
+				DataTable dt = new DataTable("CustomFieldsTable");
+				da.Fill(dt);
+				if( dt.Rows.Count > 0 ) 
+				{
+					System.Data.DataRow dr = dt.Rows[0];
+					this.xCustomFieldsTableRow = dr;
+					xPKTable = (int)dr["PKTable"];
+					xTableName = dr["TableName"].ToString();
+					return true;
+				}
+				else 
+				{
+					return false;
+				}
 			}
-			else 
+			finally
 			{
-				return false;
+				CloseConnection();
 			}
 		}
 	} // End of Class CustomFieldsTable

@@ -86,32 +86,38 @@ namespace DACBuilder.CustomFields
 		public bool Add()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("Customfieldstablecolumn_INSERT", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param;
-			// The output parameter goes first, but names rather than positions bind
-			// stored-procedure parameters, so the order does not matter.
-			param = new SqlParameter("@PKColumn", System.Data.SqlDbType.Int);
-			param.Direction = ParameterDirection.Output;
-			cmd.Parameters.Add(param);
-			SqlParameter valueParam = new SqlParameter("@FKTable", System.Data.SqlDbType.Int); 
-			valueParam.Value = xFKTable;
-			cmd.Parameters.Add(valueParam);
-			valueParam = new SqlParameter("@ColumnName", System.Data.SqlDbType.NVarChar, 50); 
-			valueParam.Value = xColumnName;
-			cmd.Parameters.Add(valueParam);
-			valueParam = new SqlParameter("@TypeId", System.Data.SqlDbType.Int); 
-			valueParam.Value = xTypeId;
-			cmd.Parameters.Add(valueParam);
-			valueParam = new SqlParameter("@TypeIdColumnName", System.Data.SqlDbType.NVarChar, 50); 
-			valueParam.Value = xTypeIdColumnName;
-			cmd.Parameters.Add(valueParam);
-			int result = (int)cmd.ExecuteNonQuery();
-			CloseConnection();
-			// The new key is set only after the command succeeds; if ExecuteNonQuery throws,
-			// PKColumn keeps its earlier value.
-			xPKColumn = (int)param.Value;
-			return (result > 0);
+			try
+			{
+				SqlCommand cmd = new SqlCommand("Customfieldstablecolumn_INSERT", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param;
+				// The output parameter goes first, but names rather than positions bind
+				// stored-procedure parameters, so the order does not matter.
+				param = new SqlParameter("@PKColumn", System.Data.SqlDbType.Int);
+				param.Direction = ParameterDirection.Output;
+				cmd.Parameters.Add(param);
+				SqlParameter valueParam = new SqlParameter("@FKTable", System.Data.SqlDbType.Int); 
+				valueParam.Value = xFKTable;
+				cmd.Parameters.Add(valueParam);
+				valueParam = new SqlParameter("@ColumnName", System.Data.SqlDbType.NVarChar, 50); 
+				valueParam.Value = xColumnName;
+				cmd.Parameters.Add(valueParam);
+				valueParam = new SqlParameter("@TypeId", System.Data.SqlDbType.Int); 
+				valueParam.Value = xTypeId;
+				cmd.Parameters.Add(valueParam);
+				valueParam = new SqlParameter("@TypeIdColumnName", System.Data.SqlDbType.NVarChar, 50); 
+				valueParam.Value = xTypeIdColumnName;
+				cmd.Parameters.Add(valueParam);
+				int result = (int)cmd.ExecuteNonQuery();
+				// The new key is set only after the command succeeds; if ExecuteNonQuery throws,
+				// PKColumn keeps its earlier value.
+				xPKColumn = (int)param.Value;
+				return (result > 0);
+			}
+			finally
+			{
+				CloseConnection();
+			}
 		}
 
 		///<summary> 
@@ -120,27 +126,33 @@ namespace DACBuilder.CustomFields
 		public bool Edit()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("CustomFieldsTableColumn_UPDATE", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param;
-			param = new SqlParameter("@PKColumn", System.Data.SqlDbType.Int); 
-			param.Value = xPKColumn;
-			cmd.Parameters.Add(param);
-			param = new SqlParameter("@FKTable", System.Data.SqlDbType.Int); 
-			param.Value = xFKTable;
-			cmd.Parameters.Add(param);
-			param = new SqlParameter("@ColumnName", System.Data.SqlDbType.NVarChar, 50); 
-			param.Value = xColumnName;
-			cmd.Parameters.Add(param);
-			param = new SqlParameter("@TypeId", System.Data.SqlDbType.Int); 
-			param.Value = xTypeId;
-			cmd.Parameters.Add(param);
-			param = new SqlParameter("@TypeIdColumnName", System.Data.SqlDbType.NVarChar, 50); 
-			param.Value = xTypeIdColumnName;
-			cmd.Parameters.Add(param);
-			int result = (int)cmd.ExecuteNonQuery();
-			CloseConnection();
-			return (result > 0);
+			try
+			{
+				SqlCommand cmd = new SqlCommand("CustomFieldsTableColumn_UPDATE", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param;
+				param = new SqlParameter("@PKColumn", System.Data.SqlDbType.Int); 
+				param.Value = xPKColumn;
+				cmd.Parameters.Add(param);
+				param = new SqlParameter("@FKTable", System.Data.SqlDbType.Int); 
+				param.Value = xFKTable;
+				cmd.Parameters.Add(param);
+				param = new SqlParameter("@ColumnName", System.Data.SqlDbType.NVarChar, 50); 
+				param.Value = xColumnName;
+				cmd.Parameters.Add(param);
+				param = new SqlParameter("@TypeId", System.Data.SqlDbType.Int); 
+				param.Value = xTypeId;
+				cmd.Parameters.Add(param);
+				param = new SqlParameter("@TypeIdColumnName", System.Data.SqlDbType.NVarChar, 50); 
+				param.Value = xTypeIdColumnName;
+				cmd.Parameters.Add(param);
+				int result = (int)cmd.ExecuteNonQuery();
+				return (result > 0);
+			}
+			finally
+			{
+				CloseConnection();
+			}
 		}
 
 		///<summary> 
@@ -149,14 +161,20 @@ namespace DACBuilder.CustomFields
 		public bool Delete()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("CustomFieldsTableColumn_DELETE", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param = new SqlParameter("@PKColumn", System.Data.SqlDbType.Int); 
-			param.Value = xPKColumn;
-			cmd.Parameters.Add(param);
-			int result = (int)cmd.ExecuteNonQuery();
-			CloseConnection();
-			return (result > 0);
+			try
+			{
+				SqlCommand cmd = new SqlCommand("CustomFieldsTableColumn_DELETE", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param = new SqlParameter("@PKColumn", System.Data.SqlDbType.Int); 
+				param.Value = xPKColumn;
+				cmd.Parameters.Add(param);
+				int result = (int)cmd.ExecuteNonQuery();
+				return (result > 0);
+			}
+			finally
+			{
+				CloseConnection();
+			}
 		}
 
 		///<summary> 
@@ -165,32 +183,38 @@ namespace DACBuilder.CustomFields
 		public bool Read()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("CustomFieldsTableColumn_SELECT", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param;
-			param = new SqlParameter("@PKColumn", System.Data.SqlDbType.Int); 
-			param.Value = xPKColumn;
-			cmd.Parameters.Add(param);
-			SqlDataAdapter da = new SqlDataAdapter();
-			da.SelectCommand = cmd;
-			DataTable dt = new DataTable("CustomFieldsTableColumn");
-			da.Fill(dt);
-			CloseConnection();
-			if( dt.Rows.Count > 0 ) 
+			try
 			{
-				System.Data.DataRow dr = dt.Rows[0];
-				this.xCustomFieldsTableColumnRow = dr;
-				xPKColumn = (int)dr["PKColumn"];
-				xFKTable = (int)dr["FKTable"];
-				xColumnName = dr["ColumnName"].ToString();
-				// TypeId is cast directly, so a NULL in that column throws here.
-				xTypeId = (int)dr["TypeId"];
-				xTypeIdColumnName = dr["TypeIdColumnName"].ToString();
-				return true;
+				SqlCommand cmd = new SqlCommand("CustomFieldsTableColumn_SELECT", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param;
+				param = new SqlParameter("@PKColumn", System.Data.SqlDbType.Int); 
+				param.Value = xPKColumn;
+				cmd.Parameters.Add(param);
+				SqlDataAdapter da = new SqlDataAdapter();
+				da.SelectCommand = cmd;
+				DataTable dt = new DataTable("CustomFieldsTableColumn");
+				da.Fill(dt);
+				if( dt.Rows.Count > 0 ) 
+				{
+					System.Data.DataRow dr = dt.Rows[0];
+					this.xCustomFieldsTableColumnRow = dr;
+					xPKColumn = (int)dr["PKColumn"];
+					xFKTable = (int)dr["FKTable"];
+					xColumnName = dr["ColumnName"].ToString();
+					// TypeId is cast directly, so a NULL in that column throws here.
+					xTypeId = (int)dr["TypeId"];
+					xTypeIdColumnName = dr["TypeIdColumnName"].ToString();
+					return true;
+				}
+				else 
+				{
+					return false;
+				}
 			}
-			else 
+			finally
 			{
-				return false;
+				CloseConnection();
 			}
 		}
 
@@ -200,31 +224,37 @@ namespace DACBuilder.CustomFields
 		public bool ReadByFKTable()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("CustomFieldsTableColumn_SELECT_ByFKTable", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param;
-			param = new SqlParameter("@FKTable", System.Data.SqlDbType.Int); 
-			param.Value = xFKTable;
-			cmd.Parameters.Add(param);
-			SqlDataAdapter da = new SqlDataAdapter();
-			da.SelectCommand = cmd;
-			DataTable dt = new DataTable("CustomFieldsTableColumn");
-			da.Fill(dt);
-			CloseConnection();
-			if( dt.Rows.Count > 0 ) 
+			try
 			{
-				System.Data.DataRow dr = dt.Rows[0];
-				this.xCustomFieldsTableColumnRow = dr;
-				xPKColumn = (int)dr["PKColumn"];
-				xFKTable = (int)dr["FKTable"];
-				xColumnName = dr["ColumnName"].ToString();
-				xTypeId = (int)dr["TypeId"];
-				xTypeIdColumnName = dr["TypeIdColumnName"].ToString();
-				return true;
+				SqlCommand cmd = new SqlCommand("CustomFieldsTableColumn_SELECT_ByFKTable", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param;
+				param = new SqlParameter("@FKTable", System.Data.SqlDbType.Int); 
+				param.Value = xFKTable;
+				cmd.Parameters.Add(param);
+				SqlDataAdapter da = new SqlDataAdapter();
+				da.SelectCommand = cmd;
+				DataTable dt = new DataTable("CustomFieldsTableColumn");
+				da.Fill(dt);
+				if( dt.Rows.Count > 0 ) 
+				{
+					System.Data.DataRow dr = dt.Rows[0];
+					this.xCustomFieldsTableColumnRow = dr;
+					xPKColumn = (int)dr["PKColumn"];
+					xFKTable = (int)dr["FKTable"];
+					xColumnName = dr["ColumnName"].ToString();
+					xTypeId = (int)dr["TypeId"];
+					xTypeIdColumnName = dr["TypeIdColumnName"].ToString();
+					return true;
+				}
+				else 
+				{
+					return false;
+				}
 			}
-			else 
+			finally
 			{
-				return false;
+				CloseConnection();
 			}
 		}
 
@@ -234,18 +264,24 @@ namespace DACBuilder.CustomFields
 		public DataTable ReadCustomFieldsTableCustomFieldsTableColumn()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("CustomFieldsTableColumn_CustomFieldsTable_S", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param;
-			param = new SqlParameter("@FKTable", System.Data.SqlDbType.Int); 
-			param.Value = xFKTable;
-			cmd.Parameters.Add(param);
-			SqlDataAdapter da = new SqlDataAdapter();
-			da.SelectCommand = cmd;
-			DataTable dt = new DataTable("CustomFieldsTable_CustomFieldsTableColumn");
-			da.Fill(dt);
-			CloseConnection();
-			return dt;
+			try
+			{
+				SqlCommand cmd = new SqlCommand("CustomFieldsTableColumn_CustomFieldsTable_S", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param;
+				param = new SqlParameter("@FKTable", System.Data.SqlDbType.Int); 
+				param.Value = xFKTable;
+				cmd.Parameters.Add(param);
+				SqlDataAdapter da = new SqlDataAdapter();
+				da.SelectCommand = cmd;
+				DataTable dt = new DataTable("CustomFieldsTable_CustomFieldsTableColumn");
+				da.Fill(dt);
+				return dt;
+			}
+			finally
+			{
+				CloseConnection();
+			}
 		}
 	} // End of Class CustomFieldsTableColumn
 }

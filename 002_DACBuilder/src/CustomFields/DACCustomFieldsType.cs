@@ -69,18 +69,24 @@ namespace DACBuilder.CustomFields
 		public bool Add()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("Customfieldstype_INSERT", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param;
-			param = new SqlParameter("@PKType", System.Data.SqlDbType.Int); 
-			param.Value = xPKType;
-			cmd.Parameters.Add(param);
-			param = new SqlParameter("@TypeName", System.Data.SqlDbType.NVarChar, 50); 
-			param.Value = xTypeName;
-			cmd.Parameters.Add(param);
-			int result = (int)cmd.ExecuteNonQuery();
-			CloseConnection();
-			return (result > 0);
+			try
+			{
+				SqlCommand cmd = new SqlCommand("Customfieldstype_INSERT", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param;
+				param = new SqlParameter("@PKType", System.Data.SqlDbType.Int); 
+				param.Value = xPKType;
+				cmd.Parameters.Add(param);
+				param = new SqlParameter("@TypeName", System.Data.SqlDbType.NVarChar, 50); 
+				param.Value = xTypeName;
+				cmd.Parameters.Add(param);
+				int result = (int)cmd.ExecuteNonQuery();
+				return (result > 0);
+			}
+			finally
+			{
+				CloseConnection();
+			}
 		}
 
 		///<summary> 
@@ -89,18 +95,24 @@ namespace DACBuilder.CustomFields
 		public bool Edit()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("Customfieldstype_UPDATE", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param;
-			param = new SqlParameter("@PKType", System.Data.SqlDbType.Int); 
-			param.Value = xPKType;
-			cmd.Parameters.Add(param);
-			param = new SqlParameter("@TypeName", System.Data.SqlDbType.NVarChar, 50); 
-			param.Value = xTypeName;
-			cmd.Parameters.Add(param);
-			int result = (int)cmd.ExecuteNonQuery();
-			CloseConnection();
-			return (result > 0);
+			try
+			{
+				SqlCommand cmd = new SqlCommand("Customfieldstype_UPDATE", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param;
+				param = new SqlParameter("@PKType", System.Data.SqlDbType.Int); 
+				param.Value = xPKType;
+				cmd.Parameters.Add(param);
+				param = new SqlParameter("@TypeName", System.Data.SqlDbType.NVarChar, 50); 
+				param.Value = xTypeName;
+				cmd.Parameters.Add(param);
+				int result = (int)cmd.ExecuteNonQuery();
+				return (result > 0);
+			}
+			finally
+			{
+				CloseConnection();
+			}
 		}
 
 		///<summary> 
@@ -109,14 +121,20 @@ namespace DACBuilder.CustomFields
 		public bool Delete()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("Customfieldstype_DELETE", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param = new SqlParameter("@PKType", System.Data.SqlDbType.Int); 
-			param.Value = xPKType;
-			cmd.Parameters.Add(param);
-			int result = (int)cmd.ExecuteNonQuery();
-			CloseConnection();
-			return (result > 0);
+			try
+			{
+				SqlCommand cmd = new SqlCommand("Customfieldstype_DELETE", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param = new SqlParameter("@PKType", System.Data.SqlDbType.Int); 
+				param.Value = xPKType;
+				cmd.Parameters.Add(param);
+				int result = (int)cmd.ExecuteNonQuery();
+				return (result > 0);
+			}
+			finally
+			{
+				CloseConnection();
+			}
 		}
 
 		///<summary> 
@@ -125,28 +143,34 @@ namespace DACBuilder.CustomFields
 		public bool Read()
 		{
 			OpenConnection();
-			SqlCommand cmd = new SqlCommand("Customfieldstype_SELECT", cnn);
-			cmd.CommandType = CommandType.StoredProcedure;
-			SqlParameter param;
-			param = new SqlParameter("@PKType", System.Data.SqlDbType.Int); 
-			param.Value = xPKType;
-			cmd.Parameters.Add(param);
-			SqlDataAdapter da = new SqlDataAdapter();
-			da.SelectCommand = cmd;
-			DataTable dt = new DataTable("Customfieldstype");
-			da.Fill(dt);
-			CloseConnection();
-			if( dt.Rows.Count > 0 ) 
+			try
 			{
-				System.Data.DataRow dr = dt.Rows[0];
-				this.xCustomfieldstypeRow = dr;
-				xPKType = (int)dr["PKType"];
-				xTypeName = dr["TypeName"].ToString();
-				return true;
+				SqlCommand cmd = new SqlCommand("Customfieldstype_SELECT", cnn);
+				cmd.CommandType = CommandType.StoredProcedure;
+				SqlParameter param;
+				param = new SqlParameter("@PKType", System.Data.SqlDbType.Int); 
+				param.Value = xPKType;
+				cmd.Parameters.Add(param);
+				SqlDataAdapter da = new SqlDataAdapter();
+				da.SelectCommand = cmd;
+				DataTable dt = new DataTable("Customfieldstype");
+				da.Fill(dt);
+				if( dt.Rows.Count > 0 ) 
+				{
+					System.Data.DataRow dr = dt.Rows[0];
+					this.xCustomfieldstypeRow = dr;
+					xPKType = (int)dr["PKType"];
+					xTypeName = dr["TypeName"].ToString();
+					return true;
+				}
+				else 
+				{
+					return false;
+				}
 			}
-			else 
+			finally
 			{
-				return false;
+				CloseConnection();
 			}
 		}
 	} // End of Class CustomFieldsType
