@@ -21,7 +21,8 @@ namespace DACBuilder
 		private System.Windows.Forms.DataGrid CustomFieldsGrid;
 		private string tableName = string.Empty;
 		private string ConnectionString;
-		private System.Data.DataTable dtProperties;
+		// Empty until ReadFields loads it, and stays so if loading fails.
+		private System.Data.DataTable dtProperties = new DataTable();
 		private int [] IDs;
 		private System.Windows.Forms.DataGridTableStyle dataGridTableStyle1;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumn1;
@@ -253,6 +254,15 @@ namespace DACBuilder
 					tblCFTC.Add();
 					tblCFTC.Read();
 				}
+				else if (tblCFTC.ColumnName.Length == 0)
+				{
+					// The record added above for a table that was not registered yet gets the
+					// name and type of the key column here.
+					tblCFTC.ColumnName = PKColumnName;
+					tblCFTC.TypeId = 4;
+					tblCFTC.TypeIdColumnName = CustomFieldsType.Integer.ToString();
+					tblCFTC.Edit();
+				}
 				else
 				{
 					tblCFTC.Read();
@@ -306,6 +316,8 @@ namespace DACBuilder
 									tblCFP.Edit();
 									break;
 							}		
+							// A saved row is not written again when Save is clicked after an invalid name.
+							dr.AcceptChanges();
 						}
 					}
 				}

@@ -36,7 +36,7 @@ namespace Backend.Tests
 
 		static CustomFieldsTests()
 		{
-			FormHarness.Maria("DROP DATABASE IF EXISTS backend_i9; CREATE DATABASE backend_i9; CREATE DATABASE IF NOT EXISTS backend_dac; DROP TABLE IF EXISTS backend_dac.I9_Person;" +
+			FormHarness.Maria("DROP DATABASE IF EXISTS backend_i9; CREATE DATABASE backend_i9; CREATE DATABASE IF NOT EXISTS backend_i9none; CREATE DATABASE IF NOT EXISTS backend_dac; DROP TABLE IF EXISTS backend_dac.I9_Person;" +
 				"CREATE TABLE backend_i9.I9_Person (PersonId INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(50));" +
 				"CREATE TABLE backend_i9.I9_Order (OrderId INT AUTO_INCREMENT PRIMARY KEY); INSERT INTO backend_i9.I9_Order VALUES (7);" +
 				"CREATE TABLE backend_i9.I9_Plain (Id INT PRIMARY KEY);" +
@@ -147,15 +147,26 @@ namespace Backend.Tests
 					dt.Rows[1].Delete();
 				});
 				// Opened as the handler opens it, shown modeless: the harness answers the message box.
+				// The row before the bad name is saved by the first click and not again by the second.
 				using (frmCustomFieldsManagement m = new frmCustomFieldsManagement("I9_Person", h.Get<string>("ConnectionString")))
 				{
 					m.Show();
-					((DataTable)((DataGrid)m.Controls["CustomFieldsGrid"]).DataSource).Rows.Add(DBNull.Value, "a b", 1);
+					DataTable dt = (DataTable)((DataGrid)m.Controls["CustomFieldsGrid"]).DataSource;
+					dt.Rows.Add(DBNull.Value, "Weight", 1);
+					dt.Rows.Add(DBNull.Value, "a b", 1);
+					Click(m, "btnSave_Click");
+					dt.Rows[2]["PropertyName"] = "Height";
 					Click(m, "btnSave_Click");
 				}
 				Assert.Contains("Insert a valid Property Name! Only letters and digits are accepted!", h.Dialogs);
+				// A database without the custom fields tables: the error is shown and the dialog is made, empty.
+				int shown = h.Dialogs.Count;
+				using (frmCustomFieldsManagement m = new frmCustomFieldsManagement("I9_Person", "Data Source=127.0.0.1,14330;User ID=backend;Password=backend;Initial Catalog=backend_i9none")) {}
+				Assert.Equal(shown + 1, h.Dialogs.Count);
 			}
-			Assert.Equal(new object[] { "Colour" }, Sql("backend_i9", "EXEC GetTableCustomFieldsXML 'I9_Person'").Rows.Cast<DataRow>().Select(r => r["name"]).ToArray());
+			Assert.Equal(new object[] { "Colour", "Weight", "Height" }, Sql("backend_i9", "EXEC GetTableCustomFieldsXML 'I9_Person'").Rows.Cast<DataRow>().Select(r => r["name"]).ToArray());
+			// The table was not registered before the first Save, which made its key column's record.
+			Assert.Equal(new object[] { "PersonId", 4, "Integer" }, Sql("backend_i9", "SELECT ColumnName, TypeId, TypeIdColumnName FROM CustomFieldsTableColumn c JOIN CustomFieldsTable t ON t.PKTable = c.FKTable WHERE t.TableName = 'I9_Person'").Rows.Cast<DataRow>().Single().ItemArray);
 		}
 
 		[Fact]
