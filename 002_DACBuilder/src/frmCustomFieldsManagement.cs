@@ -233,42 +233,48 @@ namespace DACBuilder
 				SqlCommand sc = new SqlCommand("GetPrimaryKeyColumnName", Connection); 
 				sc.CommandType = CommandType.StoredProcedure;
 				Connection.Open();
+				try
+				{
+					SqlParameter paramTableName = new SqlParameter("@TableName", SqlDbType.NVarChar, 255);
+					paramTableName.Value = tableName;
+					sc.Parameters.Add(paramTableName);
 
-				SqlParameter paramTableName = new SqlParameter("@TableName", SqlDbType.NVarChar, 255);
-				paramTableName.Value = tableName;
-				sc.Parameters.Add(paramTableName);
-
-				SqlDataReader scr = sc.ExecuteReader();
-				// Only the first column of the first row returned by the procedure is read, as the
-				// primary key column name.
-				scr.Read();
-				PKColumnName = scr.GetString(0);
-				tblCFTC.FKTable = tblCFT.PKTable;
-				// A column record for the table is added only if none exists. After this,
-				// tblCFTC.PKColumn is the parent key for every property written below.
-				if (!tblCFTC.ReadByFKTable())
-				{
-					tblCFTC.ColumnName = PKColumnName;
-					tblCFTC.TypeId = 4;
-					tblCFTC.TypeIdColumnName = CustomFieldsType.Integer.ToString();
-					tblCFTC.Add();
-					tblCFTC.Read();
+					SqlDataReader scr = sc.ExecuteReader();
+					// Only the first column of the first row returned by the procedure is read, as the
+					// primary key column name.
+					scr.Read();
+					PKColumnName = scr.GetString(0);
+					tblCFTC.FKTable = tblCFT.PKTable;
+					// A column record for the table is added only if none exists. After this,
+					// tblCFTC.PKColumn is the parent key for every property written below.
+					if (!tblCFTC.ReadByFKTable())
+					{
+						tblCFTC.ColumnName = PKColumnName;
+						tblCFTC.TypeId = 4;
+						tblCFTC.TypeIdColumnName = CustomFieldsType.Integer.ToString();
+						tblCFTC.Add();
+						tblCFTC.Read();
+					}
+					else if (tblCFTC.ColumnName.Length == 0)
+					{
+						// The record added above for a table that was not registered yet gets the
+						// name and type of the key column here.
+						tblCFTC.ColumnName = PKColumnName;
+						tblCFTC.TypeId = 4;
+						tblCFTC.TypeIdColumnName = CustomFieldsType.Integer.ToString();
+						tblCFTC.Edit();
+					}
+					else
+					{
+						tblCFTC.Read();
+					}
+					scr.Close();
 				}
-				else if (tblCFTC.ColumnName.Length == 0)
+				finally
 				{
-					// The record added above for a table that was not registered yet gets the
-					// name and type of the key column here.
-					tblCFTC.ColumnName = PKColumnName;
-					tblCFTC.TypeId = 4;
-					tblCFTC.TypeIdColumnName = CustomFieldsType.Integer.ToString();
-					tblCFTC.Edit();
+					// Closing the connection also closes the reader if an error left it open.
+					Connection.Close();
 				}
-				else
-				{
-					tblCFTC.Read();
-				}
-				scr.Close();
-				Connection.Close();
 
 				if (dtProperties.Rows.Count > 0 ) 
 				{
