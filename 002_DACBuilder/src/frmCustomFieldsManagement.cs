@@ -21,7 +21,8 @@ namespace DACBuilder
 		private System.Windows.Forms.DataGrid CustomFieldsGrid;
 		private string tableName = string.Empty;
 		private string ConnectionString;
-		private System.Data.DataTable dtProperties;
+		// Empty until ReadFields loads it, and stays so if loading fails.
+		private System.Data.DataTable dtProperties = new DataTable();
 		private int [] IDs;
 		private System.Windows.Forms.DataGridTableStyle dataGridTableStyle1;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumn1;
@@ -232,33 +233,48 @@ namespace DACBuilder
 				SqlCommand sc = new SqlCommand("GetPrimaryKeyColumnName", Connection); 
 				sc.CommandType = CommandType.StoredProcedure;
 				Connection.Open();
-
-				SqlParameter paramTableName = new SqlParameter("@TableName", SqlDbType.NVarChar, 255);
-				paramTableName.Value = tableName;
-				sc.Parameters.Add(paramTableName);
-
-				SqlDataReader scr = sc.ExecuteReader();
-				// Only the first column of the first row returned by the procedure is read, as the
-				// primary key column name.
-				scr.Read();
-				PKColumnName = scr.GetString(0);
-				tblCFTC.FKTable = tblCFT.PKTable;
-				// A column record for the table is added only if none exists. After this,
-				// tblCFTC.PKColumn is the parent key for every property written below.
-				if (!tblCFTC.ReadByFKTable())
+				try
 				{
-					tblCFTC.ColumnName = PKColumnName;
-					tblCFTC.TypeId = 4;
-					tblCFTC.TypeIdColumnName = CustomFieldsType.Integer.ToString();
-					tblCFTC.Add();
-					tblCFTC.Read();
+					SqlParameter paramTableName = new SqlParameter("@TableName", SqlDbType.NVarChar, 255);
+					paramTableName.Value = tableName;
+					sc.Parameters.Add(paramTableName);
+
+					SqlDataReader scr = sc.ExecuteReader();
+					// Only the first column of the first row returned by the procedure is read, as the
+					// primary key column name.
+					scr.Read();
+					PKColumnName = scr.GetString(0);
+					tblCFTC.FKTable = tblCFT.PKTable;
+					// A column record for the table is added only if none exists. After this,
+					// tblCFTC.PKColumn is the parent key for every property written below.
+					if (!tblCFTC.ReadByFKTable())
+					{
+						tblCFTC.ColumnName = PKColumnName;
+						tblCFTC.TypeId = 4;
+						tblCFTC.TypeIdColumnName = CustomFieldsType.Integer.ToString();
+						tblCFTC.Add();
+						tblCFTC.Read();
+					}
+					else if (tblCFTC.ColumnName.Length == 0)
+					{
+						// The record added above for a table that was not registered yet gets the
+						// name and type of the key column here.
+						tblCFTC.ColumnName = PKColumnName;
+						tblCFTC.TypeId = 4;
+						tblCFTC.TypeIdColumnName = CustomFieldsType.Integer.ToString();
+						tblCFTC.Edit();
+					}
+					else
+					{
+						tblCFTC.Read();
+					}
+					scr.Close();
 				}
-				else
+				finally
 				{
-					tblCFTC.Read();
+					// Closing the connection also closes the reader if an error left it open.
+					Connection.Close();
 				}
-				scr.Close();
-				Connection.Close();
 
 				if (dtProperties.Rows.Count > 0 ) 
 				{
@@ -306,6 +322,8 @@ namespace DACBuilder
 									tblCFP.Edit();
 									break;
 							}		
+							// A saved row is not written again when Save is clicked after an invalid name.
+							dr.AcceptChanges();
 						}
 					}
 				}
