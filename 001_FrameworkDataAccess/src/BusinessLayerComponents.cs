@@ -1624,15 +1624,16 @@ namespace Framework.DataAccess
 									{
 										object readerValue	=	dtRdr[columnAlias];
 										Type readerType		=	readerValue.GetType();
-										// SQL numeric columns arrive as decimal. Values above
-										// int.MaxValue raise DecimalToIntegerCastFailedException
-										// rather than overflowing. Nonzero numeric values map to
-										// true for bool fields.
+										// SQL numeric columns arrive as decimal. Values outside
+										// the int range raise DecimalToIntegerCastFailedException
+										// rather than overflowing; a scale such as 12.0 is
+										// accepted. Nonzero numeric values map to true for bool
+										// fields.
 										if (valueField.FieldType == typeof(int) && readerType == typeof(decimal))
 										{
-											if ((decimal)readerValue > int.MaxValue)
+											if ((decimal)readerValue > int.MaxValue || (decimal)readerValue < int.MinValue)
 												throw new DecimalToIntegerCastFailedException(this.GetType().Name);
-											valueField.SetValue(fieldObject, int.Parse(readerValue.ToString()));
+											valueField.SetValue(fieldObject, Decimal.ToInt32((decimal)readerValue));
 										}
 										else if (valueField.FieldType == typeof(decimal) && readerType == typeof(int))
 											valueField.SetValue(fieldObject, decimal.Parse(readerValue.ToString()));
