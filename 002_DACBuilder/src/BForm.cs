@@ -20,13 +20,11 @@ namespace DACBuilder
 {
 	public partial class BForm : System.Windows.Forms.Form
 	{
-		#region modification
 		/// <summary>
 		/// AppSettings returns null when the ConnectionString key is absent from the configuration
 		/// file, so this field can start out null.
 		/// </summary>
 		private string ConnectionString=ConfigurationSettings.AppSettings["ConnectionString"];
-		#endregion
 		private string templatesPath;			// The base path for XSL templates
 		private System.Windows.Forms.ComboBox cboLanguages;
 		private System.Windows.Forms.Timer timColorCoding;
@@ -266,8 +264,6 @@ namespace DACBuilder
 		{
 			Application.Run(new BForm(args));
 		}
-		
-		//================ CODING STARTS HERE ===================================
 		
 		public BForm(string[] args)
 		{
