@@ -18,7 +18,6 @@ namespace DACBuilder
 /// </summary>
 public partial class BForm : System.Windows.Forms.Form
 {
-// --------------------------------------------------
 	private void mnuCustomFieldsValuesDecimal_DAC_Click(object sender, System.EventArgs e)
 	{
 		// All the handlers below do nothing unless CancelEditing() returns true. Any exception is
@@ -97,9 +96,7 @@ public partial class BForm : System.Windows.Forms.Form
 			MessageBox.Show(ex.Message);
 		}
 	}
-// --------------------------------------------------
 
-// --------------------------------------------------
 	private void mnuCustomFieldsGenerateClass_Click(object sender, System.EventArgs e)
 	{
 		try
@@ -121,9 +118,7 @@ public partial class BForm : System.Windows.Forms.Form
 			MessageBox.Show(ex.Message);
 		}
 	}
-// --------------------------------------------------
 
-// --------------------------------------------------
 	private void mnuCustomFieldsValues_DELETE_sp_Click(object sender, System.EventArgs e)
 	{
 		// The DELETE script goes through CustomFieldsSPScript and not through the
@@ -154,9 +149,7 @@ public partial class BForm : System.Windows.Forms.Form
 			MessageBox.Show(ex.Message);
 		}
 	}
-// --------------------------------------------------
 
-// --------------------------------------------------
 	private void mnuCustomFieldsDBEntitiesAll_Click(object sender, System.EventArgs e)
 	{
 		try
@@ -244,9 +237,7 @@ public partial class BForm : System.Windows.Forms.Form
 			MessageBox.Show(ex.Message);
 		}
 	}
-// --------------------------------------------------
 
-// --------------------------------------------------
 	private void mnuToolsClearText_Click(object sender, System.EventArgs e)
 	{
 		try
@@ -267,9 +258,7 @@ public partial class BForm : System.Windows.Forms.Form
 			MessageBox.Show(ex.Message);
 		}
 	}
-// --------------------------------------------------
 
-// --------------------------------------------------
 	private void mnuMiscDACJScriptDAC_Click(object sender, System.EventArgs e)
 	{
 		try
@@ -293,9 +282,7 @@ public partial class BForm : System.Windows.Forms.Form
 			MessageBox.Show(ex.Message);
 		}
 	}
-// --------------------------------------------------
 
-// --------------------------------------------------
 	private void mnuCustomFieldsDACEntitiesUtil_Click(object sender, System.EventArgs e)
 	{
 		try
@@ -340,9 +327,7 @@ public partial class BForm : System.Windows.Forms.Form
 			MessageBox.Show(ex.Message);
 		}
 	}
-// --------------------------------------------------
 
-// --------------------------------------------------
 	private void mnuCustomFieldsCustomFieldsType_insert_Click(object sender, System.EventArgs e)
 	{
 		try
@@ -364,9 +349,7 @@ public partial class BForm : System.Windows.Forms.Form
 			MessageBox.Show(ex.Message);
 		}
 	}
-// --------------------------------------------------
 
-// --------------------------------------------------
 	private string FileDialogFilter()
 	{
 		// Entries alternate description|pattern, and one entry lists several patterns separated by
@@ -420,9 +403,7 @@ public partial class BForm : System.Windows.Forms.Form
 	{
 		Close();
 	}
-// --------------------------------------------------
 
-	// --------------------------------------------------
 	private void mnuToolsGetXML_Click(object sender, System.EventArgs e)
 	{
 		if (CancelEditing())
@@ -435,6 +416,5 @@ public partial class BForm : System.Windows.Forms.Form
 			ObjectType = ObjectTypes.XML;
 		}
 	}
-	// --------------------------------------------------
 }
 }
