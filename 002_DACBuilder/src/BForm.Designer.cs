@@ -69,8 +69,8 @@ private void InitializeComponent()
 			this.mnuStructureBar2 = new System.Windows.Forms.MenuItem();
 			this.mnuStructureGetRoutine = new System.Windows.Forms.MenuItem();
 			this.mnuStructureRefreshRoutinesList = new System.Windows.Forms.MenuItem();
-			this.mnuStructrueBar3 = new System.Windows.Forms.MenuItem();
-			this.mnuStructureStoredPrcedures = new System.Windows.Forms.MenuItem();
+			this.mnuStructureBar3 = new System.Windows.Forms.MenuItem();
+			this.mnuStructureStoredProcedures = new System.Windows.Forms.MenuItem();
 			this.mnuStructureFunctions = new System.Windows.Forms.MenuItem();
 			this.mnuStructureCreateTableFromString = new System.Windows.Forms.MenuItem();
 			this.mnuDAC = new System.Windows.Forms.MenuItem();
@@ -547,8 +547,8 @@ private void InitializeComponent()
                 this.mnuStructureBar2,
                 this.mnuStructureGetRoutine,
                 this.mnuStructureRefreshRoutinesList,
-                this.mnuStructrueBar3,
-                this.mnuStructureStoredPrcedures,
+                this.mnuStructureBar3,
+                this.mnuStructureStoredProcedures,
                 this.mnuStructureFunctions,
                 this.mnuStructureCreateTableFromString});
 			this.mnuStructure.Text = "Structure";
@@ -601,17 +601,17 @@ private void InitializeComponent()
 			this.mnuStructureRefreshRoutinesList.Text = "Refresh routines list";
 			this.mnuStructureRefreshRoutinesList.Click += new System.EventHandler(this.mnuStructureRefreshRoutinesList_Click);
 			// 
-			// mnuStructrueBar3
+			// mnuStructureBar3
 			// 
-			this.mnuStructrueBar3.Index = 8;
-			this.mnuStructrueBar3.Text = "-";
+			this.mnuStructureBar3.Index = 8;
+			this.mnuStructureBar3.Text = "-";
 			// 
-			// mnuStructureStoredPrcedures
+			// mnuStructureStoredProcedures
 			// 
-			this.mnuStructureStoredPrcedures.Checked = true;
-			this.mnuStructureStoredPrcedures.Index = 9;
-			this.mnuStructureStoredPrcedures.Text = "Stored procedures";
-			this.mnuStructureStoredPrcedures.Click += new System.EventHandler(this.mnuStructureStoredPrcedures_Click);
+			this.mnuStructureStoredProcedures.Checked = true;
+			this.mnuStructureStoredProcedures.Index = 9;
+			this.mnuStructureStoredProcedures.Text = "Stored procedures";
+			this.mnuStructureStoredProcedures.Click += new System.EventHandler(this.mnuStructureStoredProcedures_Click);
 			// 
 			// mnuStructureFunctions
 			// 

@@ -43,7 +43,7 @@ namespace DACBuilder
         private void SetControls()
         {
             // Routine menus are enabled only for SQL Server connections.
-            this.mnuStructureGetRoutine.Enabled = this.mnuStructureRefreshRoutinesList.Enabled = this.mnuStructureFunctions.Enabled = this.mnuStructureStoredPrcedures.Enabled = (this.dbType == DBTypes.Mssql); 
+            this.mnuStructureGetRoutine.Enabled = this.mnuStructureRefreshRoutinesList.Enabled = this.mnuStructureFunctions.Enabled = this.mnuStructureStoredProcedures.Enabled = (this.dbType == DBTypes.Mssql); 
         }
 		
 		private void InitializeTextCode()
@@ -537,7 +537,7 @@ namespace DACBuilder
 			try
 			{
 				DBHelper dbHelper = new DBHelper(this.ConnectionString, dbType);
-				if (this.mnuStructureStoredPrcedures.Checked)
+				if (this.mnuStructureStoredProcedures.Checked)
 				{
 					if (this.mnuStructureFunctions.Checked)
 						this.dtTables = dbHelper.GetRoutines();

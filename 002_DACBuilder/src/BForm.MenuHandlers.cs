@@ -368,11 +368,11 @@ namespace DACBuilder
 			FillComboRoutines();
 		}
 
-		private void mnuStructureStoredPrcedures_Click(object sender, System.EventArgs e)
+		private void mnuStructureStoredProcedures_Click(object sender, System.EventArgs e)
 		{
 			// The check mark is toggled before refilling, so FillComboRoutines reads the new state
 			// of the filter.
-			mnuStructureStoredPrcedures.Checked = !mnuStructureStoredPrcedures.Checked;
+			mnuStructureStoredProcedures.Checked = !mnuStructureStoredProcedures.Checked;
 			FillComboRoutines();
 		}
 

@@ -167,8 +167,8 @@ namespace DACBuilder
 		private System.Windows.Forms.MenuItem mnuStructureBar11;
 		private System.Windows.Forms.MenuItem mnuStructureBar2;
 		private System.Windows.Forms.MenuItem mnuStructureRefreshRoutinesList;
-		private System.Windows.Forms.MenuItem mnuStructrueBar3;
-		private System.Windows.Forms.MenuItem mnuStructureStoredPrcedures;
+		private System.Windows.Forms.MenuItem mnuStructureBar3;
+		private System.Windows.Forms.MenuItem mnuStructureStoredProcedures;
 		private System.Windows.Forms.MenuItem mnuStructureFunctions;
 		private System.Windows.Forms.MenuItem mnuStructureGetTable;
 		private System.Windows.Forms.MenuItem mnuStructureGetRoutine;
