@@ -90,7 +90,7 @@ namespace DACBuilder
 					// The table name is read from the root element's "name" attribute. If the
 					// attribute is absent, GetAttribute returns an empty string and that is what
 					// gets queried.
-					string tableName = ((XmlElement)doc.DocumentElement).GetAttribute("name");
+					string tableName = doc.DocumentElement.GetAttribute("name");
 
 					// Get data from table
 					Framework.DACCreator.DBHelper dbHelper = new DBHelper(ConnectionString, dbType);

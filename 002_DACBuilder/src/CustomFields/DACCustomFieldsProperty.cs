@@ -137,7 +137,7 @@ namespace DACBuilder.CustomFields
 				cmd.Parameters.Add(param);
 				// Returns true only if the procedure reports at least one affected row; with SET
 				// NOCOUNT ON it reports -1, and this returns false even on success.
-				int result = (int)cmd.ExecuteNonQuery();
+				int result = cmd.ExecuteNonQuery();
 				return (result > 0);
 			}
 			finally
@@ -175,7 +175,7 @@ namespace DACBuilder.CustomFields
 				param = new SqlParameter("@FKPropertyList", System.Data.SqlDbType.Int); 
 				if (xFKPropertyList == -1) param.Value = System.DBNull.Value; else 			param.Value = xFKPropertyList;
 				cmd.Parameters.Add(param);
-				int result = (int)cmd.ExecuteNonQuery();
+				int result = cmd.ExecuteNonQuery();
 				return (result > 0);
 			}
 			finally
@@ -197,7 +197,7 @@ namespace DACBuilder.CustomFields
 				SqlParameter param = new SqlParameter("@PKProperty", System.Data.SqlDbType.Int); 
 				param.Value = xPKProperty;
 				cmd.Parameters.Add(param);
-				int result = (int)cmd.ExecuteNonQuery();
+				int result = cmd.ExecuteNonQuery();
 				return (result > 0);
 			}
 			finally

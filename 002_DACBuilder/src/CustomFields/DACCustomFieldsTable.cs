@@ -79,7 +79,7 @@ namespace DACBuilder.CustomFields
 				SqlParameter nameParam = new SqlParameter("@TableName", System.Data.SqlDbType.NVarChar, 50); 
 				nameParam.Value = xTableName;
 				cmd.Parameters.Add(nameParam);
-				int result = (int)cmd.ExecuteNonQuery();
+				int result = cmd.ExecuteNonQuery();
 				// A NULL output would make this cast throw.
 				xPKTable = (int)param.Value;
 				return (result > 0);
@@ -107,7 +107,7 @@ namespace DACBuilder.CustomFields
 				param = new SqlParameter("@TableName", System.Data.SqlDbType.NVarChar, 50); 
 				param.Value = xTableName;
 				cmd.Parameters.Add(param);
-				int result = (int)cmd.ExecuteNonQuery();
+				int result = cmd.ExecuteNonQuery();
 				return (result > 0);
 			}
 			finally
@@ -129,7 +129,7 @@ namespace DACBuilder.CustomFields
 				SqlParameter param = new SqlParameter("@PKTable", System.Data.SqlDbType.Int); 
 				param.Value = xPKTable;
 				cmd.Parameters.Add(param);
-				int result = (int)cmd.ExecuteNonQuery();
+				int result = cmd.ExecuteNonQuery();
 				return (result > 0);
 			}
 			finally

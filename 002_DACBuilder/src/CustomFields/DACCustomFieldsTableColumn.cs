@@ -108,7 +108,7 @@ namespace DACBuilder.CustomFields
 				valueParam = new SqlParameter("@TypeIdColumnName", System.Data.SqlDbType.NVarChar, 50); 
 				valueParam.Value = xTypeIdColumnName;
 				cmd.Parameters.Add(valueParam);
-				int result = (int)cmd.ExecuteNonQuery();
+				int result = cmd.ExecuteNonQuery();
 				// The new key is set only after the command succeeds; if ExecuteNonQuery throws,
 				// PKColumn keeps its earlier value.
 				xPKColumn = (int)param.Value;
@@ -146,7 +146,7 @@ namespace DACBuilder.CustomFields
 				param = new SqlParameter("@TypeIdColumnName", System.Data.SqlDbType.NVarChar, 50); 
 				param.Value = xTypeIdColumnName;
 				cmd.Parameters.Add(param);
-				int result = (int)cmd.ExecuteNonQuery();
+				int result = cmd.ExecuteNonQuery();
 				return (result > 0);
 			}
 			finally
@@ -168,7 +168,7 @@ namespace DACBuilder.CustomFields
 				SqlParameter param = new SqlParameter("@PKColumn", System.Data.SqlDbType.Int); 
 				param.Value = xPKColumn;
 				cmd.Parameters.Add(param);
-				int result = (int)cmd.ExecuteNonQuery();
+				int result = cmd.ExecuteNonQuery();
 				return (result > 0);
 			}
 			finally

@@ -80,7 +80,7 @@ namespace DACBuilder.CustomFields
 				param = new SqlParameter("@TypeName", System.Data.SqlDbType.NVarChar, 50); 
 				param.Value = xTypeName;
 				cmd.Parameters.Add(param);
-				int result = (int)cmd.ExecuteNonQuery();
+				int result = cmd.ExecuteNonQuery();
 				return (result > 0);
 			}
 			finally
@@ -106,7 +106,7 @@ namespace DACBuilder.CustomFields
 				param = new SqlParameter("@TypeName", System.Data.SqlDbType.NVarChar, 50); 
 				param.Value = xTypeName;
 				cmd.Parameters.Add(param);
-				int result = (int)cmd.ExecuteNonQuery();
+				int result = cmd.ExecuteNonQuery();
 				return (result > 0);
 			}
 			finally
@@ -128,7 +128,7 @@ namespace DACBuilder.CustomFields
 				SqlParameter param = new SqlParameter("@PKType", System.Data.SqlDbType.Int); 
 				param.Value = xPKType;
 				cmd.Parameters.Add(param);
-				int result = (int)cmd.ExecuteNonQuery();
+				int result = cmd.ExecuteNonQuery();
 				return (result > 0);
 			}
 			finally
