@@ -196,7 +196,7 @@ namespace DACBuilder
 				CustomFieldsGrid.DataSource = dtProperties;
 				DataColumn dc = dtProperties.Columns["TypeID"];
 				// New grid rows get TypeID 1 unless the user picks a type.
-				dc.DefaultValue = 1;
+				dc.DefaultValue = (int)CustomFieldsType.String;
 			}
 			catch (Exception ex)
 			{
@@ -250,7 +250,7 @@ namespace DACBuilder
 					if (!tblCFTC.ReadByFKTable())
 					{
 						tblCFTC.ColumnName = PKColumnName;
-						tblCFTC.TypeId = 4;
+						tblCFTC.TypeId = (int)CustomFieldsType.Integer;
 						tblCFTC.TypeIdColumnName = CustomFieldsType.Integer.ToString();
 						tblCFTC.Add();
 						tblCFTC.Read();
@@ -260,7 +260,7 @@ namespace DACBuilder
 						// The record added above for a table that was not registered yet gets the
 						// name and type of the key column here.
 						tblCFTC.ColumnName = PKColumnName;
-						tblCFTC.TypeId = 4;
+						tblCFTC.TypeId = (int)CustomFieldsType.Integer;
 						tblCFTC.TypeIdColumnName = CustomFieldsType.Integer.ToString();
 						tblCFTC.Edit();
 					}
