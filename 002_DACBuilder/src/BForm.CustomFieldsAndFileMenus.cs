@@ -354,8 +354,7 @@ public partial class BForm : System.Windows.Forms.Form
 	{
 		// Entries alternate description|pattern, and one entry lists several patterns separated by
 		// ';'. FilterIndex follows this order, starting at 1 for C#.
-		string FiltruDialog = "C# files (*.cs)|*.cs|VB.NET files (*.vb)|*.vb|SQL files (*.sql)|*.sql|JScript files (*.js)|*.js|VBScript files (*.vbs)|*.vbs|VB6.0 Class files (*.cls)|*.cls|PHP files (*.php)|*.php|XML files (*.xml)|*.xml|ResX files (*.resx)|*.resx|ASPX files (*.aspx)|*.aspx|ASCX files (*.ascx)|*.ascx|HTML files (*.htm, *.html)|*.htm;*.html|XSD files (*.xsd)|*.xsd|Text files (*.txt)|*.txt|All files (*.*)|*.*";
-		return FiltruDialog;
+		return "C# files (*.cs)|*.cs|VB.NET files (*.vb)|*.vb|SQL files (*.sql)|*.sql|JScript files (*.js)|*.js|VBScript files (*.vbs)|*.vbs|VB6.0 Class files (*.cls)|*.cls|PHP files (*.php)|*.php|XML files (*.xml)|*.xml|ResX files (*.resx)|*.resx|ASPX files (*.aspx)|*.aspx|ASCX files (*.ascx)|*.ascx|HTML files (*.htm, *.html)|*.htm;*.html|XSD files (*.xsd)|*.xsd|Text files (*.txt)|*.txt|All files (*.*)|*.*";
 	}
 
 	private void mnuFileOpen_Click(object sender, System.EventArgs e)

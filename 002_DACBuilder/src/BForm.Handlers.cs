@@ -335,8 +335,6 @@ namespace DACBuilder
 		#region txtCode_TextChanged
 		private void txtCode_TextChanged(object sender, System.EventArgs e)
 		{
-			RichTextBox r = (RichTextBox)sender;
-
 			bIsDirty = true;
 		}
 		#endregion

@@ -695,8 +695,7 @@ namespace DACBuilder
 					try
 					{
 						con = new SqlConnection(this.ConnectionString);
-						string strSQL = sql;
-                        SqlCommand cmd = new SqlCommand(strSQL, con);
+                        SqlCommand cmd = new SqlCommand(sql, con);
 						con.Open();
 						cmd.ExecuteNonQuery();
 					}
@@ -730,8 +729,7 @@ namespace DACBuilder
 				try
 				{
 					con = new SqlConnection(this.ConnectionString);
-					string strSQL = sqlText;
-                    SqlCommand cmd = new SqlCommand(strSQL, con);
+                    SqlCommand cmd = new SqlCommand(sqlText, con);
 					con.Open();
 					cmd.ExecuteNonQuery();
 				}
