@@ -29,12 +29,12 @@ namespace DACBuilder
 		/// </summary>
 		private bool WriteKey(string name, object value)
 		{
-			RegistryKey dr = null;
+			RegistryKey key = null;
 			try
 			{
-				dr = OpenDACBuilderKey();
-				dr.SetValue(name, value);
-				dr.Close();
+				key = OpenDACBuilderKey();
+				key.SetValue(name, value);
+				key.Close();
 				return true;
 			}
 			catch (Exception ex)
@@ -55,13 +55,13 @@ namespace DACBuilder
 		/// </summary>
 		private object ReadKey(string name, object defaultValue)
 		{
-			RegistryKey dr;
+			RegistryKey key;
 			object result;
 			try
 			{
-				dr = OpenDACBuilderKey();
-				result = dr.GetValue(name, defaultValue);
-				dr.Close();
+				key = OpenDACBuilderKey();
+				result = key.GetValue(name, defaultValue);
+				key.Close();
 				return result;
 			}
 			catch (Exception ex)

@@ -802,8 +802,8 @@ namespace DACBuilder
 
 		private void AddError(DotNetScriptEngineError err)
 		{
-			string[] test = new string[]{err.error, err.line.ToString(), err.column.ToString(), err.file};
-			ListViewItem errEntry = new ListViewItem(test);
+			string[] subItems = new string[]{err.error, err.line.ToString(), err.column.ToString(), err.file};
+			ListViewItem errEntry = new ListViewItem(subItems);
 			this.lvOperationsState.Items.Add(errEntry);
 		}
 

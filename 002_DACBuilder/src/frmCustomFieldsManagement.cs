@@ -181,14 +181,14 @@ namespace DACBuilder
 				DataTable dtCustomFieldsTypes = new DataTable();
 				// The type list is loaded before the properties so the TypeID column can be shown
 				// as a combo of TypeName values.
-				SqlDataAdapter CustomFieldsTypesDataAdapeter = new SqlDataAdapter("SELECT PKType AS TypeID, TypeName FROM CustomFieldsType", ConnectionString);
-				CustomFieldsTypesDataAdapeter.Fill(dtCustomFieldsTypes);
+				SqlDataAdapter CustomFieldsDataAdapter = new SqlDataAdapter("SELECT PKType AS TypeID, TypeName FROM CustomFieldsType", ConnectionString);
+				CustomFieldsDataAdapter.Fill(dtCustomFieldsTypes);
 
 				DataGridCustomColumns.UiUtils.ReplaceTypeWithCombo(CustomFieldsGrid, dtCustomFieldsTypes, "TypeName", "TypeID");
 
 				dtProperties = new DataTable();
-				CustomFieldsTypesDataAdapeter = new SqlDataAdapter(ReadCustomFieldsCommand);
-				CustomFieldsTypesDataAdapeter.Fill(dtProperties);
+				CustomFieldsDataAdapter = new SqlDataAdapter(ReadCustomFieldsCommand);
+				CustomFieldsDataAdapter.Fill(dtProperties);
 
 				dtProperties.RowDeleting += new DataRowChangeEventHandler(dtProperties_RowDeleting);
 				dtProperties.RowChanged += new DataRowChangeEventHandler(dtProperties_RowChanged);
