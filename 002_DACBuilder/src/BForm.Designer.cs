@@ -63,7 +63,7 @@ private void InitializeComponent()
 			this.mnuStructure = new System.Windows.Forms.MenuItem();
 			this.mnuStructureGetTable = new System.Windows.Forms.MenuItem();
 			this.mnuStructureRefresh = new System.Windows.Forms.MenuItem();
-			this.mnuStructureBar11 = new System.Windows.Forms.MenuItem();
+			this.mnuStructureBar1 = new System.Windows.Forms.MenuItem();
 			this.mnuStructureTables = new System.Windows.Forms.MenuItem();
 			this.mnuStructureViews = new System.Windows.Forms.MenuItem();
 			this.mnuStructureBar2 = new System.Windows.Forms.MenuItem();
@@ -541,7 +541,7 @@ private void InitializeComponent()
 			this.mnuStructure.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
                 this.mnuStructureGetTable,
                 this.mnuStructureRefresh,
-                this.mnuStructureBar11,
+                this.mnuStructureBar1,
                 this.mnuStructureTables,
                 this.mnuStructureViews,
                 this.mnuStructureBar2,
@@ -565,10 +565,10 @@ private void InitializeComponent()
 			this.mnuStructureRefresh.Text = "Refresh tables list";
 			this.mnuStructureRefresh.Click += new System.EventHandler(this.mnuStructureRefresh_Click);
 			// 
-			// mnuStructureBar11
+			// mnuStructureBar1
 			// 
-			this.mnuStructureBar11.Index = 2;
-			this.mnuStructureBar11.Text = "-";
+			this.mnuStructureBar1.Index = 2;
+			this.mnuStructureBar1.Text = "-";
 			// 
 			// mnuStructureTables
 			// 

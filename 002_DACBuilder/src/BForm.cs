@@ -164,7 +164,7 @@ namespace DACBuilder
 		private System.Windows.Forms.MenuItem mnuUIGenerateWindowsForm_resx;
 		private System.Windows.Forms.MenuItem mnuUISimpleDACMethods_win;
 		private System.Windows.Forms.MenuItem mnuSpSearch;
-		private System.Windows.Forms.MenuItem mnuStructureBar11;
+		private System.Windows.Forms.MenuItem mnuStructureBar1;
 		private System.Windows.Forms.MenuItem mnuStructureBar2;
 		private System.Windows.Forms.MenuItem mnuStructureRefreshRoutinesList;
 		private System.Windows.Forms.MenuItem mnuStructureBar3;
