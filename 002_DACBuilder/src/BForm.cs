@@ -269,7 +269,7 @@ namespace DACBuilder
 		{
 			string fontFamily;
             float fFontSize;
-			FontStyle FontStyle;
+			FontStyle fontStyle;
 			
 
 			// Every designer control is created here. Nothing below may touch a control before
@@ -308,11 +308,11 @@ namespace DACBuilder
 			fFontSize=float.Parse(ReadKey(keyFontSize,10).ToString());
 			// FontStyle is a flags enum, so the stored number may combine styles. For example,
 			// Bold (1) plus Italic (2) is saved as 3 and comes back as Bold | Italic.
-			FontStyle=(FontStyle)(int)(ReadKey(keyFontStyle,FontStyle.Regular));
+			fontStyle=(FontStyle)(int)(ReadKey(keyFontStyle,FontStyle.Regular));
 
 			// This must come after InitializeComponent, because txtCode is created there.
 			// Assigning the font earlier would dereference a null control.
-			this.txtCode.Font=new System.Drawing.Font(fontFamily, fFontSize, FontStyle);
+			this.txtCode.Font=new System.Drawing.Font(fontFamily, fFontSize, fontStyle);
 			
 			// DB Type config
 			try
