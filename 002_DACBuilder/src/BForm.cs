@@ -20,13 +20,11 @@ namespace DACBuilder
 {
 	public partial class BForm : System.Windows.Forms.Form
 	{
-		#region modification
 		/// <summary>
 		/// AppSettings returns null when the ConnectionString key is absent from the configuration
 		/// file, so this field can start out null.
 		/// </summary>
 		private string ConnectionString=ConfigurationSettings.AppSettings["ConnectionString"];
-		#endregion
 		private string templatesPath;			// The base path for XSL templates
 		private System.Windows.Forms.ComboBox cboLanguages;
 		private System.Windows.Forms.Timer timColorCoding;
@@ -166,11 +164,11 @@ namespace DACBuilder
 		private System.Windows.Forms.MenuItem mnuUIGenerateWindowsForm_resx;
 		private System.Windows.Forms.MenuItem mnuUISimpleDACMethods_win;
 		private System.Windows.Forms.MenuItem mnuSpSearch;
-		private System.Windows.Forms.MenuItem mnuStructureBar11;
+		private System.Windows.Forms.MenuItem mnuStructureBar1;
 		private System.Windows.Forms.MenuItem mnuStructureBar2;
 		private System.Windows.Forms.MenuItem mnuStructureRefreshRoutinesList;
-		private System.Windows.Forms.MenuItem mnuStructrueBar3;
-		private System.Windows.Forms.MenuItem mnuStructureStoredPrcedures;
+		private System.Windows.Forms.MenuItem mnuStructureBar3;
+		private System.Windows.Forms.MenuItem mnuStructureStoredProcedures;
 		private System.Windows.Forms.MenuItem mnuStructureFunctions;
 		private System.Windows.Forms.MenuItem mnuStructureGetTable;
 		private System.Windows.Forms.MenuItem mnuStructureGetRoutine;
@@ -267,13 +265,11 @@ namespace DACBuilder
 			Application.Run(new BForm(args));
 		}
 		
-		//================ CODING STARTS HERE ===================================
-		
 		public BForm(string[] args)
 		{
 			string fontFamily;
             float fFontSize;
-			FontStyle FontStyle;
+			FontStyle fontStyle;
 			
 
 			// Every designer control is created here. Nothing below may touch a control before
@@ -312,11 +308,11 @@ namespace DACBuilder
 			fFontSize=float.Parse(ReadKey(keyFontSize,10).ToString());
 			// FontStyle is a flags enum, so the stored number may combine styles. For example,
 			// Bold (1) plus Italic (2) is saved as 3 and comes back as Bold | Italic.
-			FontStyle=(FontStyle)(int)(ReadKey(keyFontStyle,FontStyle.Regular));
+			fontStyle=(FontStyle)(int)(ReadKey(keyFontStyle,FontStyle.Regular));
 
 			// This must come after InitializeComponent, because txtCode is created there.
 			// Assigning the font earlier would dereference a null control.
-			this.txtCode.Font=new System.Drawing.Font(fontFamily, fFontSize, FontStyle);
+			this.txtCode.Font=new System.Drawing.Font(fontFamily, fFontSize, fontStyle);
 			
 			// DB Type config
 			try

@@ -181,14 +181,14 @@ namespace DACBuilder
 				DataTable dtCustomFieldsTypes = new DataTable();
 				// The type list is loaded before the properties so the TypeID column can be shown
 				// as a combo of TypeName values.
-				SqlDataAdapter CustomFieldsTypesDataAdapeter = new SqlDataAdapter("SELECT PKType AS TypeID, TypeName FROM CustomFieldsType", ConnectionString);
-				CustomFieldsTypesDataAdapeter.Fill(dtCustomFieldsTypes);
+				SqlDataAdapter CustomFieldsDataAdapter = new SqlDataAdapter("SELECT PKType AS TypeID, TypeName FROM CustomFieldsType", ConnectionString);
+				CustomFieldsDataAdapter.Fill(dtCustomFieldsTypes);
 
 				DataGridCustomColumns.UiUtils.ReplaceTypeWithCombo(CustomFieldsGrid, dtCustomFieldsTypes, "TypeName", "TypeID");
 
 				dtProperties = new DataTable();
-				CustomFieldsTypesDataAdapeter = new SqlDataAdapter(ReadCustomFieldsCommand);
-				CustomFieldsTypesDataAdapeter.Fill(dtProperties);
+				CustomFieldsDataAdapter = new SqlDataAdapter(ReadCustomFieldsCommand);
+				CustomFieldsDataAdapter.Fill(dtProperties);
 
 				dtProperties.RowDeleting += new DataRowChangeEventHandler(dtProperties_RowDeleting);
 				dtProperties.RowChanged += new DataRowChangeEventHandler(dtProperties_RowChanged);
@@ -196,7 +196,7 @@ namespace DACBuilder
 				CustomFieldsGrid.DataSource = dtProperties;
 				DataColumn dc = dtProperties.Columns["TypeID"];
 				// New grid rows get TypeID 1 unless the user picks a type.
-				dc.DefaultValue = 1;
+				dc.DefaultValue = (int)CustomFieldsType.String;
 			}
 			catch (Exception ex)
 			{
@@ -250,7 +250,7 @@ namespace DACBuilder
 					if (!tblCFTC.ReadByFKTable())
 					{
 						tblCFTC.ColumnName = PKColumnName;
-						tblCFTC.TypeId = 4;
+						tblCFTC.TypeId = (int)CustomFieldsType.Integer;
 						tblCFTC.TypeIdColumnName = CustomFieldsType.Integer.ToString();
 						tblCFTC.Add();
 						tblCFTC.Read();
@@ -260,7 +260,7 @@ namespace DACBuilder
 						// The record added above for a table that was not registered yet gets the
 						// name and type of the key column here.
 						tblCFTC.ColumnName = PKColumnName;
-						tblCFTC.TypeId = 4;
+						tblCFTC.TypeId = (int)CustomFieldsType.Integer;
 						tblCFTC.TypeIdColumnName = CustomFieldsType.Integer.ToString();
 						tblCFTC.Edit();
 					}

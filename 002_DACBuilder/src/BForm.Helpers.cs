@@ -43,7 +43,7 @@ namespace DACBuilder
         private void SetControls()
         {
             // Routine menus are enabled only for SQL Server connections.
-            this.mnuStructureGetRoutine.Enabled = this.mnuStructureRefreshRoutinesList.Enabled = this.mnuStructureFunctions.Enabled = this.mnuStructureStoredPrcedures.Enabled = (this.dbType == DBTypes.Mssql); 
+            this.mnuStructureGetRoutine.Enabled = this.mnuStructureRefreshRoutinesList.Enabled = this.mnuStructureFunctions.Enabled = this.mnuStructureStoredProcedures.Enabled = (this.dbType == DBTypes.Mssql); 
         }
 		
 		private void InitializeTextCode()
@@ -537,7 +537,7 @@ namespace DACBuilder
 			try
 			{
 				DBHelper dbHelper = new DBHelper(this.ConnectionString, dbType);
-				if (this.mnuStructureStoredPrcedures.Checked)
+				if (this.mnuStructureStoredProcedures.Checked)
 				{
 					if (this.mnuStructureFunctions.Checked)
 						this.dtTables = dbHelper.GetRoutines();
@@ -695,8 +695,7 @@ namespace DACBuilder
 					try
 					{
 						con = new SqlConnection(this.ConnectionString);
-						string strSQL = sql;
-                        SqlCommand cmd = new SqlCommand(strSQL, con);
+                        SqlCommand cmd = new SqlCommand(sql, con);
 						con.Open();
 						cmd.ExecuteNonQuery();
 					}
@@ -730,8 +729,7 @@ namespace DACBuilder
 				try
 				{
 					con = new SqlConnection(this.ConnectionString);
-					string strSQL = sqlText;
-                    SqlCommand cmd = new SqlCommand(strSQL, con);
+                    SqlCommand cmd = new SqlCommand(sqlText, con);
 					con.Open();
 					cmd.ExecuteNonQuery();
 				}
@@ -804,8 +802,8 @@ namespace DACBuilder
 
 		private void AddError(DotNetScriptEngineError err)
 		{
-			string[] test = new string[]{err.error, err.line.ToString(), err.column.ToString(), err.file};
-			ListViewItem errEntry = new ListViewItem(test);
+			string[] subItems = new string[]{err.error, err.line.ToString(), err.column.ToString(), err.file};
+			ListViewItem errEntry = new ListViewItem(subItems);
 			this.lvOperationsState.Items.Add(errEntry);
 		}
 
