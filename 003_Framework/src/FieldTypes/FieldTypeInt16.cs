@@ -279,7 +279,7 @@ namespace Framework.FieldTypes
 
 			// Both bounds are inclusive, so 32767 and -32768 are accepted. A fraction such as 12.5
 			// is dropped and a scale such as 12.0 is accepted.
-			if((i_value <= 32767) && (i_value >= -32768))
+			if((i_value <= Int16.MaxValue) && (i_value >= Int16.MinValue))
 				nNew = Decimal.ToInt16(i_value);
 			else
 				throw new Exception("Framework.Common.FieldTypeInt16 custom cast from Decimal to FieldTypeInt16. The Decimal is too big to fit into an Int16.");

@@ -275,7 +275,7 @@ namespace Framework.FieldTypes
 
 			// Both bounds are inclusive, so 0 and 255 are accepted. A fraction such as 3.5 is
 			// dropped and a scale such as 3.0 is accepted.
-			if((i_value <= 255) && (i_value >= 0))
+			if((i_value <= byte.MaxValue) && (i_value >= byte.MinValue))
 				nNew = Decimal.ToByte(i_value);
 			else
 				throw new Exception("Framework.Common.FieldTypeInt8 custom cast from Decimal to FieldTypeInt8. The Decimal is too big to fit into an Byte.");
