@@ -91,7 +91,7 @@ namespace Framework.FieldTypes
 				xSearchParams = new DateTime[i_srcparlst.Length];
 
 				for( int iLoop=0; iLoop < i_srcparlst.Length; iLoop++ )
-					xSearchParams[iLoop] = (DateTime) i_srcparlst[iLoop];
+					xSearchParams[iLoop] = i_srcparlst[iLoop];
 			}
 
 			#region implicit casting
