@@ -145,9 +145,9 @@ namespace Framework.FieldTypes
 			Length = 5000; 
 			oledbType=SqlDbType.VarChar;
 		}
-		public FieldTypeString( string i_strFieldName, string i_intFieldValue)	: base( i_strFieldName )
+		public FieldTypeString( string i_strFieldName, string i_strFieldValue)	: base( i_strFieldName )
 		{
-			xmFieldValue = i_intFieldValue;
+			xmFieldValue = i_strFieldValue;
 			xmAssigned = true;
 			Length = 5000; 
 			oledbType=SqlDbType.VarChar;
@@ -465,7 +465,7 @@ namespace Framework.FieldTypes
 		public FieldTypeStringCustom( string i_strFieldName ) : base(i_strFieldName )
 			{
 			}
-		public FieldTypeStringCustom( string i_strFieldName, string i_intFieldValue)	: base(i_strFieldName, i_intFieldValue )
+		public FieldTypeStringCustom( string i_strFieldName, string i_strFieldValue)	: base(i_strFieldName, i_strFieldValue )
 		{
 		}
 		public FieldTypeStringCustom()

@@ -424,10 +424,10 @@ namespace Framework.FieldTypes {
 			this.xmOriginalFieldValue = false;
 			this.oledbType = System.Data.SqlDbType.Bit;
 		}
-		public FieldTypeBool(string i_AliasInDB,bool i_intFieldValue):base(i_AliasInDB)
+		public FieldTypeBool(string i_AliasInDB,bool i_boolFieldValue):base(i_AliasInDB)
 		{
 			//inizializza il campo con il valore del campo passato come parametro
-			this.xmFieldValue = i_intFieldValue;
+			this.xmFieldValue = i_boolFieldValue;
 			// xDBNull is already false from the base constructor, so the field is ready to read
 			// with no further call.
 			this.xmAssigned = true;
