@@ -161,7 +161,7 @@ namespace Framework.Common
 			ResetTargetOrderRecursive(this);
 		}
 		/// <summary>
-		/// Resets all search target order to 0 values
+		/// Resets all search target order to FieldType.DEFAULT_TARGETORDER
 		/// </summary>
 		private void ResetTargetOrderRecursive(DataContainer obj) 
 		{

@@ -191,7 +191,7 @@ namespace Framework.Common
           }
         }
 
-        // The flag is tested a second time here, so the attribute lookup on line 167 only runs
+        // The flag is tested a second time here, as the attribute lookup above only runs
         // when the flag is set.
         if( bSaveAsGeneral )
         {

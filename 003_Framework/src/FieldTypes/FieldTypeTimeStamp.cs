@@ -8,7 +8,7 @@ namespace Framework.FieldTypes
 	#region FieldTypeTimeStamp
 
 	/// <summary>
-	/// Timestamp field. Unlike the date-time field, a targeted but unfilled read throws.
+	/// Timestamp field. As with the date-time field, a targeted but unfilled read throws.
 	/// </summary>
 	[Serializable()]
 		public class FieldTypeTimeStamp : FieldType
@@ -116,8 +116,7 @@ namespace Framework.FieldTypes
 				DateTime lDate = DateTime.Now; 
 				try
 				{								
-					// Parses with the whole Italian culture, where the date-time field uses only
-					// its date format.
+					// Parses with the whole Italian culture, as the date-time field's cast does.
 					lDate = DateTime.Parse(i_value, new System.Globalization.CultureInfo("it-IT",true));
 				}
 				catch(System.Exception  )
@@ -319,8 +318,7 @@ namespace Framework.FieldTypes
 						{
 							if( !this.Filled )
 							{
-								// Throws, unlike the date-time field, which returns the current
-								// time in this case.
+								// Throws, as the date-time field does.
 								throw new FieldTargettedReadUncalledException();
 							}
 						}
