@@ -482,9 +482,9 @@ namespace Framework.DataAccess
 								if (boolOrderByField)
 								{
 									//	Start by initializing a string to hold the order by
-									string	hitachi					=	((FieldType)objCheckInTarget).OrderBy == 0?"ASC":"DESC"	;
+									string	sortDirection					=	((FieldType)objCheckInTarget).OrderBy == 0?"ASC":"DESC"	;
 									childElem						=	xdoc.CreateElement("OrderByField");
-									itext							=	xdoc.CreateTextNode(intOrderBy.ToString() + "|" + hitachi + "|" + it);
+									itext							=	xdoc.CreateTextNode(intOrderBy.ToString() + "|" + sortDirection + "|" + it);
 									childElem.AppendChild(itext);
 									ielem.AppendChild(childElem);
 								}
@@ -534,7 +534,7 @@ namespace Framework.DataAccess
 						// field.
 						if (strSelOp != "False" && strSelOp != string.Empty)
 						{
-							string				chiroptora		=	aliasName + strRel					;
+							string				strParmPrefix		=	aliasName + strRel					;
 							//
 							// create field node                                                                                                          
 							if(synFlags.ToUpper()!="TRUE")
@@ -543,136 +543,136 @@ namespace Framework.DataAccess
 								inode.AppendChild(ielem);
 							}
 							//
-							Object		tokumei					=	null							;
+							Object		searchParams					=	null							;
 							//
 							if ( objIter != null)
-								tokumei							=	objIter.GetType().GetField("xSearchParams").GetValue(objIter);
+								searchParams							=	objIter.GetType().GetField("xSearchParams").GetValue(objIter);
 							//                        
-							if (tokumei == null && strSelOp != "IsNull")
+							if (searchParams == null && strSelOp != "IsNull")
 								throw new NoOperandsPresentException()		;
 							//
-							int			intGunther				=	(strSelOp != "IsNull")?((System.Array)tokumei).GetLength(0):0;
+							int			intOperandCount				=	(strSelOp != "IsNull")?((System.Array)searchParams).GetLength(0):0;
 							//
 							switch (strSelOp)
 							{
 								case "Between":
 								{
-									if(intGunther != 2)
+									if(intOperandCount != 2)
 										throw new IncorrectNumberOfOperandsException(targetName);
 									break;
 								}
 								case "In" :
 								{
-									if(intGunther == 0)
+									if(intOperandCount == 0)
 										throw new IncorrectNumberOfOperandsException(targetName);
 									break;
 								}
 								default :
 								{
-									if(intGunther > 1)
+									if(intOperandCount > 1)
 										throw new IncorrectNumberOfOperandsException(targetName);
 									break;
 								}
 							}
 							//
-							string			strCabbagePatch			=	string.Empty		;
+							string			strOperandType			=	string.Empty		;
 							if (strSelOp != "IsNull")
 							{
-								if(intGunther > 0)
+								if(intOperandCount > 0)
 								{
-									strCabbagePatch					=	((System.Array)tokumei).GetValue(0).GetType().Name;
+									strOperandType					=	((System.Array)searchParams).GetValue(0).GetType().Name;
 								}
 								else
 									throw new VoidListOfOperandsException(targetName);
 							}
 							// Equal and In reject DateTime operands with DateTimeEqualException.
 							if(strSelOp == "Equal" || strSelOp == "In")
-								if(strCabbagePatch=="DateTime")
+								if(strOperandType=="DateTime")
 									throw new DateTimeEqualException();
 							//
 							//
-							for (int k=0;k<intGunther;k++)
+							for (int k=0;k<intOperandCount;k++)
 							{
 								//
-								object		yaget					=	((System.Array)tokumei).GetValue(k);
+								object		operandValue					=	((System.Array)searchParams).GetValue(k);
 								// Parameter names are "@" plus the table alias, the attribute text
 								// and the operand index, for example @table0customer_id0. The
 								// WHERE text below must use the same names.
-								string		strParmNam				=	"@" + chiroptora + k;
+								string		strParmNam				=	"@" + strParmPrefix + k;
 								olepar								=	new SqlParameter(strParmNam, ((FieldType)objIter).OledbTypeField);
-								olepar.Value						=	yaget;
+								olepar.Value						=	operandValue;
 								cmd.Parameters.Add(olepar);
-								mSearchParVal.Add(yaget);
+								mSearchParVal.Add(operandValue);
 								((FieldType)objIter).mTargetField	=	aliasName + "." + targetName;
 							}
 							//
 							//
-							string		strEdwardCullen			=	" ";
+							string		strFieldCond			=	" ";
 							if (NOT)
-								strEdwardCullen				=	" NOT ";
-							strEdwardCullen					+=	aliasName + "." + it;
+								strFieldCond				=	" NOT ";
+							strFieldCond					+=	aliasName + "." + it;
 							switch (strSelOp)
 							{
 								case "Between" :
 								{
-									strEdwardCullen				+=	" BETWEEN @" + chiroptora + "0 ";
-									strEdwardCullen				+=	" AND @" + chiroptora + "1 ";
+									strFieldCond				+=	" BETWEEN @" + strParmPrefix + "0 ";
+									strFieldCond				+=	" AND @" + strParmPrefix + "1 ";
 									break;
 								}
 								case "IsNull" :
 								{
-									strEdwardCullen				+=	" IS NULL ";
+									strFieldCond				+=	" IS NULL ";
 									break;
 								}
 								case "In" :
 								{
 									string returnValue			=	"(";
-									for (int i=0;i<intGunther;i++)
+									for (int i=0;i<intOperandCount;i++)
 									{
-										returnValue				+=	"@" + chiroptora + i + ",";
+										returnValue				+=	"@" + strParmPrefix + i + ",";
 									}
 									returnValue					=	returnValue.Remove(returnValue.Length - 1, 1);
 									returnValue					+=	")";
-									strEdwardCullen				+=	" IN" + returnValue;
+									strFieldCond				+=	" IN" + returnValue;
 									break;
 								}
 								case "Like" :
 								{
-									strEdwardCullen				+=	" LIKE @" + chiroptora + "0 ";
+									strFieldCond				+=	" LIKE @" + strParmPrefix + "0 ";
 									break;
 								}
 								case "LessThanOrEqual" :
 								{
-									strEdwardCullen				+=	" <= @" + chiroptora + "0 ";
+									strFieldCond				+=	" <= @" + strParmPrefix + "0 ";
 									break;
 								}
 								case "LessThan" :
 								{
-									strEdwardCullen				+=	" < @" + chiroptora + "0 ";
+									strFieldCond				+=	" < @" + strParmPrefix + "0 ";
 									break;
 								}
 								case "GreaterThanOrEqual" :
 								{
-									strEdwardCullen				+=	" >= @" + chiroptora + "0 ";
+									strFieldCond				+=	" >= @" + strParmPrefix + "0 ";
 									break;
 								}
 								case "GreaterThan" :
 								{
-									strEdwardCullen				+=	" > @" + chiroptora + "0 ";
+									strFieldCond				+=	" > @" + strParmPrefix + "0 ";
 									break;
 								}
 								case "Equal" :
 								{
-									strEdwardCullen				+=	" = @" + chiroptora + "0 ";
+									strFieldCond				+=	" = @" + strParmPrefix + "0 ";
 									break;
 								}
 							}
 							// Conditions from all fields and tables are joined with AND; there is
 							// no way to express OR here.
 							if(strcond.Length == 0)
-								strcond							+=	strEdwardCullen;
+								strcond							+=	strFieldCond;
 							else
-								strcond							+=	" AND " + strEdwardCullen;
+								strcond							+=	" AND " + strFieldCond;
 						}
 						//                    
 						if (attType == typeof(RelatedClassAttribute))
@@ -3088,98 +3088,98 @@ namespace Framework.DataAccess
 			string condition=string.Empty;
 			if(objField.mSelOp.Length > 0 && objField.mSelOp != "False")
 			{
-				string chiroptora				=	mTableName + fieldname	;
-				Object tokumei					=	objField.GetType().GetField("xSearchParams").GetValue(objField);
+				string strParmPrefix				=	mTableName + fieldname	;
+				Object searchParams					=	objField.GetType().GetField("xSearchParams").GetValue(objField);
 				//                        
-				if (tokumei == null && objField.mSelOp != "IsNull")
+				if (searchParams == null && objField.mSelOp != "IsNull")
 					throw new NoOperandsPresentException();
 				//
-				int intGunther					=	(objField.mSelOp != "IsNull")?((System.Array)tokumei).GetLength(0):0;
+				int intOperandCount					=	(objField.mSelOp != "IsNull")?((System.Array)searchParams).GetLength(0):0;
 				//
 				switch (objField.mSelOp)
 				{
 					case "Between":
-						if(intGunther != 2)
+						if(intOperandCount != 2)
 							throw new IncorrectNumberOfOperandsException(fieldname);
 						break;
 					case "In" :
-						if(intGunther == 0)
+						if(intOperandCount == 0)
 							throw new IncorrectNumberOfOperandsException(fieldname);
 						break;
 					default :
-						if(intGunther > 1)
+						if(intOperandCount > 1)
 							throw new IncorrectNumberOfOperandsException(fieldname);
 						break;
 				}
 				//
-				string			strCabbagePatch			=	string.Empty		;
+				string			strOperandType			=	string.Empty		;
 				if (objField.mSelOp != "IsNull")
 				{
-					if(intGunther > 0)
+					if(intOperandCount > 0)
 					{
-						strCabbagePatch					=	((System.Array)tokumei).GetValue(0).GetType().Name;
+						strOperandType					=	((System.Array)searchParams).GetValue(0).GetType().Name;
 					}
 					else
 						throw new VoidListOfOperandsException(fieldname);
 				}
 				if(objField.mSelOp == "Equal" || objField.mSelOp == "In")
-					if(strCabbagePatch=="DateTime")
+					if(strOperandType=="DateTime")
 						throw new DateTimeEqualException();
 				//
-				for (int k=0;k<intGunther;k++)
+				for (int k=0;k<intOperandCount;k++)
 				{
 					//
-					object		yaget					=	((System.Array)tokumei).GetValue(k);
-					string		strParmNam				=	"@" + chiroptora + k;
+					object		operandValue					=	((System.Array)searchParams).GetValue(k);
+					string		strParmNam				=	"@" + strParmPrefix + k;
 					if(cmd.Parameters.Contains(strParmNam))
 						strParmNam							+=	"0";
 					olepar								=	new SqlParameter(strParmNam, objField.OledbTypeField);
-					olepar.Value						=	yaget;
+					olepar.Value						=	operandValue;
 					cmd.Parameters.Add(olepar);
 				}
-				string		strEdwardCullen			=	" WHERE ";
+				string		strFieldCond			=	" WHERE ";
 				if (objField.NOT)
-					strEdwardCullen				=	" WHERE NOT ";
-				strEdwardCullen					+=	"T_PROP"+custFieldOrder + ".PropertyValue ";
+					strFieldCond				=	" WHERE NOT ";
+				strFieldCond					+=	"T_PROP"+custFieldOrder + ".PropertyValue ";
 				switch (objField.mSelOp)
 				{
 					case "Between" :
-						strEdwardCullen				+=	" BETWEEN @" + chiroptora + "0 ";
-						strEdwardCullen				+=	" AND @" + chiroptora + "1 ";
+						strFieldCond				+=	" BETWEEN @" + strParmPrefix + "0 ";
+						strFieldCond				+=	" AND @" + strParmPrefix + "1 ";
 						break;
 					case "IsNull" :
-						strEdwardCullen				+=	" IS NULL ";
+						strFieldCond				+=	" IS NULL ";
 						break;
 					case "In" :
 						string strParams			=	"(";
-						for (int i=0;i<intGunther;i++)
+						for (int i=0;i<intOperandCount;i++)
 						{
-							strParams				+=	"@" + chiroptora + i + ",";
+							strParams				+=	"@" + strParmPrefix + i + ",";
 						}
 						strParams					=	strParams.Remove(strParams.Length - 1, 1);
 						strParams					+=	")";
-						strEdwardCullen				+=	" IN" + strParams;
+						strFieldCond				+=	" IN" + strParams;
 						break;
 					case "Like" :
-						strEdwardCullen				+=	" LIKE @" + chiroptora + "0 ";
+						strFieldCond				+=	" LIKE @" + strParmPrefix + "0 ";
 						break;
 					case "LessThanOrEqual" :
-						strEdwardCullen				+=	" <= @" + chiroptora + "0 ";
+						strFieldCond				+=	" <= @" + strParmPrefix + "0 ";
 						break;
 					case "LessThan" :
-						strEdwardCullen				+=	" < @" + chiroptora + "0 ";
+						strFieldCond				+=	" < @" + strParmPrefix + "0 ";
 						break;
 					case "GreaterThanOrEqual" :
-						strEdwardCullen				+=	" >= @" + chiroptora + "0 ";
+						strFieldCond				+=	" >= @" + strParmPrefix + "0 ";
 						break;
 					case "GreaterThan" :
-						strEdwardCullen				+=	" > @" + chiroptora + "0 ";
+						strFieldCond				+=	" > @" + strParmPrefix + "0 ";
 						break;
 					case "Equal" :
-						strEdwardCullen				+=	" = @" + chiroptora + "0 ";
+						strFieldCond				+=	" = @" + strParmPrefix + "0 ";
 						break;
 				}
-				condition=strEdwardCullen;
+				condition=strFieldCond;
 			}
 			return condition;
 		}
