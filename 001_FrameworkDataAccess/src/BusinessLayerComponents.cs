@@ -679,13 +679,13 @@ namespace Framework.DataAccess
 							if (ifields[j].GetValue(i_type) != null)
 							{
 								mObjectName							=	ifields[j].Name;
-								int				Parent				=	(int)((DataContainer)ifields[j].GetValue(i_type)).DBParentRelation;
-								strrel								=	Parent.ToString();
-								string			fun					=	string.Empty;
+								int				intRelType				=	(int)((DataContainer)ifields[j].GetValue(i_type)).DBParentRelation;
+								strrel								=	intRelType.ToString();
+								string			parentLinkField					=	string.Empty;
 								//
 								if (((RelatedClassAttribute)it).LinkParentName.Length > 0)
 								{
-									fun								=	GetDbField(ifields[j].GetValue(i_type)
+									parentLinkField								=	GetDbField(ifields[j].GetValue(i_type)
 										, ((RelatedClassAttribute)it).LinkParentName			);
 								}
 								//
@@ -693,7 +693,7 @@ namespace Framework.DataAccess
 									, ifields[j].GetValue(i_type)
 									, GetDbField(i_type, it.ToString())
 									, strrel
-									, fun															)));
+									, parentLinkField															)));
 							}
 					}
 				}
@@ -2483,14 +2483,14 @@ namespace Framework.DataAccess
 				table.DefaultView.RowStateFilter=currFilter;
 			}
 			//
-			Type				tp					=	null;
+			Type				customFieldsType					=	null;
 			DataColumn[]		custColumns			=	null;
 			Type				objType1			=	objType;
 			object[]			constructorPars		=	new Object[0];
-			object				X					=	((DataContainer)System.Activator.CreateInstance(objType1, constructorPars)).CustomFieldsData;
-			if(X!=null)
+			object				customFieldsData					=	((DataContainer)System.Activator.CreateInstance(objType1, constructorPars)).CustomFieldsData;
+			if(customFieldsData!=null)
 			{
-				tp								=	X.GetType();
+				customFieldsType								=	customFieldsData.GetType();
 				//Added so that Custom Fields can work for merges
 				custColumns						=	DataTableCustomColumns(table);
 			}
@@ -2548,7 +2548,7 @@ namespace Framework.DataAccess
 
 					if(custColumns!=null)
 					{
-						DataContainer objCustomFields	=	CreateCustomFields(custColumns,dr,tp);
+						DataContainer objCustomFields	=	CreateCustomFields(custColumns,dr,customFieldsType);
 						myObj.GetType().GetProperty("CustomFieldDataInternal",BindingFlags.NonPublic|BindingFlags.Instance).SetValue(myObj,objCustomFields,null);
 					}
 					arrayOfObjs.Add(myObj);
@@ -2640,14 +2640,14 @@ namespace Framework.DataAccess
 			bool commited=false;
 			try
 			{
-				Type				tp					=	null;
+				Type				customFieldsType					=	null;
 				DataColumn[]		custColumns			=	null;
 				System.Type			objType1			=	objType;
 				object[]			constructorPars		=	new Object[0];
-				object				X					=	((DataContainer)System.Activator.CreateInstance(objType1, constructorPars)).CustomFieldsData;
-				if(X!=null)
+				object				customFieldsData					=	((DataContainer)System.Activator.CreateInstance(objType1, constructorPars)).CustomFieldsData;
+				if(customFieldsData!=null)
 				{
-					tp								=	X.GetType();
+					customFieldsType								=	customFieldsData.GetType();
 					//Added so that Custom Fields can work for merges
 					custColumns						=	DataTableCustomColumns(table);
 				}
@@ -2669,7 +2669,7 @@ namespace Framework.DataAccess
 						if(custColumns!=null)
 						{
 							//
-							DataContainer objWithCustFields	=	CreateCustomFields(custColumns,dr,tp);
+							DataContainer objWithCustFields	=	CreateCustomFields(custColumns,dr,customFieldsType);
 							string PKname					=	((PrimaryKeyAttribute)objType.GetCustomAttributes(typeof(PrimaryKeyAttribute),false).GetValue(0)).PrimaryKey.ToUpper();
 							if(cmd.Parameters.Contains("@" + PKname) && cmd.Parameters["@" + PKname].Value != DBNull.Value)
 								SaveCustomData(objWithCustFields,Convert.ToInt32(cmd.Parameters["@" + PKname].Value));
