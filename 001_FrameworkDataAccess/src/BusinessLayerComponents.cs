@@ -215,7 +215,7 @@ namespace Framework.DataAccess
 			{
 				for(int i=0;i<orderByStrings.Length;i++)
 				{
-					_strOrderBy=_strOrderBy + (string)orderByStrings[i]+", ";
+					_strOrderBy=_strOrderBy + orderByStrings[i]+", ";
 				}
 				_strOrderBy							=	_strOrderBy.Substring(0, _strOrderBy.Length-2)	;
 				_strOrderBy							=	_strOrderBy.Insert(0," ORDER BY ")				;
@@ -755,7 +755,7 @@ namespace Framework.DataAccess
 			irelelem.AppendChild(ielem																			);
 			//Recursive relationships: count how deep a class refers to itself
 			//otherwise it will loop for ever if the parent = the child
-			if(((XmlNode)i_parentNode["Class"]).FirstChild.Value == i_type.GetType().Name)
+			if(i_parentNode["Class"].FirstChild.Value == i_type.GetType().Name)
 				selfref++;
 			else
 				selfref = 0;
@@ -2105,7 +2105,7 @@ namespace Framework.DataAccess
 		internal SqlParameter[] ReturnParametersFromObjects(DataContainer obj, OperationTypes spType)
 		{
 			int		checkStoreProcParam				=	-1;
-			bool	logtable						=	((object)obj is LogDataContainer);
+			bool	logtable						=	(obj is LogDataContainer);
 			// add parameter for the code and user if necessary
 			int		spnum							=	0;
 			// Delete procedures never take the user or code parameter, so spnum stays 0 for them.
@@ -2181,7 +2181,7 @@ namespace Framework.DataAccess
 										tempVal												=	((TargetNameAttribute)ext[0]).DefaultValue;
 									SqlParameter	TargetNameParameter						=	new SqlParameter("@" + ((TargetNameAttribute)ext[0]).ToString(), (SqlDbType)objField.GetType().GetProperty("OledbTypeField").GetValue(objField, null));
 									TargetNameParameter.Value								=	tempVal;
-									TargetNameParameter.Direction							=	((OperationInfoFields)attrs1).ParamDirection;
+									TargetNameParameter.Direction							=	attrs1.ParamDirection;
 									paramsInObject[attrs1.PositionInStoredProc]				=	TargetNameParameter;
 								}
 								else
@@ -2204,7 +2204,7 @@ namespace Framework.DataAccess
 								Object					obje						=	System.Activator.CreateInstance(objType, x);
 								SqlParameter	TargetNameParameter						=	new SqlParameter("@" + ((TargetNameAttribute)ext[0]).ToString(), (SqlDbType)obje.GetType().GetProperty("OledbTypeField").GetValue(obje, null));
 								TargetNameParameter.Value								=	tempVal;
-								TargetNameParameter.Direction							=	((OperationInfoFields)attrs1).ParamDirection;
+								TargetNameParameter.Direction							=	attrs1.ParamDirection;
 								paramsInObject[attrs1.PositionInStoredProc]				=	TargetNameParameter;
 							}
 							else
@@ -2244,7 +2244,7 @@ namespace Framework.DataAccess
 		{
 			// declare the number of SP parameters to be assigned
 			int		checkStoreProcParam				=	-1;
-			bool	logtable						=	((object)obj is LogDataContainer);
+			bool	logtable						=	(obj is LogDataContainer);
 			// add parameter for the code and user if necessary
 			int		spnum							=	0;
 			if(spType!=OperationTypes.Delete)
@@ -2315,7 +2315,7 @@ namespace Framework.DataAccess
 
 							SqlParameter				TargetNameParameter			=	new SqlParameter("@" + ((TargetNameAttribute)ext[0]).ToString().ToUpper(), (SqlDbType)obje.GetType().GetProperty("OledbTypeField").GetValue(obje, null));
 							TargetNameParameter.Value								=	r;
-							TargetNameParameter.Direction							=	((OperationInfoFields)attrs1).ParamDirection;
+							TargetNameParameter.Direction							=	attrs1.ParamDirection;
 							paramsInObject[attrs1.PositionInStoredProc]				=	TargetNameParameter;
 						}
 					}
