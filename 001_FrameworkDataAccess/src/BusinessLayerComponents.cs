@@ -2485,9 +2485,8 @@ namespace Framework.DataAccess
 			//
 			Type				customFieldsType					=	null;
 			DataColumn[]		custColumns			=	null;
-			Type				objType1			=	objType;
 			object[]			constructorPars		=	new Object[0];
-			object				customFieldsData					=	((DataContainer)System.Activator.CreateInstance(objType1, constructorPars)).CustomFieldsData;
+			object				customFieldsData					=	((DataContainer)System.Activator.CreateInstance(objType, constructorPars)).CustomFieldsData;
 			if(customFieldsData!=null)
 			{
 				customFieldsType								=	customFieldsData.GetType();
@@ -2499,7 +2498,7 @@ namespace Framework.DataAccess
 				// Only rows with pending changes produce objects.
 				if(dr.RowState != DataRowState.Deleted && dr.RowState != DataRowState.Unchanged && dr.RowState != DataRowState.Detached)
 				{
-					object							myObj	=	System.Activator.CreateInstance(objType1, constructorPars);
+					object							myObj	=	System.Activator.CreateInstance(objType, constructorPars);
 
 					System.Reflection.FieldInfo[]	fields	=	myObj.GetType().GetFields(BindingFlags.NonPublic|
 						BindingFlags.Instance|
@@ -2642,9 +2641,8 @@ namespace Framework.DataAccess
 			{
 				Type				customFieldsType					=	null;
 				DataColumn[]		custColumns			=	null;
-				System.Type			objType1			=	objType;
 				object[]			constructorPars		=	new Object[0];
-				object				customFieldsData					=	((DataContainer)System.Activator.CreateInstance(objType1, constructorPars)).CustomFieldsData;
+				object				customFieldsData					=	((DataContainer)System.Activator.CreateInstance(objType, constructorPars)).CustomFieldsData;
 				if(customFieldsData!=null)
 				{
 					customFieldsType								=	customFieldsData.GetType();
@@ -2657,7 +2655,7 @@ namespace Framework.DataAccess
 				{
 					if(dr.RowState != DataRowState.Deleted && dr.RowState != DataRowState.Unchanged && dr.RowState != DataRowState.Detached)
 					{
-						object							myObj	=	System.Activator.CreateInstance(objType1, constructorPars);
+						object							myObj	=	System.Activator.CreateInstance(objType, constructorPars);
 						SqlParameter[]					myParams;
 						if (dr.RowState == DataRowState.Added)
 							myParams						=	ReturnParametersFromRow((DataContainer)myObj, dr, OperationTypes.Insert);
@@ -2684,7 +2682,7 @@ namespace Framework.DataAccess
 				commited										=	true;
 				for(int i=0;i<dvIter.Count;i++)
 				{
-					Object myObj								=	System.Activator.CreateInstance(objType1, constructorPars);
+					Object myObj								=	System.Activator.CreateInstance(objType, constructorPars);
 					ExecuteNonQuery(ReturnParametersFromRow((DataContainer)myObj, dvIter[i], OperationTypes.Delete));
 				}
 				CommitTransaction();
@@ -3360,9 +3358,8 @@ namespace Framework.DataAccess
 		private DataContainer CreateCustomFields(DataColumn[] colsCustom, DataRow row, Type customType)
 		{
 			object objWithValues;
-            Type myCustomType = customType;
 
-            objWithValues = System.Activator.CreateInstance(myCustomType, new object[0]);
+            objWithValues = System.Activator.CreateInstance(customType, new object[0]);
 			FieldType objField;
 			foreach(DataColumn colItem in colsCustom)
 			{
