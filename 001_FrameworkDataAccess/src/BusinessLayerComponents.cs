@@ -1402,8 +1402,8 @@ namespace Framework.DataAccess
 			{
 				DataColumn		objRowState				=	new DataColumn("ObjectRowState", typeof(int));
 				objRowState.AllowDBNull					=	false;
-				// New rows default ObjectRowState to 1.
-				objRowState.DefaultValue					=	1;
+				// Rows default ObjectRowState to FromDataBase (1).
+				objRowState.DefaultValue					=	(int)ObjectRowStateValue.FromDataBase;
 				objRowState.Caption						=	string.Empty;
 				dtData.Columns.Add(objRowState);
 			}
@@ -1819,11 +1819,11 @@ namespace Framework.DataAccess
 				// 2 is right, and any other value falls through to FULL OUTER JOIN.
 				int relType									=	int.Parse(itablenode.ParentNode["RelType"].FirstChild.Value);
 				string joinType;
-				if (relType == 0)
+				if (relType == (int)DBRelationType.InnerJoin)
 					joinType								=	"INNER JOIN";
-				else if (relType == 1)
+				else if (relType == (int)DBRelationType.Leftjoin)
 					joinType								=	"LEFT OUTER JOIN";
-				else if (relType == 2)
+				else if (relType == (int)DBRelationType.RightJoin)
 					joinType								=	"RIGHT OUTER JOIN";
 				else
 					joinType								=	"FULL OUTER JOIN";
