@@ -47,7 +47,6 @@ namespace Framework.DataAccess
 		
 		private int								mUserId			=	-1	;
 
-		//new properties
 		private int								mCodeID			=	-1	;
 		private string							mSelCmdText				;
 		private bool							SelectDistinct		=	false	;
