@@ -14,7 +14,7 @@ using Framework.Common;
 namespace Framework.DataAccess
 {
 
-	#region Class BusinessLayerComponents Definition
+	#region Class DataAccessComponent Definition
 	public class DataAccessComponent
 	{
 		public event BaseClassSaved	BaseClassSaved;
