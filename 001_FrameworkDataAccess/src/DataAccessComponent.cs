@@ -2090,7 +2090,7 @@ namespace Framework.DataAccess
 		{
 			SqlParameter[]				paramsInObject								=	ReturnParametersFromObjects(objWithValues, procType);
 			ExecuteNonQuery(paramsInObject);
-			EraseBaseClassSavedEvent(objWithValues);
+			RaiseBaseClassSavedEvent(objWithValues);
 			SaveCustomData(objWithValues,procType);
 		}
 		
@@ -2837,7 +2837,7 @@ namespace Framework.DataAccess
 		/// '@'. The values are then passed with the event. Nothing is copied back when no handler
 		/// is attached.
 		/// </summary>
-		protected void EraseBaseClassSavedEvent(DataContainer objSource)
+		protected void RaiseBaseClassSavedEvent(DataContainer objSource)
 		{
 			if (BaseClassSaved != null)
 			{
