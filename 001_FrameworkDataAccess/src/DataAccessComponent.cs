@@ -288,7 +288,6 @@ namespace Framework.DataAccess
 			string strrel=string.Empty;		// store the types relationship type
 			type						=	i_type.GetType()							;
 			strClassName				=	type.Name								;
-			object					it;// used for attribute member identification
 
 			//	Deal with attributes attached to the class instance, including table path
 			object[]				atts = type.GetCustomAttributes(false)					;
@@ -368,14 +367,12 @@ namespace Framework.DataAccess
 			for (int j = 0;j<= ifields.Length - 1; j++)
 			{
 				attrs								=	(ifields[j].GetCustomAttributes(true))	;
-				foreach(object	it1 in attrs)
+				foreach(object	it in attrs)
 				{
-					it								=	it1;
 					Type attType					=	it.GetType()			;
 					if((attType==typeof(TargetNameAttribute))||(attType == typeof(RelatedClassAttribute)))
 					{
 						string strRel				=	it.ToString();
-						attType						=	it.GetType();
 
 						//we need to initialize the detectors
 						string synFlags				=	string.Empty;
