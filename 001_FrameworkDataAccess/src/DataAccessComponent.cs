@@ -801,13 +801,11 @@ namespace Framework.DataAccess
 			BuildQueryCommand(xdoc.DocumentElement, cmd);
 			//
 			BuilOrderByClause();
-			string condition;
 			// The custom condition joins with AND when search conditions already wrote a WHERE;
 			// otherwise it starts the WHERE itself.
 			if(customConditions.Length>0)
 			{
-				condition=GetCustomCondition(customConditions);
-				cmd.CommandText+=condition;
+				cmd.CommandText+=GetCustomCondition(customConditions);
 			}
 			// With custom fields the whole query is wrapped as an inner derived table with prefix
 			// and suffix text. In that case the ORDER BY built above is not appended.
@@ -871,11 +869,9 @@ namespace Framework.DataAccess
 					xdoc.AppendChild(BuildNode(xdoc.CreateElement("bogusnode"), _baseStruct[i].BaseObject));
 				//
 				builtCmdText							+=	BuildQueryString(xdoc.DocumentElement);
-				string condition;
 				if(customConditions.Length>0)
 				{
-					condition=GetCustomCondition(customConditions);
-					builtCmdText+=condition;
+					builtCmdText+=GetCustomCondition(customConditions);
 				}
 				BuilOrderByClause();
 				builtCmdText							+=	_strOrderBy;
@@ -2196,8 +2192,7 @@ namespace Framework.DataAccess
 								// throwaway instance of the field type is created only to read
 								// OledbTypeField.
 								System.Type				objType						=	field.FieldType;
-								Object[]				x							=	new Object[0];
-								Object					obje						=	System.Activator.CreateInstance(objType, x);
+								Object					obje						=	System.Activator.CreateInstance(objType, new Object[0]);
 								SqlParameter	TargetNameParameter						=	new SqlParameter("@" + ((TargetNameAttribute)ext[0]).ToString(), (SqlDbType)obje.GetType().GetProperty("OledbTypeField").GetValue(obje, null));
 								TargetNameParameter.Value								=	tempVal;
 								TargetNameParameter.Direction							=	attrs1.ParamDirection;
@@ -2306,8 +2301,7 @@ namespace Framework.DataAccess
 									r												=	DBNull.Value								;
 							}
 							System.Type					objType						=	field.FieldType;
-							Object[]					x							=	new Object[0];
-							Object						obje						=	System.Activator.CreateInstance(objType, x);
+							Object						obje						=	System.Activator.CreateInstance(objType, new Object[0]);
 
 							SqlParameter				TargetNameParameter			=	new SqlParameter("@" + ((TargetNameAttribute)ext[0]).ToString().ToUpper(), (SqlDbType)obje.GetType().GetProperty("OledbTypeField").GetValue(obje, null));
 							TargetNameParameter.Value								=	r;
@@ -2868,8 +2862,7 @@ namespace Framework.DataAccess
 			if (objectField == null)
 			{
 				Type						objType							=	field.FieldType;
-				Object[]					x								=	new Object[0];
-				objectField													=	Activator.CreateInstance(objType, x);
+				objectField													=	Activator.CreateInstance(objType, new Object[0]);
 				field.SetValue(objBaseClass, objectField);
 			}
 			objectField.GetType().GetProperty("Value").SetValue(objectField,Value,null);
@@ -2925,8 +2918,7 @@ namespace Framework.DataAccess
                             else
                             {
                                 Type objType = field.FieldType;
-                                Object[] x = new Object[0];
-                                objVal = Activator.CreateInstance(objType, x);
+                                objVal = Activator.CreateInstance(objType, new Object[0]);
                                 objVal.GetType().GetProperty("Value").SetValue(objVal, lastVal, null);
                                 field.SetValue(obj, objVal);
                             }
