@@ -2290,21 +2290,21 @@ namespace Framework.DataAccess
 							string colname										=	((TargetNameAttribute)ext[0]).TargetName;
 							// Both a missing column and a DBNull cell come back as null, so for a
 							// non-nullable field they fail the same way.
-							Object	r													=	GetDataFromRow(rowSource, colname);
-							if (r == null && !valueNullable)
+							Object	colValue													=	GetDataFromRow(rowSource, colname);
+							if (colValue == null && !valueNullable)
 								throw new Exception("You did not specify value for " + colname + " class " + obj.GetType().Name);
-							if (r == null)
+							if (colValue == null)
 							{
 								if(((TargetNameAttribute)ext[0]).DefaultValue!=null)
-									r												=	((TargetNameAttribute)ext[0]).DefaultValue	;
+									colValue												=	((TargetNameAttribute)ext[0]).DefaultValue	;
 								else
-									r												=	DBNull.Value								;
+									colValue												=	DBNull.Value								;
 							}
 							System.Type					objType						=	field.FieldType;
 							Object						obje						=	System.Activator.CreateInstance(objType, new Object[0]);
 
 							SqlParameter				TargetNameParameter			=	new SqlParameter("@" + ((TargetNameAttribute)ext[0]).ToString().ToUpper(), (SqlDbType)obje.GetType().GetProperty("OledbTypeField").GetValue(obje, null));
-							TargetNameParameter.Value								=	r;
+							TargetNameParameter.Value								=	colValue;
 							TargetNameParameter.Direction							=	attrs1.ParamDirection;
 							paramsInObject[attrs1.PositionInStoredProc]				=	TargetNameParameter;
 						}
