@@ -14,7 +14,7 @@ using Framework.Common;
 namespace Framework.DataAccess
 {
 
-	#region Class BusinessLayerComponents Definition
+	#region Class DataAccessComponent Definition
 	public class DataAccessComponent
 	{
 		public event BaseClassSaved	BaseClassSaved;
@@ -47,7 +47,6 @@ namespace Framework.DataAccess
 		
 		private int								mUserId			=	-1	;
 
-		//new properties
 		private int								mCodeID			=	-1	;
 		private string							mSelCmdText				;
 		private bool							SelectDistinct		=	false	;
@@ -215,7 +214,7 @@ namespace Framework.DataAccess
 			{
 				for(int i=0;i<orderByStrings.Length;i++)
 				{
-					_strOrderBy=_strOrderBy + (string)orderByStrings[i]+", ";
+					_strOrderBy=_strOrderBy + orderByStrings[i]+", ";
 				}
 				_strOrderBy							=	_strOrderBy.Substring(0, _strOrderBy.Length-2)	;
 				_strOrderBy							=	_strOrderBy.Insert(0," ORDER BY ")				;
@@ -289,7 +288,6 @@ namespace Framework.DataAccess
 			string strrel=string.Empty;		// store the types relationship type
 			type						=	i_type.GetType()							;
 			strClassName				=	type.Name								;
-			object					it;// used for attribute member identification
 
 			//	Deal with attributes attached to the class instance, including table path
 			object[]				atts = type.GetCustomAttributes(false)					;
@@ -369,14 +367,12 @@ namespace Framework.DataAccess
 			for (int j = 0;j<= ifields.Length - 1; j++)
 			{
 				attrs								=	(ifields[j].GetCustomAttributes(true))	;
-				foreach(object	it1 in attrs)
+				foreach(object	it in attrs)
 				{
-					it								=	it1;
 					Type attType					=	it.GetType()			;
 					if((attType==typeof(TargetNameAttribute))||(attType == typeof(RelatedClassAttribute)))
 					{
 						string strRel				=	it.ToString();
-						attType						=	it.GetType();
 
 						//we need to initialize the detectors
 						string synFlags				=	string.Empty;
@@ -482,9 +478,9 @@ namespace Framework.DataAccess
 								if (boolOrderByField)
 								{
 									//	Start by initializing a string to hold the order by
-									string	hitachi					=	((FieldType)objCheckInTarget).OrderBy == 0?"ASC":"DESC"	;
+									string	sortDirection					=	((FieldType)objCheckInTarget).OrderBy == 0?"ASC":"DESC"	;
 									childElem						=	xdoc.CreateElement("OrderByField");
-									itext							=	xdoc.CreateTextNode(intOrderBy.ToString() + "|" + hitachi + "|" + it);
+									itext							=	xdoc.CreateTextNode(intOrderBy.ToString() + "|" + sortDirection + "|" + it);
 									childElem.AppendChild(itext);
 									ielem.AppendChild(childElem);
 								}
@@ -534,7 +530,7 @@ namespace Framework.DataAccess
 						// field.
 						if (strSelOp != "False" && strSelOp != string.Empty)
 						{
-							string				chiroptora		=	aliasName + strRel					;
+							string				strParmPrefix		=	aliasName + strRel					;
 							//
 							// create field node                                                                                                          
 							if(synFlags.ToUpper()!="TRUE")
@@ -543,149 +539,149 @@ namespace Framework.DataAccess
 								inode.AppendChild(ielem);
 							}
 							//
-							Object		tokumei					=	null							;
+							Object		searchParams					=	null							;
 							//
 							if ( objIter != null)
-								tokumei							=	objIter.GetType().GetField("xSearchParams").GetValue(objIter);
+								searchParams							=	objIter.GetType().GetField("xSearchParams").GetValue(objIter);
 							//                        
-							if (tokumei == null && strSelOp != "IsNull")
+							if (searchParams == null && strSelOp != "IsNull")
 								throw new NoOperandsPresentException()		;
 							//
-							int			intGunther				=	(strSelOp != "IsNull")?((System.Array)tokumei).GetLength(0):0;
+							int			intOperandCount				=	(strSelOp != "IsNull")?((System.Array)searchParams).GetLength(0):0;
 							//
 							switch (strSelOp)
 							{
 								case "Between":
 								{
-									if(intGunther != 2)
+									if(intOperandCount != 2)
 										throw new IncorrectNumberOfOperandsException(targetName);
 									break;
 								}
 								case "In" :
 								{
-									if(intGunther == 0)
+									if(intOperandCount == 0)
 										throw new IncorrectNumberOfOperandsException(targetName);
 									break;
 								}
 								default :
 								{
-									if(intGunther > 1)
+									if(intOperandCount > 1)
 										throw new IncorrectNumberOfOperandsException(targetName);
 									break;
 								}
 							}
 							//
-							string			strCabbagePatch			=	string.Empty		;
+							string			strOperandType			=	string.Empty		;
 							if (strSelOp != "IsNull")
 							{
-								if(intGunther > 0)
+								if(intOperandCount > 0)
 								{
-									strCabbagePatch					=	((System.Array)tokumei).GetValue(0).GetType().Name;
+									strOperandType					=	((System.Array)searchParams).GetValue(0).GetType().Name;
 								}
 								else
 									throw new VoidListOfOperandsException(targetName);
 							}
 							// Equal and In reject DateTime operands with DateTimeEqualException.
 							if(strSelOp == "Equal" || strSelOp == "In")
-								if(strCabbagePatch=="DateTime")
+								if(strOperandType=="DateTime")
 									throw new DateTimeEqualException();
 							//
 							//
-							for (int k=0;k<intGunther;k++)
+							for (int k=0;k<intOperandCount;k++)
 							{
 								//
-								object		yaget					=	((System.Array)tokumei).GetValue(k);
+								object		operandValue					=	((System.Array)searchParams).GetValue(k);
 								// Parameter names are "@" plus the table alias, the attribute text
 								// and the operand index, for example @table0customer_id0. The
 								// WHERE text below must use the same names.
-								string		strParmNam				=	"@" + chiroptora + k;
+								string		strParmNam				=	"@" + strParmPrefix + k;
 								olepar								=	new SqlParameter(strParmNam, ((FieldType)objIter).OledbTypeField);
-								olepar.Value						=	yaget;
+								olepar.Value						=	operandValue;
 								cmd.Parameters.Add(olepar);
-								mSearchParVal.Add(yaget);
+								mSearchParVal.Add(operandValue);
 								((FieldType)objIter).mTargetField	=	aliasName + "." + targetName;
 							}
 							//
 							//
-							string		strEdwardCullen			=	" ";
+							string		strFieldCond			=	" ";
 							if (NOT)
-								strEdwardCullen				=	" NOT ";
-							strEdwardCullen					+=	aliasName + "." + it;
+								strFieldCond				=	" NOT ";
+							strFieldCond					+=	aliasName + "." + it;
 							switch (strSelOp)
 							{
 								case "Between" :
 								{
-									strEdwardCullen				+=	" BETWEEN @" + chiroptora + "0 ";
-									strEdwardCullen				+=	" AND @" + chiroptora + "1 ";
+									strFieldCond				+=	" BETWEEN @" + strParmPrefix + "0 ";
+									strFieldCond				+=	" AND @" + strParmPrefix + "1 ";
 									break;
 								}
 								case "IsNull" :
 								{
-									strEdwardCullen				+=	" IS NULL ";
+									strFieldCond				+=	" IS NULL ";
 									break;
 								}
 								case "In" :
 								{
 									string returnValue			=	"(";
-									for (int i=0;i<intGunther;i++)
+									for (int i=0;i<intOperandCount;i++)
 									{
-										returnValue				+=	"@" + chiroptora + i + ",";
+										returnValue				+=	"@" + strParmPrefix + i + ",";
 									}
 									returnValue					=	returnValue.Remove(returnValue.Length - 1, 1);
 									returnValue					+=	")";
-									strEdwardCullen				+=	" IN" + returnValue;
+									strFieldCond				+=	" IN" + returnValue;
 									break;
 								}
 								case "Like" :
 								{
-									strEdwardCullen				+=	" LIKE @" + chiroptora + "0 ";
+									strFieldCond				+=	" LIKE @" + strParmPrefix + "0 ";
 									break;
 								}
 								case "LessThanOrEqual" :
 								{
-									strEdwardCullen				+=	" <= @" + chiroptora + "0 ";
+									strFieldCond				+=	" <= @" + strParmPrefix + "0 ";
 									break;
 								}
 								case "LessThan" :
 								{
-									strEdwardCullen				+=	" < @" + chiroptora + "0 ";
+									strFieldCond				+=	" < @" + strParmPrefix + "0 ";
 									break;
 								}
 								case "GreaterThanOrEqual" :
 								{
-									strEdwardCullen				+=	" >= @" + chiroptora + "0 ";
+									strFieldCond				+=	" >= @" + strParmPrefix + "0 ";
 									break;
 								}
 								case "GreaterThan" :
 								{
-									strEdwardCullen				+=	" > @" + chiroptora + "0 ";
+									strFieldCond				+=	" > @" + strParmPrefix + "0 ";
 									break;
 								}
 								case "Equal" :
 								{
-									strEdwardCullen				+=	" = @" + chiroptora + "0 ";
+									strFieldCond				+=	" = @" + strParmPrefix + "0 ";
 									break;
 								}
 							}
 							// Conditions from all fields and tables are joined with AND; there is
 							// no way to express OR here.
 							if(strcond.Length == 0)
-								strcond							+=	strEdwardCullen;
+								strcond							+=	strFieldCond;
 							else
-								strcond							+=	" AND " + strEdwardCullen;
+								strcond							+=	" AND " + strFieldCond;
 						}
 						//                    
 						if (attType == typeof(RelatedClassAttribute))
 							if (ifields[j].GetValue(i_type) != null)
 							{
 								mObjectName							=	ifields[j].Name;
-								int				Parent				=	(int)((DataContainer)ifields[j].GetValue(i_type)).DBParentRelation;
-								strrel								=	Parent.ToString();
-								string			fun					=	string.Empty;
+								int				intRelType				=	(int)((DataContainer)ifields[j].GetValue(i_type)).DBParentRelation;
+								strrel								=	intRelType.ToString();
+								string			parentLinkField					=	string.Empty;
 								//
 								if (((RelatedClassAttribute)it).LinkParentName.Length > 0)
 								{
-									fun								=	GetDbField(ifields[j].GetValue(i_type)
+									parentLinkField								=	GetDbField(ifields[j].GetValue(i_type)
 										, ((RelatedClassAttribute)it).LinkParentName			);
 								}
 								//
@@ -693,7 +689,7 @@ namespace Framework.DataAccess
 									, ifields[j].GetValue(i_type)
 									, GetDbField(i_type, it.ToString())
 									, strrel
-									, fun															)));
+									, parentLinkField															)));
 							}
 					}
 				}
@@ -755,7 +751,7 @@ namespace Framework.DataAccess
 			irelelem.AppendChild(ielem																			);
 			//Recursive relationships: count how deep a class refers to itself
 			//otherwise it will loop for ever if the parent = the child
-			if(((XmlNode)i_parentNode["Class"]).FirstChild.Value == i_type.GetType().Name)
+			if(i_parentNode["Class"].FirstChild.Value == i_type.GetType().Name)
 				selfref++;
 			else
 				selfref = 0;
@@ -805,13 +801,11 @@ namespace Framework.DataAccess
 			BuildQueryCommand(xdoc.DocumentElement, cmd);
 			//
 			BuilOrderByClause();
-			string condition;
 			// The custom condition joins with AND when search conditions already wrote a WHERE;
 			// otherwise it starts the WHERE itself.
 			if(customConditions.Length>0)
 			{
-				condition=GetCustomCondition(customConditions);
-				cmd.CommandText+=condition;
+				cmd.CommandText+=GetCustomCondition(customConditions);
 			}
 			// With custom fields the whole query is wrapped as an inner derived table with prefix
 			// and suffix text. In that case the ORDER BY built above is not appended.
@@ -875,11 +869,9 @@ namespace Framework.DataAccess
 					xdoc.AppendChild(BuildNode(xdoc.CreateElement("bogusnode"), _baseStruct[i].BaseObject));
 				//
 				builtCmdText							+=	BuildQueryString(xdoc.DocumentElement);
-				string condition;
 				if(customConditions.Length>0)
 				{
-					condition=GetCustomCondition(customConditions);
-					builtCmdText+=condition;
+					builtCmdText+=GetCustomCondition(customConditions);
 				}
 				BuilOrderByClause();
 				builtCmdText							+=	_strOrderBy;
@@ -1402,8 +1394,8 @@ namespace Framework.DataAccess
 			{
 				DataColumn		objRowState				=	new DataColumn("ObjectRowState", typeof(int));
 				objRowState.AllowDBNull					=	false;
-				// New rows default ObjectRowState to 1.
-				objRowState.DefaultValue					=	1;
+				// Rows default ObjectRowState to FromDataBase (1).
+				objRowState.DefaultValue					=	(int)ObjectRowStateValue.FromDataBase;
 				objRowState.Caption						=	string.Empty;
 				dtData.Columns.Add(objRowState);
 			}
@@ -1819,11 +1811,11 @@ namespace Framework.DataAccess
 				// 2 is right, and any other value falls through to FULL OUTER JOIN.
 				int relType									=	int.Parse(itablenode.ParentNode["RelType"].FirstChild.Value);
 				string joinType;
-				if (relType == 0)
+				if (relType == (int)DBRelationType.InnerJoin)
 					joinType								=	"INNER JOIN";
-				else if (relType == 1)
+				else if (relType == (int)DBRelationType.Leftjoin)
 					joinType								=	"LEFT OUTER JOIN";
-				else if (relType == 2)
+				else if (relType == (int)DBRelationType.RightJoin)
 					joinType								=	"RIGHT OUTER JOIN";
 				else
 					joinType								=	"FULL OUTER JOIN";
@@ -2091,7 +2083,7 @@ namespace Framework.DataAccess
 		{
 			SqlParameter[]				paramsInObject								=	ReturnParametersFromObjects(objWithValues, procType);
 			ExecuteNonQuery(paramsInObject);
-			EraseBaseClassSavedEvent(objWithValues);
+			RaiseBaseClassSavedEvent(objWithValues);
 			SaveCustomData(objWithValues,procType);
 		}
 		
@@ -2105,7 +2097,7 @@ namespace Framework.DataAccess
 		internal SqlParameter[] ReturnParametersFromObjects(DataContainer obj, OperationTypes spType)
 		{
 			int		checkStoreProcParam				=	-1;
-			bool	logtable						=	((object)obj is LogDataContainer);
+			bool	logtable						=	(obj is LogDataContainer);
 			// add parameter for the code and user if necessary
 			int		spnum							=	0;
 			// Delete procedures never take the user or code parameter, so spnum stays 0 for them.
@@ -2181,7 +2173,7 @@ namespace Framework.DataAccess
 										tempVal												=	((TargetNameAttribute)ext[0]).DefaultValue;
 									SqlParameter	TargetNameParameter						=	new SqlParameter("@" + ((TargetNameAttribute)ext[0]).ToString(), (SqlDbType)objField.GetType().GetProperty("OledbTypeField").GetValue(objField, null));
 									TargetNameParameter.Value								=	tempVal;
-									TargetNameParameter.Direction							=	((OperationInfoFields)attrs1).ParamDirection;
+									TargetNameParameter.Direction							=	attrs1.ParamDirection;
 									paramsInObject[attrs1.PositionInStoredProc]				=	TargetNameParameter;
 								}
 								else
@@ -2200,11 +2192,10 @@ namespace Framework.DataAccess
 								// throwaway instance of the field type is created only to read
 								// OledbTypeField.
 								System.Type				objType						=	field.FieldType;
-								Object[]				x							=	new Object[0];
-								Object					obje						=	System.Activator.CreateInstance(objType, x);
+								Object					obje						=	System.Activator.CreateInstance(objType, new Object[0]);
 								SqlParameter	TargetNameParameter						=	new SqlParameter("@" + ((TargetNameAttribute)ext[0]).ToString(), (SqlDbType)obje.GetType().GetProperty("OledbTypeField").GetValue(obje, null));
 								TargetNameParameter.Value								=	tempVal;
-								TargetNameParameter.Direction							=	((OperationInfoFields)attrs1).ParamDirection;
+								TargetNameParameter.Direction							=	attrs1.ParamDirection;
 								paramsInObject[attrs1.PositionInStoredProc]				=	TargetNameParameter;
 							}
 							else
@@ -2244,7 +2235,7 @@ namespace Framework.DataAccess
 		{
 			// declare the number of SP parameters to be assigned
 			int		checkStoreProcParam				=	-1;
-			bool	logtable						=	((object)obj is LogDataContainer);
+			bool	logtable						=	(obj is LogDataContainer);
 			// add parameter for the code and user if necessary
 			int		spnum							=	0;
 			if(spType!=OperationTypes.Delete)
@@ -2299,23 +2290,22 @@ namespace Framework.DataAccess
 							string colname										=	((TargetNameAttribute)ext[0]).TargetName;
 							// Both a missing column and a DBNull cell come back as null, so for a
 							// non-nullable field they fail the same way.
-							Object	r													=	GetDataFromRow(rowSource, colname);
-							if (r == null && !valueNullable)
+							Object	colValue													=	GetDataFromRow(rowSource, colname);
+							if (colValue == null && !valueNullable)
 								throw new Exception("You did not specify value for " + colname + " class " + obj.GetType().Name);
-							if (r == null)
+							if (colValue == null)
 							{
 								if(((TargetNameAttribute)ext[0]).DefaultValue!=null)
-									r												=	((TargetNameAttribute)ext[0]).DefaultValue	;
+									colValue												=	((TargetNameAttribute)ext[0]).DefaultValue	;
 								else
-									r												=	DBNull.Value								;
+									colValue												=	DBNull.Value								;
 							}
 							System.Type					objType						=	field.FieldType;
-							Object[]					x							=	new Object[0];
-							Object						obje						=	System.Activator.CreateInstance(objType, x);
+							Object						obje						=	System.Activator.CreateInstance(objType, new Object[0]);
 
 							SqlParameter				TargetNameParameter			=	new SqlParameter("@" + ((TargetNameAttribute)ext[0]).ToString().ToUpper(), (SqlDbType)obje.GetType().GetProperty("OledbTypeField").GetValue(obje, null));
-							TargetNameParameter.Value								=	r;
-							TargetNameParameter.Direction							=	((OperationInfoFields)attrs1).ParamDirection;
+							TargetNameParameter.Value								=	colValue;
+							TargetNameParameter.Direction							=	attrs1.ParamDirection;
 							paramsInObject[attrs1.PositionInStoredProc]				=	TargetNameParameter;
 						}
 					}
@@ -2483,14 +2473,13 @@ namespace Framework.DataAccess
 				table.DefaultView.RowStateFilter=currFilter;
 			}
 			//
-			Type				tp					=	null;
+			Type				customFieldsType					=	null;
 			DataColumn[]		custColumns			=	null;
-			Type				objType1			=	objType;
 			object[]			constructorPars		=	new Object[0];
-			object				X					=	((DataContainer)System.Activator.CreateInstance(objType1, constructorPars)).CustomFieldsData;
-			if(X!=null)
+			object				customFieldsData					=	((DataContainer)System.Activator.CreateInstance(objType, constructorPars)).CustomFieldsData;
+			if(customFieldsData!=null)
 			{
-				tp								=	X.GetType();
+				customFieldsType								=	customFieldsData.GetType();
 				//Added so that Custom Fields can work for merges
 				custColumns						=	DataTableCustomColumns(table);
 			}
@@ -2499,7 +2488,7 @@ namespace Framework.DataAccess
 				// Only rows with pending changes produce objects.
 				if(dr.RowState != DataRowState.Deleted && dr.RowState != DataRowState.Unchanged && dr.RowState != DataRowState.Detached)
 				{
-					object							myObj	=	System.Activator.CreateInstance(objType1, constructorPars);
+					object							myObj	=	System.Activator.CreateInstance(objType, constructorPars);
 
 					System.Reflection.FieldInfo[]	fields	=	myObj.GetType().GetFields(BindingFlags.NonPublic|
 						BindingFlags.Instance|
@@ -2548,7 +2537,7 @@ namespace Framework.DataAccess
 
 					if(custColumns!=null)
 					{
-						DataContainer objCustomFields	=	CreateCustomFields(custColumns,dr,tp);
+						DataContainer objCustomFields	=	CreateCustomFields(custColumns,dr,customFieldsType);
 						myObj.GetType().GetProperty("CustomFieldDataInternal",BindingFlags.NonPublic|BindingFlags.Instance).SetValue(myObj,objCustomFields,null);
 					}
 					arrayOfObjs.Add(myObj);
@@ -2640,14 +2629,13 @@ namespace Framework.DataAccess
 			bool commited=false;
 			try
 			{
-				Type				tp					=	null;
+				Type				customFieldsType					=	null;
 				DataColumn[]		custColumns			=	null;
-				System.Type			objType1			=	objType;
 				object[]			constructorPars		=	new Object[0];
-				object				X					=	((DataContainer)System.Activator.CreateInstance(objType1, constructorPars)).CustomFieldsData;
-				if(X!=null)
+				object				customFieldsData					=	((DataContainer)System.Activator.CreateInstance(objType, constructorPars)).CustomFieldsData;
+				if(customFieldsData!=null)
 				{
-					tp								=	X.GetType();
+					customFieldsType								=	customFieldsData.GetType();
 					//Added so that Custom Fields can work for merges
 					custColumns						=	DataTableCustomColumns(table);
 				}
@@ -2657,7 +2645,7 @@ namespace Framework.DataAccess
 				{
 					if(dr.RowState != DataRowState.Deleted && dr.RowState != DataRowState.Unchanged && dr.RowState != DataRowState.Detached)
 					{
-						object							myObj	=	System.Activator.CreateInstance(objType1, constructorPars);
+						object							myObj	=	System.Activator.CreateInstance(objType, constructorPars);
 						SqlParameter[]					myParams;
 						if (dr.RowState == DataRowState.Added)
 							myParams						=	ReturnParametersFromRow((DataContainer)myObj, dr, OperationTypes.Insert);
@@ -2669,7 +2657,7 @@ namespace Framework.DataAccess
 						if(custColumns!=null)
 						{
 							//
-							DataContainer objWithCustFields	=	CreateCustomFields(custColumns,dr,tp);
+							DataContainer objWithCustFields	=	CreateCustomFields(custColumns,dr,customFieldsType);
 							string PKname					=	((PrimaryKeyAttribute)objType.GetCustomAttributes(typeof(PrimaryKeyAttribute),false).GetValue(0)).PrimaryKey.ToUpper();
 							if(cmd.Parameters.Contains("@" + PKname) && cmd.Parameters["@" + PKname].Value != DBNull.Value)
 								SaveCustomData(objWithCustFields,Convert.ToInt32(cmd.Parameters["@" + PKname].Value));
@@ -2684,7 +2672,7 @@ namespace Framework.DataAccess
 				commited										=	true;
 				for(int i=0;i<dvIter.Count;i++)
 				{
-					Object myObj								=	System.Activator.CreateInstance(objType1, constructorPars);
+					Object myObj								=	System.Activator.CreateInstance(objType, constructorPars);
 					ExecuteNonQuery(ReturnParametersFromRow((DataContainer)myObj, dvIter[i], OperationTypes.Delete));
 				}
 				CommitTransaction();
@@ -2840,7 +2828,7 @@ namespace Framework.DataAccess
 		/// '@'. The values are then passed with the event. Nothing is copied back when no handler
 		/// is attached.
 		/// </summary>
-		protected void EraseBaseClassSavedEvent(DataContainer objSource)
+		protected void RaiseBaseClassSavedEvent(DataContainer objSource)
 		{
 			if (BaseClassSaved != null)
 			{
@@ -2874,8 +2862,7 @@ namespace Framework.DataAccess
 			if (objectField == null)
 			{
 				Type						objType							=	field.FieldType;
-				Object[]					x								=	new Object[0];
-				objectField													=	Activator.CreateInstance(objType, x);
+				objectField													=	Activator.CreateInstance(objType, new Object[0]);
 				field.SetValue(objBaseClass, objectField);
 			}
 			objectField.GetType().GetProperty("Value").SetValue(objectField,Value,null);
@@ -2931,8 +2918,7 @@ namespace Framework.DataAccess
                             else
                             {
                                 Type objType = field.FieldType;
-                                Object[] x = new Object[0];
-                                objVal = Activator.CreateInstance(objType, x);
+                                objVal = Activator.CreateInstance(objType, new Object[0]);
                                 objVal.GetType().GetProperty("Value").SetValue(objVal, lastVal, null);
                                 field.SetValue(obj, objVal);
                             }
@@ -3088,98 +3074,98 @@ namespace Framework.DataAccess
 			string condition=string.Empty;
 			if(objField.mSelOp.Length > 0 && objField.mSelOp != "False")
 			{
-				string chiroptora				=	mTableName + fieldname	;
-				Object tokumei					=	objField.GetType().GetField("xSearchParams").GetValue(objField);
+				string strParmPrefix				=	mTableName + fieldname	;
+				Object searchParams					=	objField.GetType().GetField("xSearchParams").GetValue(objField);
 				//                        
-				if (tokumei == null && objField.mSelOp != "IsNull")
+				if (searchParams == null && objField.mSelOp != "IsNull")
 					throw new NoOperandsPresentException();
 				//
-				int intGunther					=	(objField.mSelOp != "IsNull")?((System.Array)tokumei).GetLength(0):0;
+				int intOperandCount					=	(objField.mSelOp != "IsNull")?((System.Array)searchParams).GetLength(0):0;
 				//
 				switch (objField.mSelOp)
 				{
 					case "Between":
-						if(intGunther != 2)
+						if(intOperandCount != 2)
 							throw new IncorrectNumberOfOperandsException(fieldname);
 						break;
 					case "In" :
-						if(intGunther == 0)
+						if(intOperandCount == 0)
 							throw new IncorrectNumberOfOperandsException(fieldname);
 						break;
 					default :
-						if(intGunther > 1)
+						if(intOperandCount > 1)
 							throw new IncorrectNumberOfOperandsException(fieldname);
 						break;
 				}
 				//
-				string			strCabbagePatch			=	string.Empty		;
+				string			strOperandType			=	string.Empty		;
 				if (objField.mSelOp != "IsNull")
 				{
-					if(intGunther > 0)
+					if(intOperandCount > 0)
 					{
-						strCabbagePatch					=	((System.Array)tokumei).GetValue(0).GetType().Name;
+						strOperandType					=	((System.Array)searchParams).GetValue(0).GetType().Name;
 					}
 					else
 						throw new VoidListOfOperandsException(fieldname);
 				}
 				if(objField.mSelOp == "Equal" || objField.mSelOp == "In")
-					if(strCabbagePatch=="DateTime")
+					if(strOperandType=="DateTime")
 						throw new DateTimeEqualException();
 				//
-				for (int k=0;k<intGunther;k++)
+				for (int k=0;k<intOperandCount;k++)
 				{
 					//
-					object		yaget					=	((System.Array)tokumei).GetValue(k);
-					string		strParmNam				=	"@" + chiroptora + k;
+					object		operandValue					=	((System.Array)searchParams).GetValue(k);
+					string		strParmNam				=	"@" + strParmPrefix + k;
 					if(cmd.Parameters.Contains(strParmNam))
 						strParmNam							+=	"0";
 					olepar								=	new SqlParameter(strParmNam, objField.OledbTypeField);
-					olepar.Value						=	yaget;
+					olepar.Value						=	operandValue;
 					cmd.Parameters.Add(olepar);
 				}
-				string		strEdwardCullen			=	" WHERE ";
+				string		strFieldCond			=	" WHERE ";
 				if (objField.NOT)
-					strEdwardCullen				=	" WHERE NOT ";
-				strEdwardCullen					+=	"T_PROP"+custFieldOrder + ".PropertyValue ";
+					strFieldCond				=	" WHERE NOT ";
+				strFieldCond					+=	"T_PROP"+custFieldOrder + ".PropertyValue ";
 				switch (objField.mSelOp)
 				{
 					case "Between" :
-						strEdwardCullen				+=	" BETWEEN @" + chiroptora + "0 ";
-						strEdwardCullen				+=	" AND @" + chiroptora + "1 ";
+						strFieldCond				+=	" BETWEEN @" + strParmPrefix + "0 ";
+						strFieldCond				+=	" AND @" + strParmPrefix + "1 ";
 						break;
 					case "IsNull" :
-						strEdwardCullen				+=	" IS NULL ";
+						strFieldCond				+=	" IS NULL ";
 						break;
 					case "In" :
 						string strParams			=	"(";
-						for (int i=0;i<intGunther;i++)
+						for (int i=0;i<intOperandCount;i++)
 						{
-							strParams				+=	"@" + chiroptora + i + ",";
+							strParams				+=	"@" + strParmPrefix + i + ",";
 						}
 						strParams					=	strParams.Remove(strParams.Length - 1, 1);
 						strParams					+=	")";
-						strEdwardCullen				+=	" IN" + strParams;
+						strFieldCond				+=	" IN" + strParams;
 						break;
 					case "Like" :
-						strEdwardCullen				+=	" LIKE @" + chiroptora + "0 ";
+						strFieldCond				+=	" LIKE @" + strParmPrefix + "0 ";
 						break;
 					case "LessThanOrEqual" :
-						strEdwardCullen				+=	" <= @" + chiroptora + "0 ";
+						strFieldCond				+=	" <= @" + strParmPrefix + "0 ";
 						break;
 					case "LessThan" :
-						strEdwardCullen				+=	" < @" + chiroptora + "0 ";
+						strFieldCond				+=	" < @" + strParmPrefix + "0 ";
 						break;
 					case "GreaterThanOrEqual" :
-						strEdwardCullen				+=	" >= @" + chiroptora + "0 ";
+						strFieldCond				+=	" >= @" + strParmPrefix + "0 ";
 						break;
 					case "GreaterThan" :
-						strEdwardCullen				+=	" > @" + chiroptora + "0 ";
+						strFieldCond				+=	" > @" + strParmPrefix + "0 ";
 						break;
 					case "Equal" :
-						strEdwardCullen				+=	" = @" + chiroptora + "0 ";
+						strFieldCond				+=	" = @" + strParmPrefix + "0 ";
 						break;
 				}
-				condition=strEdwardCullen;
+				condition=strFieldCond;
 			}
 			return condition;
 		}
@@ -3360,9 +3346,8 @@ namespace Framework.DataAccess
 		private DataContainer CreateCustomFields(DataColumn[] colsCustom, DataRow row, Type customType)
 		{
 			object objWithValues;
-            Type myCustomType = customType;
 
-            objWithValues = System.Activator.CreateInstance(myCustomType, new object[0]);
+            objWithValues = System.Activator.CreateInstance(customType, new object[0]);
 			FieldType objField;
 			foreach(DataColumn colItem in colsCustom)
 			{
